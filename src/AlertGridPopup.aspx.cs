@@ -1,0 +1,59 @@
+namespace Welririx.Billing {
+    using System;
+    using System.ComponentModel;
+    using System.Web.UI;
+    using System.Web.UI.WebControls;
+    using System.Web.UI.HtmlControls;
+    using System.Resources;
+
+    using Welririx.UI.Web.Controls;
+    using Welririx.UI.Web.Events;
+    using Welririx.Core.ServerApplication;
+    using Welririx.Core.Business;
+    using Welririx.Core.Format;
+
+    /// <summary>
+    /// Summary description for AlertGridPopup.
+    /// </summary>
+    public class AlertGridPopup : Welririx.UI.Web.Controls.Page {
+        protected Welririx.UI.Web.Controls.Grid grdDisplayLogs;
+        protected Welririx.UI.Web.Controls.NavigationBar navBarBill;
+        protected Welririx.UI.Web.Controls.GroupArea gaAccountInfo;
+        protected Welririx.UI.Web.Controls.EditBox ebAccountNo;
+        protected Welririx.UI.Web.Controls.EditBox ebCustomer;
+        /// <summary>
+        /// Address control from the Property namespace, placed on the page to show the account's
+        /// address.
+        /// </summary>
+        protected Welririx.Property.AddressControl AddressControl1;
+        protected Welririx.UI.Web.Controls.Grid grdDisplayAlerts;
+        protected Welririx.UI.Web.Controls.GroupArea gaAlertGrid;
+        protected Welririx.UI.Web.Controls.GroupArea gaLogGrid;
+        
+        private void Page_Load(object sender, System.EventArgs e) {
+			
+        }
+
+        #region Web Form Designer generated code
+        /// <summary>
+        /// Designer wiring has to come before base.OnInit so Page_Load is hooked up before the page
+        /// lifecycle goes on.
+        /// </summary>
+        override protected void OnInit(EventArgs e) {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+        
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent() {    
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using MyWelririxClient = Welririx.Core.ProductApplications.MyWelririx;
+
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Core.Collections;
+
+using Welririx.Core.Managed;
+using Welririx.Core.Messages;
+using Welririx.Core.Resources;
+using Welririx.Core.Utilities;
+
+using IField = Welririx.Core.FieldDescriptor.IField;
+using IListing = Welririx.Core.FieldDescriptor.IListing;
+
+using Xml = System.Xml;
+
+using Welririx.Core.Data;
+using Welririx.Core.Data.Parameter;
+using Welririx.Core.Data.Mapping;
+
+using Welririx.Resources;
+using Welririx.Resources.Membership;
+
+using Welririx.UI.Web.Controls;
+
+using Welririx.PostalAddress;
+using Welririx.TelecommunicationsAddress;
+using Welririx.Property;
+
+using XF = Welririx.Core.XMLForms;
+
+using Welririx.Security;
+using Personal = Welririx.Resources.Personal;
+using MemberException = Welririx.Core.Membership.MemberException;
+
+using Welririx.Solutions.UtilityBilling.AccountApplet;
+using Welririx.Solutions.ManagedAccess;
+
+using CAT =  Welririx.Core.AccessControl.Membership;
+
+namespace Welririx.Billing
+{
+	/// <summary>
+	/// Summary description for ContactPopup.
+	/// </summary>
+	public class ContactPopup : Welririx.UI.Web.Controls.Page
+    {
+        /// <summary>
+        /// Controls bound by name from ContactPopup markup. grdContactList is read back by
+        /// ContactPopupApplet.OnClickNext.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.EditBox ebAccountNo;
+        protected Welririx.UI.Web.Controls.GridColumn gcRelationship;
+        protected Welririx.UI.Web.Controls.EditBox ebCustomer;
+        protected Welririx.Property.AddressControl AddressControl1;
+        protected Welririx.UI.Web.Controls.GroupArea gaContactArea;
+        protected Welririx.UI.Web.Controls.NavigationBar navBarContact;
+        protected Welririx.UI.Web.Controls.Grid grdContactList;
+        protected Welririx.UI.Web.Controls.GridColumn gcIdentity;
+        protected Welririx.UI.Web.Controls.GroupArea gaAccountInfo;
+
+
+        #region Handlers
+
+        /// <summary>
+        /// Empty handler.
+        /// </summary>
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region Web Form Designer generated code
+
+        /// <summary>
+        /// This call is required by the ASP.NET Web Form Designer.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            // Load is wired before base.OnInit.
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(Page_Load);
+        }
+
+        #endregion
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using Welririx.UI.Web.Controls;
+using Welririx.Core;
+using Welririx.UI.Web;
+
+using Welririx.Utility.Config;
+
+namespace Welririx.Billing
+{
+    /// <summary>
+    ///		Summary description for DepositTransactionSwap.
+    /// </summary>
+    public class DepositTransactionSwap : System.Web.UI.UserControl
+    {
+        /// <summary>
+        /// Field names match the control ids in the user control markup; renaming one breaks that
+        /// binding.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.TextTemplate ttAppEventLinkRet;
+        protected Welririx.UI.Web.Controls.Grid grdServiceCharge;
+        protected Welririx.UI.Web.Controls.GroupArea GroupArea1;
+        protected Welririx.UI.Web.Controls.EditBox ebDepositBalance;
+        protected Welririx.UI.Web.Controls.EditBox ebInterestBalance;
+        protected Welririx.UI.Web.Controls.TextTemplate ttModifyDepositDemandLink;
+        protected Welririx.UI.Web.Controls.TextTemplate ttApplyToAccountRefundLink;
+        protected Welririx.UI.Web.Controls.TextTemplate ttViewDITransactionSummaryLink;
+        protected Welririx.UI.Web.Controls.GroupArea gaDepTransactions;
+        protected Welririx.UI.Web.Controls.TextTemplate ttViewAllDITransactionsLink;
+        #region Page event handlers
+        #region Page Load
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+
+        }
+        #endregion
+        #endregion
+
+        #region Init Methods
+        /// <summary>
+        /// InitializeComponent must run before base.OnInit so the Load handler is attached in time.
+        /// </summary>
+        override protected void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: This call is required by the Web Form Designer.
+            //
+            InitializeComponent();
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(this.Page_Load);
+        }
+        #endregion
+    }
+}

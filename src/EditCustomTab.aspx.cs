@@ -1,0 +1,76 @@
+using System;
+using System.ComponentModel;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+using MyWelririxClient = Welririx.Core.ProductApplications.MyWelririx;
+using Welririx.Core;
+using Welririx.Core.AccessControl;
+using Welririx.Core.Business;
+using Welririx.Core.Managed;
+
+using IField = Welririx.Core.FieldDescriptor.IField;
+using Xml = System.Xml;
+
+using Welririx.Core.Data;
+using Welririx.Core.Data.Parameter;
+using Welririx.Core.Data.Mapping;
+using Welririx.Resources;
+
+using Welririx.UI.Web.Controls;
+using PA = Welririx.Solutions.UtilityBilling.PropertyApplet;
+namespace Welririx.Billing
+{
+	/// <summary>
+	/// Summary description for EditCustomTab.
+	/// </summary>
+	public class EditCustomTab : Welririx.UI.Web.Controls.Page
+    {
+        /// <summary>
+        /// Controls bound by name from the page markup.
+        /// </summary>
+        protected Welririx.UI.Web.Controls.NavigationBar navBarBankruptcy;
+        protected Welririx.UI.Web.Controls.EditBox ebAccountNo;
+        protected Welririx.UI.Web.Controls.GroupArea gaRecordBankruptcy;
+       
+ 
+        #region Handlers
+
+        /// <summary>
+        /// Empty; all behavior comes from the applet.
+        /// </summary>
+        private void Page_Load(object sender, System.EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region Web Form Designer generated code
+
+        /// <summary>
+        /// This call is required by the ASP.NET Web Form Designer.
+        /// </summary>
+        protected override void OnInit(EventArgs e)
+        {
+            //
+            // CODEGEN: This call is required by the ASP.NET Web Form Designer.
+            //
+            InitializeComponent();
+            // InitializeComponent wires Load before base.OnInit runs.
+            base.OnInit(e);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.Load += new System.EventHandler(Page_Load);
+        }
+
+        #endregion
+	}
+}
