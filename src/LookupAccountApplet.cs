@@ -8,9 +8,6 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Core.Data;
-using Welririx.Security.Authorization;
-using Welririx.Search;
-using Welririx.Core.ConfigurationNew.Derived.AssetManagement;
 using Welririx.Core.ConfigurationNew.Derived.Billing;
 using Welririx.Core.ConfigurationNew.Derived.Core;
 

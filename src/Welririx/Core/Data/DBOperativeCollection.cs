@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using System.Text;
+
+namespace Welririx.Core.Data
+{
+    /// <summary>A list of operatives: the where conditions, selects or orders of a query.</summary>
+    public class DBOperativeCollection : List<IDOperative>
+    {
+        public DBOperativeCollection() { }
+
+        public DBOperativeCollection(IEnumerable<IDOperative> items) : base(items) { }
+
+        /// <summary>The conditions joined by their concatinators; empty when there are none.</summary>
+        internal string ToWhereSql(SqlQuery query)
+        {
+            StringBuilder sql = new StringBuilder();
+            foreach (IDOperative op in this)
+            {
+                string part = op.ToSql(query);
+                if (part.Length == 0)
+                    continue;
+                if (sql.Length > 0)
+                    sql.Append(op.Concatinator == Concatinator.Or ? " OR " : " AND ");
+                sql.Append(part);
+            }
+            return sql.ToString();
+        }
+    }
+}

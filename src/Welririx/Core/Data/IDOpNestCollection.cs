@@ -1,0 +1,28 @@
+namespace Welririx.Core.Data
+{
+    /// <summary>A bracketed group of conditions: its items are joined by the inner concatinator,
+    /// the group joins the operative before it by the outer one.</summary>
+    public class IDOpNestCollection : IDOperative
+    {
+        private readonly DBOperativeCollection m_Items;
+        private readonly Concatinator m_Inner;
+
+        public IDOpNestCollection(DBOperativeCollection items) : this(items, Concatinator.And, Concatinator.And) { }
+
+        public IDOpNestCollection(DBOperativeCollection items, Concatinator inner, Concatinator outer)
+        {
+            m_Items = items;
+            m_Inner = inner;
+            Concatinator = outer;
+        }
+
+        internal override string ToSql(SqlQuery query)
+        {
+            if (m_Inner != Concatinator.None)
+                for (int i = 1; i < m_Items.Count; i++)
+                    m_Items[i].Concatinator = m_Inner;
+            string sql = m_Items.ToWhereSql(query);
+            return sql.Length == 0 ? sql : "(" + sql + ")";
+        }
+    }
+}

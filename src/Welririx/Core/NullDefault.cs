@@ -1,0 +1,15 @@
+using System;
+
+namespace Welririx.Core
+{
+    /// <summary>The values that stand for "no value" in components and controls.</summary>
+    public static class NullDefault
+    {
+        public const string StringDefault = "";
+        public const int IntDefault = int.MinValue;
+        public const long LongDefault = long.MinValue;
+        public const decimal DecimalDefault = decimal.MinValue;
+        public const double DoubleDefault = double.MinValue;
+        public static readonly DateTime DateTimeDefault = DateTime.MinValue;
+    }
+}

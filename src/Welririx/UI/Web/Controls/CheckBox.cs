@@ -1,0 +1,24 @@
+using Welririx.Core.Data;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>A check box; as a search field a checked box matches "Y".</summary>
+    public class CheckBox : System.Web.UI.WebControls.CheckBox, ISearchField
+    {
+        public string Bind { get; set; }
+
+        public object Value
+        {
+            get { return Checked; }
+            set { Checked = value is bool ? (bool)value : "Y".Equals(value); }
+        }
+
+        public DBOperativeCollection GetOperatives(string family)
+        {
+            DBOperativeCollection ops = new DBOperativeCollection();
+            if (Checked)
+                ops.Add(new IDOperativeByCommonID(family, Bind, ComparisonOperator.Equals, "Y"));
+            return ops;
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using Welririx.Core;
+using Welririx.Core.Data;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>A choice among items; the items and the selection are kept across postbacks.
+    /// A rule named by SelectRuleId is raised when the user picks another item.</summary>
+    [ParseChildren(true, "Items")]
+    public class DropDownBox : System.Web.UI.WebControls.WebControl, ISearchField, IPostBackDataHandler
+    {
+        public DropDownBox() : base(HtmlTextWriterTag.Select) { }
+
+        public string Bind { get; set; }
+        public string SelectRuleId { get; set; }
+
+        [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
+        public List<DropDownItem> Items
+        {
+            get
+            {
+                List<DropDownItem> items = ViewState["Items"] as List<DropDownItem>;
+                if (items == null)
+                    ViewState["Items"] = items = new List<DropDownItem>();
+                return items;
+            }
+        }
+
+        public string SelectedValue
+        {
+            get
+            {
+                string value = ViewState["Selected"] as string;
+                if (value == null && Items.Count > 0)
+                    value = Items[0].Value;
+                return value;
+            }
+            set { ViewState["Selected"] = value; }
+        }
+
+        public object Value
+        {
+            get { return SelectedValue; }
+            set { SelectedValue = Converter.CastToString(value); }
+        }
+
+        public DBOperativeCollection GetOperatives(string family)
+        {
+            DBOperativeCollection ops = new DBOperativeCollection();
+            if (!string.IsNullOrEmpty(SelectedValue))
+                ops.Add(new IDOperativeByCommonID(family, Bind, ComparisonOperator.Equals, SelectedValue));
+            return ops;
+        }
+
+        protected override void AddAttributesToRender(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            if (!string.IsNullOrEmpty(SelectRuleId))
+                writer.AddAttribute("onchange", Page.ClientScript.GetPostBackEventReference(this, ""));
+            base.AddAttributesToRender(writer);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            string selected = SelectedValue;
+            foreach (DropDownItem item in Items)
+                writer.Write("<option value=\"" + HttpUtility.HtmlAttributeEncode(item.Value) + "\"" + (item.Value == selected ? " selected=\"selected\"" : "") + ">"
+                    + HttpUtility.HtmlEncode(item.Text) + "</option>");
+        }
+
+        public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            string posted = postCollection[postDataKey];
+            if (posted == null || posted == SelectedValue)
+                return false;
+            SelectedValue = posted;
+            return true;
+        }
+
+        public void RaisePostDataChangedEvent()
+        {
+            if (!string.IsNullOrEmpty(SelectRuleId))
+                ((Page)Page).RaiseRule(ID, SelectRuleId, null);
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System.Web.UI;
+using Welririx.Core;
+using Welririx.Core.Data;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>A text box. With a PopupRuleId it shows a button that raises that rule.</summary>
+    public class EditBox : System.Web.UI.WebControls.TextBox, ISearchField, IPostBackEventHandler
+    {
+        public string Bind { get; set; }
+        public ComparisonOperator Operator { get; set; }
+        public string PopupRuleId { get; set; }
+
+        public EditBox()
+        {
+            Operator = ComparisonOperator.StartsWith;
+        }
+
+        public object Value
+        {
+            get { return Text; }
+            set { Text = Converter.CastToString(value); }
+        }
+
+        public DBOperativeCollection GetOperatives(string family)
+        {
+            DBOperativeCollection ops = new DBOperativeCollection();
+            if (Text.Trim().Length > 0)
+                ops.Add(new IDOperativeByCommonID(family, Bind, Operator, Text.Trim()));
+            return ops;
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            base.Render(writer);
+            if (!string.IsNullOrEmpty(PopupRuleId))
+                writer.Write("<input type=\"button\" value=\"...\" onclick=\"" + Page.ClientScript.GetPostBackEventReference(this, "popup") + "\" />");
+        }
+
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            ((Page)Page).RaiseRule(ID, PopupRuleId, null);
+        }
+    }
+}

@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using Welririx.Core;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>
+    /// A table of rows bound by the columns' IDs. Its model (GridState) is kept with the
+    /// applet's state; with MultiSelect the user ticks rows, and a zoom cell raises its rule.
+    /// </summary>
+    [ParseChildren(true, "Columns")]
+    public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
+    {
+        private readonly List<GridColumn> m_Columns = new List<GridColumn>();
+        private GridState m_State;
+
+        public Grid() : base(HtmlTextWriterTag.Table) { }
+
+        [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
+        public List<GridColumn> Columns
+        {
+            get { return m_Columns; }
+        }
+
+        /// <summary>The ID of the column that holds each row's key.</summary>
+        public string KeyColumn { get; set; }
+
+        public bool MultiSelect { get; set; }
+
+        /// <summary>The grid's model, as the applet last left it.</summary>
+        public GridState State
+        {
+            get
+            {
+                if (m_State == null)
+                {
+                    Page page = Page as Page;
+                    m_State = (page != null ? page.KeptValue(ID) as GridState : null) ?? new GridState();
+                    SyncColumns();
+                }
+                return m_State;
+            }
+        }
+
+        private void SyncColumns()
+        {
+            m_State.Columns.Clear();
+            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
+            m_State.KeyColumn = KeyColumn;
+        }
+
+        public object Value
+        {
+            get { return State; }
+            set
+            {
+                m_State = value as GridState ?? new GridState();
+                SyncColumns();
+            }
+        }
+
+        /// <summary>Binds the rows of a table whose columns are named by the grid columns' IDs.</summary>
+        public void AddData(DataTable data)
+        {
+            State.AddData(data);
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (MultiSelect)
+                Page.RegisterRequiresPostBack(this);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
+            writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
+            foreach (GridColumn column in shown)
+                writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
+            writer.Write("</tr>");
+            DataTable data = State.Data;
+            for (int i = 0; i < data.Rows.Count; i++)
+            {
+                writer.Write("<tr>");
+                if (MultiSelect)
+                    writer.Write("<td><input type=\"checkbox\" name=\"" + UniqueID + "$sel\" value=\"" + i + "\"" + (State.IsSelected(i) ? " checked=\"checked\"" : "") + " /></td>");
+                foreach (GridColumn column in shown)
+                {
+                    object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
+                    string text = value is DateTime ? ((DateTime)value).ToString(column.Format ?? "d") : Converter.CastToString(value);
+                    if (value is decimal && column.Format != null)
+                        text = ((decimal)value).ToString(column.Format);
+                    text = HttpUtility.HtmlEncode(text);
+                    if (column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule))
+                        text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
+                    writer.Write("<td>" + text + "</td>");
+                }
+                writer.Write("</tr>");
+            }
+        }
+
+        public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
+        {
+            string selected = postCollection[UniqueID + "$sel"];
+            State.Select(string.IsNullOrEmpty(selected) ? new int[0] : selected.Split(',').Select(int.Parse));
+            return false;
+        }
+
+        public void RaisePostDataChangedEvent() { }
+
+        /// <summary>"zoom:row:column": opens the column's applet, or raises its rule, with the row's zoom value.</summary>
+        public void RaisePostBackEvent(string eventArgument)
+        {
+            string[] parts = eventArgument.Split(':');
+            GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
+            int row = int.Parse(parts[1]);
+            if (column == null || row >= State.Data.Rows.Count)
+                return;
+            GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
+            object key = cell != null ? cell.Value : null;
+            Page page = (Page)Page;
+            if (!string.IsNullOrEmpty(column.ZoomRule))
+                page.RaiseRule(ID, column.ZoomRule, new[] { key });
+            else
+                page.CallApplet(ID, column.Zoom, key);
+        }
+    }
+}

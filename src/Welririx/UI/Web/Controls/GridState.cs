@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>
+    /// The model of a grid, kept with its applet's state across requests: its columns, the rows
+    /// bound to it (a DataTable whose columns are named by the grid columns' IDs) and the rows
+    /// the user selected.
+    /// </summary>
+    public class GridState
+    {
+        /// <summary>A grid column as the state knows it.</summary>
+        public class GridColumnInfo
+        {
+            public string ID { get; set; }
+            public string Bind { get; set; }
+        }
+
+        public class GridCell
+        {
+            public GridColumnInfo Column { get; internal set; }
+            public object Value { get; internal set; }
+        }
+
+        public class GridRow
+        {
+            private readonly List<GridCell> m_Cells;
+            public int Index { get; private set; }
+
+            internal GridRow(GridState state, int index)
+            {
+                Index = index;
+                DataRow row = state.Data.Rows[index];
+                m_Cells = state.Columns.Select(c => new GridCell
+                {
+                    Column = c,
+                    Value = row.Table.Columns.Contains(c.ID) && !(row[c.ID] is DBNull) ? row[c.ID] : null
+                }).ToList();
+            }
+
+            public CellCollection Cells
+            {
+                get { return new CellCollection(m_Cells); }
+            }
+        }
+
+        /// <summary>The cells of a row, found by their column's ID or bind.</summary>
+        public class CellCollection : IEnumerable<GridCell>
+        {
+            private readonly List<GridCell> m_Cells;
+
+            internal CellCollection(List<GridCell> cells)
+            {
+                m_Cells = cells;
+            }
+
+            public GridCell this[string idOrBind]
+            {
+                get
+                {
+                    return m_Cells.FirstOrDefault(c => string.Equals(c.Column.ID, idOrBind, StringComparison.OrdinalIgnoreCase))
+                        ?? m_Cells.FirstOrDefault(c => string.Equals(c.Column.Bind, idOrBind, StringComparison.OrdinalIgnoreCase));
+                }
+            }
+
+            public IEnumerator<GridCell> GetEnumerator() { return m_Cells.GetEnumerator(); }
+            System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        }
+
+        private readonly List<int> m_Selected = new List<int>();
+
+        public GridState()
+        {
+            Columns = new List<GridColumnInfo>();
+            Data = new DataTable();
+        }
+
+        public List<GridColumnInfo> Columns { get; private set; }
+
+        /// <summary>The ID of the column that holds each row's key.</summary>
+        public string KeyColumn { get; set; }
+
+        public GridColumnInfo PrimaryColumn
+        {
+            get { return Columns.FirstOrDefault(c => c.ID == KeyColumn); }
+        }
+
+        public DataTable Data { get; private set; }
+
+        public List<GridRow> Rows
+        {
+            get { return Enumerable.Range(0, Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+        }
+
+        public List<GridRow> SelectedRows
+        {
+            get { return m_Selected.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+        }
+
+        /// <summary>The key of the first selected row, or null.</summary>
+        public object SelectedKey
+        {
+            get
+            {
+                GridRow row = SelectedRows.FirstOrDefault();
+                GridCell cell = row == null || KeyColumn == null ? null : row.Cells[KeyColumn];
+                return cell == null ? null : cell.Value;
+            }
+        }
+
+        public void Select(IEnumerable<int> rows)
+        {
+            m_Selected.Clear();
+            m_Selected.AddRange(rows);
+        }
+
+        public bool IsSelected(int row)
+        {
+            return m_Selected.Contains(row);
+        }
+
+        /// <summary>Replaces the rows with the table's; its columns are matched by the grid columns' IDs.</summary>
+        public void AddData(DataTable data)
+        {
+            Data = data ?? new DataTable();
+            m_Selected.Clear();
+        }
+
+        /// <summary>Empties the rows and the selection.</summary>
+        public void Refresh()
+        {
+            AddData(null);
+        }
+    }
+}

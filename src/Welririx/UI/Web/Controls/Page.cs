@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.UI;
+using Welririx.Core;
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web.Controls
+{
+    /// <summary>
+    /// A page that shows an applet. It finds the applet from the request (?applet=id), loads
+    /// the applet's user control when its view is one, runs the applet's life around the
+    /// request and the rules that its controls raise, and writes the applet's messages and
+    /// commands into the response.
+    /// </summary>
+    public class Page : System.Web.UI.Page
+    {
+        /// <summary>The page that hosts applets whose view is a user control.</summary>
+        internal const string HostPage = "~/Default.aspx";
+
+        private readonly List<Command> m_Commands = new List<Command>();
+        private readonly List<string> m_Messages = new List<string>();
+
+        public VisualApplet Applet { get; private set; }
+
+        /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
+        protected string StartMoniker { get; set; }
+
+        /// <summary>The file name of the applet's view, such as "AccountInformationViewer.aspx".</summary>
+        public string ViewPage
+        {
+            get { return Applet != null && Applet.ViewUrl != null ? Path.GetFileName(Applet.ViewUrl) : null; }
+        }
+
+        public void AddCommand(Command command)
+        {
+            m_Commands.Add(command);
+        }
+
+        protected override void OnPreInit(EventArgs e)
+        {
+            base.OnPreInit(e);
+            Applet = AppletManager.Get(Request.QueryString["applet"]);
+            if (Applet == null && StartMoniker != null && !IsPostBack)
+            {
+                VisualApplet start = AppletManager.Create(StartMoniker, null);
+                Result result = start.InvokeRule("InitView", null);
+                if (result.IsSuccess)
+                    Response.Redirect(Request.Path + "?applet=" + start.AppletID, true);
+                Show(result);
+                return;
+            }
+            if (Applet == null)
+            {
+                m_Messages.Add(LocalStrings.Load("AppletExpired"));
+                return;
+            }
+            if (Applet.ViewUrl != null && Applet.ViewUrl.EndsWith(".ascx", StringComparison.OrdinalIgnoreCase))
+            {
+                UserControlContainer container = FindControlByID(this, "uccView") as UserControlContainer;
+                if (container != null)
+                    container.LoadUserControl(Applet.ViewUrl);
+            }
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (Applet == null)
+                return;
+            Show(Applet.RunRetrieveState());
+            if (!IsPostBack)
+                Show(Applet.RunFirstShow());
+            foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
+            {
+                IValueControl control = FindViewControl(pending.Key) as IValueControl;
+                if (control != null)
+                    control.Value = pending.Value;
+            }
+            Applet.PendingValues.Clear();
+        }
+
+        /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
+        public void RaiseRule(string sourceID, string rule, object[] args)
+        {
+            if (Applet == null || string.IsNullOrEmpty(rule))
+                return;
+            Applet.VContext.SourceID = sourceID;
+            Applet.VContext.Data = args;
+            Show(Applet.InvokeRule(rule, args));
+        }
+
+        /// <summary>Opens another applet as a child of this page's applet (a grid's zoom).</summary>
+        public void CallApplet(string sourceID, string moniker, object key)
+        {
+            Applet.VContext.SourceID = sourceID;
+            Show(Applet.CallChildApplet(moniker, null, key));
+        }
+
+        /// <summary>Adds the messages of a result to those the page shows.</summary>
+        public void Show(Result result)
+        {
+            foreach (Result message in result.Messages)
+                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning)
+                    m_Messages.Add(message.Description);
+        }
+
+        internal void ShowMessage(string message)
+        {
+            m_Messages.Add(message);
+        }
+
+        /// <summary>The value a control of the applet's view had when the view last showed.</summary>
+        internal object KeptValue(string id)
+        {
+            if (Applet == null)
+                return null;
+            object value;
+            if (Applet.PendingValues.TryGetValue(id, out value))
+                return value;
+            return Applet.KeptValues.TryGetValue(id, out value) ? value : null;
+        }
+
+        /// <summary>The control of the view with that ID, or null.</summary>
+        public Control FindViewControl(string id)
+        {
+            return FindControlByID(this, id);
+        }
+
+        internal IEnumerable<Control> ViewControls()
+        {
+            return AllControls(this).Where(c => c.ID != null);
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (Control inner in AllControls(child))
+                    yield return inner;
+            }
+        }
+
+        private static Control FindControlByID(Control parent, string id)
+        {
+            return AllControls(parent).FirstOrDefault(c => c.ID == id);
+        }
+
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (Applet != null)
+            {
+                Applet.RunSaveState();
+                Applet.KeepValues(ViewControls().OfType<IValueControl>());
+                m_Commands.InsertRange(0, Applet.PendingCommands);
+                Applet.PendingCommands.Clear();
+            }
+            StringBuilder script = new StringBuilder();
+            foreach (Command command in m_Commands)
+                script.AppendLine(command.ToScript());
+            if (script.Length > 0)
+                ClientScript.RegisterStartupScript(typeof(Page), "commands", script.ToString(), true);
+            ClientScript.RegisterClientScriptInclude("welririx", ResolveUrl("~/Scripts/welririx.js"));
+            ClientScript.GetPostBackEventReference(this, "");
+            if (m_Messages.Count > 0 && Form != null)
+                Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"
+                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>"));
+        }
+    }
+}

@@ -1,0 +1,469 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Web;
+using Welririx.Core;
+using Welririx.Core.Security;
+using Welririx.UI.Web.Controls;
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web
+{
+    /// <summary>The delegate that a parent hands to a child applet, called when the child closes.</summary>
+    public delegate Result EventDelegate(params object[] args);
+
+    /// <summary>
+    /// The logic behind a view. Created by its moniker; its life is InitView (with the caller's
+    /// arguments), then SetDefaultValues and InitialLoad when its view first shows,
+    /// RetrieveStateSettings and SaveStateSettings around each request of its view, and
+    /// CleanUpStateSettings when it leaves. Its state lives in the session under its id.
+    /// </summary>
+    public class VisualApplet
+    {
+        private const string m_SVViewPage = "Welririx.ViewPage";
+        private const string m_SVValues = "Welririx.ControlValues";
+        private const string m_SVPending = "Welririx.PendingValues";
+        private const string m_SVCommands = "Welririx.PendingCommands";
+
+        private AppletManager.Record m_Record;
+        private readonly ViewContext m_VContext = new ViewContext();
+
+        public string AppletID { get; private set; }
+
+        public string Moniker
+        {
+            get { return GetType().FullName; }
+        }
+
+        internal void Attach(string id, AppletManager.Record record)
+        {
+            AppletID = id;
+            m_Record = record;
+        }
+
+        #region Views
+
+        /// <summary>The site folder of the applet's product: ~/Billing for Welririx.Billing.</summary>
+        protected virtual string PagePath
+        {
+            get
+            {
+                string ns = GetType().Namespace;
+                return "~/" + (ns.StartsWith("Welririx.") ? ns.Substring("Welririx.".Length) : ns).Replace('.', '/');
+            }
+        }
+
+        protected virtual string PageUrl
+        {
+            get { return null; }
+        }
+
+        /// <summary>The page or user control that shows this applet now.</summary>
+        public string ViewUrl
+        {
+            get { return (string)GetStateValue(m_SVViewPage); }
+        }
+
+        /// <summary>The page that shows this applet, when the current request is for its view.</summary>
+        public Controls.Page Page
+        {
+            get
+            {
+                Controls.Page page = CurrentPage;
+                return page != null && page.Applet == this ? page : null;
+            }
+        }
+
+        /// <summary>The page of the current request, whichever applet it shows.</summary>
+        internal static Controls.Page CurrentPage
+        {
+            get { return HttpContext.Current != null ? HttpContext.Current.Handler as Controls.Page : null; }
+        }
+
+        public ViewContext VContext
+        {
+            get
+            {
+                m_VContext.Page = Page;
+                return m_VContext;
+            }
+        }
+
+        public virtual Result InitView()
+        {
+            return SetViewPage(PageUrl);
+        }
+
+        /// <summary>Names the page or user control that shows this applet.</summary>
+        protected Result SetViewPage(string url)
+        {
+            SaveStateValue(m_SVViewPage, url);
+            return Result.Success;
+        }
+
+        /// <summary>Shows the view in a new browser window, opened by the page of the current request.</summary>
+        public Result OpenWindow(string url, int width, int height)
+        {
+            SetViewPage(url);
+            string address = VirtualPathUtility.ToAbsolute(url) + "?applet=" + AppletID;
+            AddCommandToCurrentPage(new CmdOpenWindow(address, width, height, false));
+            return Result.Success;
+        }
+
+        public Result OpenModalWindow(string url, int width, int height)
+        {
+            return OpenModalWindow(url, width, height, null);
+        }
+
+        public Result OpenModalWindow(string url, int width, int height, string title)
+        {
+            SetViewPage(url);
+            string address = VirtualPathUtility.ToAbsolute(url.EndsWith(".ascx") ? Controls.Page.HostPage : url) + "?applet=" + AppletID;
+            AddCommandToCurrentPage(new CmdOpenWindow(address, width, height, true));
+            return Result.Success;
+        }
+
+        /// <summary>Closes this applet's window and hands the arguments to the parent's close delegate.</summary>
+        public Result CloseModalView(params object[] args)
+        {
+            Result result = Result.Success;
+            AddCommandToCurrentPage(new CmdCloseWindow());
+            VisualApplet parent = AppletManager.Get(m_Record.ParentID);
+            string method = m_Record.CloseMethod;
+            string source = m_Record.CloseSourceID;
+            Leave();
+            if (parent != null && method != null)
+            {
+                parent.m_VContext.SourceID = source;
+                result += parent.InvokeRule(method, args);
+            }
+            return result;
+        }
+
+        private void AddCommandToCurrentPage(Command command)
+        {
+            Controls.Page page = CurrentPage;
+            if (page != null)
+                page.AddCommand(command);
+        }
+
+        /// <summary>Shows a command on this applet's page now, or when its page next shows.</summary>
+        internal void AddCommand(Command command)
+        {
+            if (Page != null)
+                Page.AddCommand(command);
+            else
+                PendingCommands.Add(command);
+        }
+
+        internal List<Command> PendingCommands
+        {
+            get
+            {
+                List<Command> list = GetStateValue(m_SVCommands) as List<Command>;
+                if (list == null)
+                    SaveStateValue(m_SVCommands, list = new List<Command>());
+                return list;
+            }
+        }
+
+        #endregion
+
+        #region Life
+
+        protected virtual Result SetDefaultValues()
+        {
+            return Result.Success;
+        }
+
+        protected virtual Result InitialLoad()
+        {
+            return Result.Success;
+        }
+
+        protected virtual Result RetrieveStateSettings()
+        {
+            return Result.Success;
+        }
+
+        protected virtual void SaveStateSettings()
+        {
+        }
+
+        protected virtual void CleanUpStateSettings()
+        {
+        }
+
+        /// <summary>The first show of the view: default values, then the initial load.</summary>
+        internal Result RunFirstShow()
+        {
+            Result result = SetDefaultValues();
+            if (result.IsSuccess)
+                result += InitialLoad();
+            return result;
+        }
+
+        internal Result RunRetrieveState()
+        {
+            return RetrieveStateSettings();
+        }
+
+        internal void RunSaveState()
+        {
+            SaveStateSettings();
+        }
+
+        /// <summary>Ends this applet and its children: their state is cleaned up and their records go.</summary>
+        internal void Leave()
+        {
+            CancelChildApplets();
+            CleanUpStateSettings();
+            AppletManager.Remove(AppletID);
+        }
+
+        protected void CancelChildApplets()
+        {
+            foreach (string id in AppletManager.Children(AppletID).ToList())
+            {
+                VisualApplet child = AppletManager.Get(id);
+                if (child != null)
+                    child.Leave();
+            }
+        }
+
+        #endregion
+
+        #region State
+
+        public void SaveStateValue(string name, object value)
+        {
+            m_Record.State[name] = value;
+        }
+
+        public object GetStateValue(string name)
+        {
+            object value;
+            return m_Record.State.TryGetValue(name, out value) ? value : null;
+        }
+
+        public void ClearStateValue(string name)
+        {
+            m_Record.State.Remove(name);
+        }
+
+        #endregion
+
+        #region Users and strings
+
+        public SignedInUser CurrentUser
+        {
+            get { return SignedInUser.Current; }
+        }
+
+        public string LoadLocalString(string key, params object[] args)
+        {
+            return LocalStrings.Load(key, args);
+        }
+
+        #endregion
+
+        #region Child applets and rules
+
+        /// <summary>
+        /// Creates the applet of a moniker as a child of this one and calls its InitView with the
+        /// arguments; the delegate is called when the child closes. A moniker whose applet is not
+        /// in this program gives an error.
+        /// </summary>
+        public Result CallChildApplet(string moniker, EventDelegate closeDelegate, params object[] args)
+        {
+            VisualApplet child = AppletManager.Create(moniker, this);
+            if (child == null)
+                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", moniker));
+            if (closeDelegate != null)
+            {
+                child.m_Record.CloseMethod = closeDelegate.Method.Name;
+                child.m_Record.CloseSourceID = m_VContext.SourceID;
+            }
+            Result result = child.Invoke("InitView", args ?? new object[0]);
+            if (result.HasFailed)
+                child.Leave();
+            return result;
+        }
+
+        /// <summary>Calls a public method of this applet by name, as a control's rule does.</summary>
+        internal Result InvokeRule(string name, object[] args)
+        {
+            return Invoke(name, args ?? new object[0]);
+        }
+
+        private Result Invoke(string name, object[] args)
+        {
+            MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1))
+            {
+                object[] call = Arguments(method.GetParameters(), args);
+                if (call == null)
+                    continue;
+                object returned = method.Invoke(this, call);
+                return returned as Result ?? Result.Success;
+            }
+            return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("RuleNotFound", name, Moniker));
+        }
+
+        /// <summary>The arguments converted to a method's parameters, or null when they don't fit.</summary>
+        private static object[] Arguments(ParameterInfo[] parameters, object[] args)
+        {
+            if (parameters.Length == 1 && parameters[0].ParameterType == typeof(object[]))
+                return new object[] { args };
+            if (parameters.Length != args.Length)
+                return null;
+            object[] call = new object[args.Length];
+            for (int i = 0; i < args.Length; i++)
+            {
+                Type type = parameters[i].ParameterType;
+                if (args[i] == null || type.IsInstanceOfType(args[i]))
+                    call[i] = args[i];
+                else if (args[i] is IConvertible && typeof(IConvertible).IsAssignableFrom(type))
+                {
+                    try { call[i] = Convert.ChangeType(args[i], type); }
+                    catch (FormatException) { return null; }
+                }
+                else
+                    return null;
+            }
+            return call;
+        }
+
+        #endregion
+
+        #region Controls
+
+        /// <summary>The control ID that a name stands for; search applets decorate theirs.</summary>
+        protected virtual string ResolveControlID(string name)
+        {
+            return name;
+        }
+
+        public virtual string GetDecoratedName(string name)
+        {
+            return name;
+        }
+
+        public System.Web.UI.Control FindControl(string id)
+        {
+            return Page != null ? Page.FindViewControl(ResolveControlID(id)) : null;
+        }
+
+        public T FindControl<T>(string id) where T : class
+        {
+            return FindControl(id) as T;
+        }
+
+        /// <summary>The values of the view's controls as the view last showed them.</summary>
+        internal Dictionary<string, object> KeptValues
+        {
+            get
+            {
+                Dictionary<string, object> values = GetStateValue(m_SVValues) as Dictionary<string, object>;
+                if (values == null)
+                    SaveStateValue(m_SVValues, values = new Dictionary<string, object>());
+                return values;
+            }
+        }
+
+        /// <summary>Values set while the view was not shown, put into its controls when it next shows.</summary>
+        internal Dictionary<string, object> PendingValues
+        {
+            get
+            {
+                Dictionary<string, object> values = GetStateValue(m_SVPending) as Dictionary<string, object>;
+                if (values == null)
+                    SaveStateValue(m_SVPending, values = new Dictionary<string, object>());
+                return values;
+            }
+        }
+
+        /// <summary>Keeps the values of the shown view's controls for requests that don't show it.</summary>
+        internal void KeepValues(IEnumerable<IValueControl> controls)
+        {
+            Dictionary<string, object> values = KeptValues;
+            values.Clear();
+            foreach (IValueControl control in controls)
+                values[((System.Web.UI.Control)control).ID] = control.Value;
+        }
+
+        public object GetControlValue(string id)
+        {
+            id = ResolveControlID(id);
+            IValueControl control = FindControl(id) as IValueControl;
+            if (control != null)
+                return control.Value;
+            object value;
+            if (PendingValues.TryGetValue(id, out value) || KeptValues.TryGetValue(id, out value))
+                return value;
+            return null;
+        }
+
+        public Result SetControlValue(string id, object value)
+        {
+            id = ResolveControlID(id);
+            IValueControl control = FindControl(id) as IValueControl;
+            if (control != null)
+                control.Value = value;
+            else
+                PendingValues[id] = value;
+            KeptValues[id] = value;
+            return Result.Success;
+        }
+
+        /// <summary>The ID of the first control whose ID contains the text, or null.</summary>
+        private string IDContaining(string part)
+        {
+            if (Page != null)
+            {
+                System.Web.UI.Control control = Page.ViewControls().FirstOrDefault(c => c.ID.Contains(part));
+                return control != null ? control.ID : null;
+            }
+            return KeptValues.Keys.Concat(PendingValues.Keys).FirstOrDefault(k => k.Contains(part));
+        }
+
+        public object GetControlValueContaining(string part)
+        {
+            string id = IDContaining(part);
+            return id != null ? GetControlValue(id) : null;
+        }
+
+        public T GetControlValueContaining<T>(string part)
+        {
+            object value = GetControlValueContaining(part);
+            if (value == null || value is T)
+                return (T)value;
+            return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public T GetControlValContaining<T>(string part)
+        {
+            return GetControlValueContaining<T>(part);
+        }
+
+        public Result SetControlValueContaining(string part, object value)
+        {
+            string id = IDContaining(part);
+            return id != null ? SetControlValue(id, value) : new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("ControlNotFound", part));
+        }
+
+        #endregion
+
+        #region Messages
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type)
+        {
+            AddCommand(new CmdShowMessageBox(message, type));
+            return Result.Success;
+        }
+
+        #endregion
+    }
+}
