@@ -7,6 +7,7 @@ bash scripts/setup.sh
 bash scripts/site.sh start
 trap 'bash scripts/site.sh stop' EXIT
 RUNNER=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48" -name xunit.console.exe | head -1)
+export WELRIRIX_URL=${WELRIRIX_URL:-http://127.0.0.1:${WELRIRIX_PORT:-8080}/}
 set +e
 MONO_IOMAP=all mono "$RUNNER" tests/Welririx.Billing.Tests/bin/Debug/net48/Welririx.Billing.Tests.dll -noappdomain -xml .run/results.xml "$@"
 code=$?

@@ -5,5 +5,20 @@ namespace Welririx.Core.Business
     {
         /// <summary>The value of the component's key column.</summary>
         int PrimaryKey { get; set; }
+
+        /// <summary>Loads the row of the key.</summary>
+        Result LoadByKey();
+
+        Result Load();
+
+        /// <summary>Writes the component: a new row when it has no key yet, else its row.</summary>
+        Result Update();
+
+        Result Save();
+
+        Result Delete();
+
+        /// <summary>Empties every value, the key too.</summary>
+        Result Clear();
     }
 }

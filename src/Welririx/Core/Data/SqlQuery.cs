@@ -144,6 +144,12 @@ namespace Welririx.Core.Data
                 + (orderSql.Length > 0 ? " ORDER BY " + orderSql : "");
         }
 
+        /// <summary>SELECT the root table's columns, with the where and the order.</summary>
+        public string SelectAll(DBOperativeCollection where, DBOperativeCollection order)
+        {
+            return Select(new KeyValuePair<string, string>[0], where, order, false).Replace("SELECT  FROM", "SELECT t0.* FROM");
+        }
+
         public DataTable Run(string sql)
         {
             return Database.Query(sql, m_Parameters);

@@ -47,7 +47,9 @@ namespace Welririx.UI.Web
             Record record = new Record { Moniker = moniker, ParentID = parent != null ? parent.AppletID : null };
             string id = Guid.NewGuid().ToString("N");
             Session[m_SessionPrefix + id] = record;
-            return Make(type, id, record);
+            VisualApplet applet = Make(type, id, record);
+            applet.RunSetDefaults().Assert("Default values of " + moniker);
+            return applet;
         }
 
         /// <summary>The applet of an id, made anew from its record; null when the session has none.</summary>

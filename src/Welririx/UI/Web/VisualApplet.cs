@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Web;
 using Welririx.Core;
+using Welririx.Core.Business;
 using Welririx.Core.Security;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
@@ -195,13 +196,16 @@ namespace Welririx.UI.Web
         {
         }
 
-        /// <summary>The first show of the view: default values, then the initial load.</summary>
+        /// <summary>A new applet's default values (its components), set before its InitView.</summary>
+        internal Result RunSetDefaults()
+        {
+            return SetDefaultValues();
+        }
+
+        /// <summary>The first show of the view.</summary>
         internal Result RunFirstShow()
         {
-            Result result = SetDefaultValues();
-            if (result.IsSuccess)
-                result += InitialLoad();
-            return result;
+            return InitialLoad();
         }
 
         internal Result RunRetrieveState()
@@ -261,9 +265,51 @@ namespace Welririx.UI.Web
             get { return SignedInUser.Current; }
         }
 
+        public StringResources Strings
+        {
+            get { return ServerApplication.Strings; }
+        }
+
         public string LoadLocalString(string key, params object[] args)
         {
             return LocalStrings.Load(key, args);
+        }
+
+        public Result LoadLocalString(ref string text, string key)
+        {
+            text = LocalStrings.Load(key);
+            return Result.Success;
+        }
+
+        #endregion
+
+        #region Components
+
+        /// <summary>The applet's components by ID, kept with its state.</summary>
+        public ComponentList CompList
+        {
+            get
+            {
+                ComponentList list = GetStateValue("Welririx.CompList") as ComponentList;
+                if (list == null)
+                    SaveStateValue("Welririx.CompList", list = new ComponentList());
+                return list;
+            }
+        }
+
+        public object NewComponent(string moniker)
+        {
+            return ServerApplication.NewComponent(moniker);
+        }
+
+        public object NewComponent(string moniker, object user)
+        {
+            return ServerApplication.NewComponent(moniker, user);
+        }
+
+        public T NewComponent<T>()
+        {
+            return ServerApplication.NewComponent<T>();
         }
 
         #endregion

@@ -1,0 +1,29 @@
+using System;
+using System.Collections.Generic;
+
+namespace Welririx.Core.Business
+{
+    /// <summary>The components of an applet, each under an ID; kept with the applet's state.</summary>
+    public class ComponentList
+    {
+        private readonly Dictionary<string, object> m_Components = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>Adds a component under an ID, replacing one already there.</summary>
+        public void Add(object component, string id)
+        {
+            m_Components[id] = component;
+        }
+
+        /// <summary>The component of an ID, or null.</summary>
+        public object GetByID(string id)
+        {
+            object component;
+            return id != null && m_Components.TryGetValue(id, out component) ? component : null;
+        }
+
+        public object GetById(string id)
+        {
+            return GetByID(id);
+        }
+    }
+}
