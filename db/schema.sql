@@ -30,6 +30,12 @@ CREATE TABLE AccountService (
     ServiceType text
 );
 
+-- Section: accounts, addresses, contacts and parties (components of Welririx.Billing, Resources, Property).
+
+-- Section: bills, payments, transactions, deposits and other money (components of Welririx.Billing).
+
+-- Section: services, meters, readings, service requests, work orders and the rest.
+
 CREATE TABLE UserPreference (
     UserName text NOT NULL,
     Application text NOT NULL,
