@@ -21,7 +21,18 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The page that hosts applets whose view is a user control.</summary>
         internal const string HostPage = "~/Default.aspx";
 
+        private const string m_SVDynamic = "Welririx.DynamicControls";
         private readonly List<Command> m_Commands = new List<Command>();
+        private HashSet<Control> m_MarkupControls;
+
+        /// <summary>A control that the applet added at run time, as the next request builds it again.</summary>
+        private class DynamicEntry
+        {
+            public string ParentID;
+            public int Index;
+            public Type Type;
+            public Dictionary<string, object> Properties;
+        }
         private readonly List<string> m_Messages = new List<string>();
 
         public VisualApplet Applet { get; private set; }
@@ -64,6 +75,67 @@ namespace Welririx.UI.Web.Controls
                 if (container != null)
                     container.LoadUserControl(Applet.ViewUrl);
             }
+        }
+
+        /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            m_MarkupControls = new HashSet<Control>(AllControls(this));
+            List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
+            if (entries == null)
+                return;
+            foreach (DynamicEntry entry in entries)
+            {
+                Control parent = entry.ParentID == null ? (Control)Form : FindViewControl(entry.ParentID);
+                if (parent == null)
+                    continue;
+                Control control = (Control)Activator.CreateInstance(entry.Type);
+                foreach (KeyValuePair<string, object> property in entry.Properties)
+                    entry.Type.GetProperty(property.Key).SetValue(control, property.Value);
+                parent.Controls.AddAt(Math.Min(entry.Index, parent.Controls.Count), control);
+            }
+        }
+
+        /// <summary>The run-time controls of the view, each with its parent, place and settings.</summary>
+        private List<DynamicEntry> DynamicControls()
+        {
+            List<DynamicEntry> entries = new List<DynamicEntry>();
+            foreach (Control control in AllControls(this))
+            {
+                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control))
+                    continue;
+                entries.Add(new DynamicEntry
+                {
+                    ParentID = control.Parent == Form ? null : control.Parent.ID,
+                    Index = control.Parent.Controls.IndexOf(control),
+                    Type = control.GetType(),
+                    Properties = Settings(control)
+                });
+            }
+            return entries;
+        }
+
+        private bool HasDynamicAncestorWithoutID(Control control)
+        {
+            return control.Parent == null || (control.Parent != Form && control.Parent.ID == null);
+        }
+
+        /// <summary>The simple settings of a control: its own public properties, its text and its look.</summary>
+        private static Dictionary<string, object> Settings(Control control)
+        {
+            Dictionary<string, object> settings = new Dictionary<string, object>();
+            foreach (System.Reflection.PropertyInfo property in control.GetType().GetProperties())
+            {
+                if (!property.CanWrite || !property.CanRead || property.GetIndexParameters().Length > 0)
+                    continue;
+                Type type = property.PropertyType;
+                bool simple = type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(System.Web.UI.WebControls.Unit);
+                bool ours = property.DeclaringType.Namespace == typeof(Page).Namespace;
+                if (simple && (ours || new[] { "ID", "Text", "Visible", "Enabled", "ToolTip", "CssClass", "Width", "Height", "Checked" }.Contains(property.Name)))
+                    settings[property.Name] = property.GetValue(control);
+            }
+            return settings;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -155,6 +227,7 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (Applet != null)
             {
+                Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
                 m_Commands.InsertRange(0, Applet.PendingCommands);
