@@ -10,7 +10,8 @@ namespace Welririx.Core.Data
 
         public DBOperativeCollection(IEnumerable<IDOperative> items) : base(items) { }
 
-        /// <summary>The conditions joined by their concatinators; empty when there are none.</summary>
+        /// <summary>The conditions joined by their concatinators from left to right, ((a OR b) AND c);
+        /// empty when there are none.</summary>
         internal string ToWhereSql(SqlQuery query)
         {
             StringBuilder sql = new StringBuilder();
@@ -20,8 +21,12 @@ namespace Welririx.Core.Data
                 if (part.Length == 0)
                     continue;
                 if (sql.Length > 0)
-                    sql.Append(op.Concatinator == Concatinator.Or ? " OR " : " AND ");
-                sql.Append(part);
+                {
+                    sql.Insert(0, "(");
+                    sql.Append(op.Concatinator == Concatinator.Or ? " OR " : " AND ").Append(part).Append(")");
+                }
+                else
+                    sql.Append(part);
             }
             return sql.ToString();
         }

@@ -1,7 +1,8 @@
 namespace Welririx.Core.Data
 {
-    /// <summary>A bracketed group of conditions: its items are joined by the inner concatinator,
-    /// the group joins the operative before it by the outer one.</summary>
+    /// <summary>A bracketed group of conditions: its plain items are joined by the inner
+    /// concatinator, a nested group by its own outer one; the group joins the operative before it
+    /// by its outer concatinator.</summary>
     public class IDOpNestCollection : IDOperative
     {
         private readonly DBOperativeCollection m_Items;
@@ -19,8 +20,9 @@ namespace Welririx.Core.Data
         internal override string ToSql(SqlQuery query)
         {
             if (m_Inner != Concatinator.None)
-                for (int i = 1; i < m_Items.Count; i++)
-                    m_Items[i].Concatinator = m_Inner;
+                foreach (IDOperative item in m_Items)
+                    if (!(item is IDOpNestCollection))
+                        item.Concatinator = m_Inner;
             string sql = m_Items.ToWhereSql(query);
             return sql.Length == 0 ? sql : "(" + sql + ")";
         }
