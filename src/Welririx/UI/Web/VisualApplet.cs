@@ -504,11 +504,146 @@ namespace Welririx.UI.Web
 
         #region Messages
 
+        public Result OpenMessageBox(string message)
+        {
+            return OpenMessageBox(message, CmdShowMessageBox.MessageBoxType.Ok);
+        }
+
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type)
         {
             AddCommand(new CmdShowMessageBox(message, type));
             return Result.Success;
         }
+
+        /// <summary>A message box whose answer goes to the delegate's method, as a rule.</summary>
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon, int width, int height,
+            bool modal, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
+        {
+            AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
+            return Result.Success;
+        }
+
+        /// <summary>A message box with a title, shown by a page.</summary>
+        public static Result OpenMessageBox(string title, string message, Controls.Page page)
+        {
+            if (page != null)
+                page.AddCommand(new CmdShowMessageBox(title + ": " + message, CmdShowMessageBox.MessageBoxType.Ok));
+            return Result.Success;
+        }
+
+        /// <summary>A Yes/No question whose answer goes to the delegate's method.</summary>
+        public Result OpenQuestionBox(string question, EventDelegate answer)
+        {
+            AddCommand(new CmdShowMessageBox(question, CmdShowMessageBox.MessageBoxType.YesNo) { AnswerRule = answer.Method.Name });
+            return Result.Success;
+        }
+
+        /// <summary>Shows the text of a message ID (from the strings) on this applet's page.</summary>
+        public Result DisplayMessage(string messageID, params object[] args)
+        {
+            string text = LocalStrings.Load(messageID, args);
+            if (Page != null)
+                Page.ShowMessage(text);
+            else
+                AddCommand(new CmdShowMessageBox(text, CmdShowMessageBox.MessageBoxType.Ok));
+            return Result.Success;
+        }
+
+        #endregion
+
+        #region View changes
+
+        /// <summary>Shows or hides a control of the view, now or when the view next shows.</summary>
+        public Result ShowControl(string id, bool show)
+        {
+            System.Web.UI.Control control = FindControl(id);
+            if (control != null)
+                control.Visible = show;
+            else
+                PendingVisibility[ResolveControlID(id)] = show;
+            return Result.Success;
+        }
+
+        internal Dictionary<string, bool> PendingVisibility
+        {
+            get
+            {
+                Dictionary<string, bool> values = GetStateValue("Welririx.PendingVisibility") as Dictionary<string, bool>;
+                if (values == null)
+                    SaveStateValue("Welririx.PendingVisibility", values = new Dictionary<string, bool>());
+                return values;
+            }
+        }
+
+        /// <summary>Loads a user control into a container of the view (by ID or client ID); the
+        /// container keeps it on the requests that follow.</summary>
+        public Result SwapView(string containerID, string url)
+        {
+            Swaps[containerID] = url;
+            if (Page != null)
+                Page.LoadSwap(containerID, url);
+            return Result.Success;
+        }
+
+        internal Dictionary<string, string> Swaps
+        {
+            get
+            {
+                Dictionary<string, string> swaps = GetStateValue("Welririx.Swaps") as Dictionary<string, string>;
+                if (swaps == null)
+                    SaveStateValue("Welririx.Swaps", swaps = new Dictionary<string, string>());
+                return swaps;
+            }
+        }
+
+        /// <summary>The title of the view's window.</summary>
+        public Result SetViewTabTitle(string title)
+        {
+            SaveStateValue("Welririx.Title", title);
+            return Result.Success;
+        }
+
+        internal string ViewTitle
+        {
+            get { return (string)GetStateValue("Welririx.Title"); }
+        }
+
+        /// <summary>Closes this applet's window without answering its parent.</summary>
+        public Result CloseWindow()
+        {
+            AddCommandToCurrentPage(new CmdCloseWindow());
+            Leave();
+            return Result.Success;
+        }
+
+        /// <summary>Whether every required edit box of the view holds a value; the first that
+        /// does not is named in a message.</summary>
+        public bool ValidatePageControls()
+        {
+            if (Page == null)
+                return true;
+            EditBox empty = Page.ViewControls().OfType<EditBox>().FirstOrDefault(e => e.Required && e.Visible && e.Text.Trim().Length == 0);
+            if (empty != null)
+                Page.ShowMessage(LocalStrings.Load("RequiredField", empty.LabelText ?? empty.ID));
+            return empty == null;
+        }
+
+        /// <summary>Calls a rule of the applet of an id, as that applet's page would.</summary>
+        public static Result CallEventProc(string appletID, string moniker, string method, object data, object args, Controls.Page page, object source, int flags)
+        {
+            VisualApplet applet = AppletManager.Get(appletID);
+            return applet != null ? applet.InvokeRule(method, new[] { data }) : Result.Success;
+        }
+
+        /// <summary>The open child applet of a moniker, if this applet has one.</summary>
+        public Result GetChildApplet(string moniker, out VisualApplet applet)
+        {
+            applet = AppletManager.Children(AppletID).Select(AppletManager.Get).FirstOrDefault(a => a != null && a.Moniker == moniker);
+            return Result.Success;
+        }
+
+        /// <summary>Keys at or below this are no entity's key.</summary>
+        public const int MinimumEntityKeyValue = 0;
 
         #endregion
     }

@@ -11,6 +11,29 @@ namespace Welririx.UI.Web.Controls
         public ComparisonOperator Operator { get; set; }
         public string PopupRuleId { get; set; }
 
+        public enum TextFormats
+        {
+            None,
+            Currency,
+            Date,
+            ShortDate,
+            Time
+        }
+
+        public TextFormats FormatType { get; set; }
+        public bool Required { get; set; }
+        public string LabelText { get; set; }
+        public string LabelBind { get; set; }
+        public string LabelTip { get; set; }
+        public string EditAreaTip { get; set; }
+        public string Moniker { get; set; }
+        public int LabelOffset { get; set; }
+        public int Top { get; set; }
+        public int Left { get; set; }
+
+        /// <summary>Shows the popup button, which raises PopupRuleId.</summary>
+        public bool HasPopupButton { get; set; }
+
         public EditBox()
         {
             Operator = ComparisonOperator.StartsWith;
@@ -32,6 +55,8 @@ namespace Welririx.UI.Web.Controls
 
         protected override void Render(HtmlTextWriter writer)
         {
+            if (!string.IsNullOrEmpty(LabelText))
+                writer.Write("<label for=\"" + ClientID + "\">" + System.Web.HttpUtility.HtmlEncode(LabelText) + "</label> ");
             base.Render(writer);
             if (!string.IsNullOrEmpty(PopupRuleId))
                 writer.Write("<input type=\"button\" value=\"...\" onclick=\"" + Page.ClientScript.GetPostBackEventReference(this, "popup") + "\" />");

@@ -81,6 +81,9 @@ namespace Welririx.UI.Web.Controls
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
+            if (Applet != null)
+                foreach (KeyValuePair<string, string> swap in Applet.Swaps)
+                    LoadSwap(swap.Key, swap.Value);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
             List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
@@ -153,6 +156,28 @@ namespace Welririx.UI.Web.Controls
                     control.Value = pending.Value;
             }
             Applet.PendingValues.Clear();
+            foreach (KeyValuePair<string, bool> pending in Applet.PendingVisibility.ToList())
+            {
+                Control control = FindViewControl(pending.Key);
+                if (control != null)
+                    control.Visible = pending.Value;
+            }
+            Applet.PendingVisibility.Clear();
+            // A rule posted by script (a message box's answer): "Rule|argument".
+            if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
+            {
+                string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split(new[] { '|' }, 2);
+                RaiseRule(null, rule[0], rule.Length > 1 ? new object[] { rule[1] } : null);
+            }
+        }
+
+        /// <summary>Loads a user control into the container of an ID or client ID.</summary>
+        internal void LoadSwap(string containerID, string url)
+        {
+            UserControlContainer container = ViewControls().OfType<UserControlContainer>()
+                .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
+            if (container != null)
+                container.LoadUserControl(url);
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
@@ -233,6 +258,8 @@ namespace Welririx.UI.Web.Controls
                 m_Commands.InsertRange(0, Applet.PendingCommands);
                 Applet.PendingCommands.Clear();
             }
+            if (Applet != null && Applet.ViewTitle != null)
+                Title = Applet.ViewTitle;
             StringBuilder script = new StringBuilder();
             foreach (Command command in m_Commands)
                 script.AppendLine(command.ToScript());

@@ -1,18 +1,32 @@
 namespace Welririx.UI.Web.Events
 {
-    /// <summary>Shows a message box in the browser.</summary>
+    /// <summary>Shows a message box in the browser; with an answer rule, the button the user
+    /// presses ("Yes", "No", "OK", "Cancel") is posted back to that rule.</summary>
     public class CmdShowMessageBox : Command
     {
         public enum MessageBoxType
         {
             Ok,
             OK = Ok,
+            Warning,
             OkCancel,
+            OKCancel = OkCancel,
             YesNo
+        }
+
+        public enum MessageBoxButton
+        {
+            OK,
+            Cancel,
+            Yes,
+            No
         }
 
         public string Message { get; private set; }
         public MessageBoxType Type { get; private set; }
+
+        /// <summary>The applet rule that takes the answer, or null.</summary>
+        public string AnswerRule { get; set; }
 
         public CmdShowMessageBox(string message, MessageBoxType type)
         {
@@ -22,7 +36,11 @@ namespace Welririx.UI.Web.Events
 
         public override string ToScript()
         {
-            return "alert(" + Quote(Message) + ");";
+            if (AnswerRule == null)
+                return "alert(" + Quote(Message) + ");";
+            string yes = Type == MessageBoxType.YesNo ? "Yes" : "OK";
+            string no = Type == MessageBoxType.YesNo ? "No" : "Cancel";
+            return "__doPostBack('wxrule'," + Quote(AnswerRule + "|") + "+(confirm(" + Quote(Message) + ")?'" + yes + "':'" + no + "'));";
         }
     }
 }
