@@ -46,9 +46,10 @@ namespace Welririx.UI.Web.Controls
             get { return Applet != null && Applet.ViewUrl != null ? Path.GetFileName(Applet.ViewUrl) : null; }
         }
 
-        public void AddCommand(Command command)
+        public Result AddCommand(Command command)
         {
             m_Commands.Add(command);
+            return Result.Success;
         }
 
         protected override void OnPreInit(EventArgs e)
@@ -163,11 +164,11 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
-            // A rule posted by script (a message box's answer): "Rule|argument".
+            // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
-                string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split(new[] { '|' }, 2);
-                RaiseRule(null, rule[0], rule.Length > 1 ? new object[] { rule[1] } : null);
+                string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
+                RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
             }
         }
 
