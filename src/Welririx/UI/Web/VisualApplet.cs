@@ -596,6 +596,16 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>Fills a page of a tab pane with a user control and makes it the current page.</summary>
+        public Result FillTab(string tabPaneID, string tabPageID, string url)
+        {
+            Result result = SwapView(tabPageID, url);
+            TabPane pane = FindControl(tabPaneID) as TabPane;
+            if (pane != null)
+                pane.Current = pane.Pages.FirstOrDefault(p => p.ID == tabPageID);
+            return result;
+        }
+
         /// <summary>The title of the view's window.</summary>
         public Result SetViewTabTitle(string title)
         {
