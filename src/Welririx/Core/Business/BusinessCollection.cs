@@ -46,6 +46,12 @@ namespace Welririx.Core.Business
                 m_Filters[column] = value;
         }
 
+        /// <summary>Restricts the collection to the rows whose column has the value (a child collection's owner).</summary>
+        internal void FilterBy(string column, object value)
+        {
+            m_Filters[column] = value;
+        }
+
         public Result Load()
         {
             return Load(null, null, null);

@@ -12,7 +12,8 @@ namespace Welririx.Core.Business
     /// The base of the business components. A component is one row of the table named as its
     /// class; each property is the column of its name, its key column is &lt;Name&gt;Key. A
     /// property that holds another component keeps that component's key in its column and loads
-    /// it on first use; a child collection loads the rows whose column points at this one.
+    /// it on first use, and its key (as it is then) is written back by Update; a child collection
+    /// loads the rows whose column points at this one.
     /// </summary>
     public abstract class BusinessComponent : IComponent
     {
@@ -113,9 +114,8 @@ namespace Welririx.Core.Business
             T children = new T();
             if (PrimaryKey != NullDefault.IntDefault)
             {
-                DBOperativeCollection where = new DBOperativeCollection();
-                where.Add(new IDOperativeByCommonID(null, children.TableName + "." + ownerColumn, ComparisonOperator.Equals, PrimaryKey));
-                children.Load(where);
+                children.FilterBy(ownerColumn, PrimaryKey);
+                children.Load();
             }
             m_Loaded["*" + name] = children;
             return children;
@@ -163,6 +163,12 @@ namespace Welririx.Core.Business
 
         public virtual Result Update()
         {
+            foreach (KeyValuePair<string, object> loaded in m_Loaded.ToList())
+                if (loaded.Value is IComponent && !loaded.Key.StartsWith("*"))
+                {
+                    int key = ((IComponent)loaded.Value).PrimaryKey;
+                    m_Values[loaded.Key] = key == NullDefault.IntDefault ? null : (object)key;
+                }
             List<string> columns = ValueColumns();
             List<NpgsqlParameter> parameters = columns.Select((c, i) => new NpgsqlParameter("@v" + i, m_Values[c] ?? DBNull.Value)).ToList();
             if (PrimaryKey == NullDefault.IntDefault || PrimaryKey == 0)
