@@ -7,7 +7,8 @@ using System.Web.UI;
 namespace Welririx.UI.Web.Controls
 {
     /// <summary>A line of text whose Template places its child controls: "{0} of {1}" shows the
-    /// first child, " of ", then the second. An icon may lead the line.</summary>
+    /// first child, " of ", then the second; "{img:X.gif}" shows an image. An icon may lead the line.</summary>
+    [ParseChildren(false), PersistChildren(true)]
     public class TextTemplate : System.Web.UI.WebControls.WebControl
     {
         public TextTemplate() : base(HtmlTextWriterTag.Div) { }
@@ -38,11 +39,14 @@ namespace Welririx.UI.Web.Controls
             if (!string.IsNullOrEmpty(IconUrl))
                 writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(ResolveUrl("~/Images/" + IconUrl)) + "\" alt=\"\" /> ");
             List<Control> children = Controls.Cast<Control>().Where(c => c.ID != null).ToList();
-            string[] parts = Regex.Split(Template, @"(\{\d+\})");
+            string[] parts = Regex.Split(Template, @"(\{\d+\}|\{img:[^}]+\})");
             foreach (string part in parts)
             {
                 Match index = Regex.Match(part, @"^\{(\d+)\}$");
-                if (!index.Success)
+                Match image = Regex.Match(part, @"^\{img:([^}]+)\}$");
+                if (image.Success)
+                    writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(ResolveUrl("~/Images/" + image.Groups[1].Value)) + "\" alt=\"\" />");
+                else if (!index.Success)
                     writer.Write(HttpUtility.HtmlEncode(part));
                 else if (int.Parse(index.Groups[1].Value) < children.Count)
                     children[int.Parse(index.Groups[1].Value)].RenderControl(writer);
