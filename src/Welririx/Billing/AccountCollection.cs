@@ -10,15 +10,6 @@ namespace Welririx.Billing
     {
         public int Address { get { return GetFilter<int>(); } set { SetFilter(value); } }
 
-        public int MaxRecords { get; set; }
-
-        public override Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order)
-        {
-            Result result = base.Load(select, where, order);
-            BillingQuery.Keep(this, MaxRecords);
-            return result;
-        }
-
         public new Result Add(IAccount account)
         {
             base.Add(account);

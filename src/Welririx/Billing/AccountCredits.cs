@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using Welririx.Core;
 using Welririx.Core.Data;
+using Welririx.Core.Business;
 
 namespace Welririx.Billing
 {

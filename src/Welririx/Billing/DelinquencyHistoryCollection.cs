@@ -14,18 +14,10 @@ namespace Welririx.Billing
 
         public int Account { get { return GetFilter<int>(); } set { SetFilter(value); } }
 
-        /// <summary>Whether the list is shown a page at a time; when it is not, a load keeps at most MaxRecords rows.</summary>
-        public bool AutoPage { get; set; }
-
-        public int MaxRecords { get; set; }
-
-        /// <summary>Loads in order of resolution, newest first, keeping MaxRecords when not paged.</summary>
+        /// <summary>Loads in order of resolution, newest first.</summary>
         public override Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order)
         {
-            Result result = base.Load(select, where, order ?? BillingQuery.OrderBy("DelinquencyHistory.ResolvedDate", OrderByDirection.Descending));
-            if (!AutoPage)
-                BillingQuery.Keep(this, MaxRecords);
-            return result;
+            return base.Load(select, where, order ?? BillingQuery.OrderBy("DelinquencyHistory.ResolvedDate", OrderByDirection.Descending));
         }
 
         private Result LoadForAccount(int accountKey, params IDOperative[] conditions)

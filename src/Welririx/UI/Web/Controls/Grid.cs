@@ -10,8 +10,9 @@ using Welririx.Core;
 namespace Welririx.UI.Web.Controls
 {
     /// <summary>
-    /// A table of rows bound by the columns' IDs. Its model (GridState) is kept with the
-    /// applet's state; with MultiSelect the user ticks rows, and a zoom cell raises its rule.
+    /// A table of rows bound by the columns' IDs, shown in the order of SortColumn when it has one.
+    /// Its model (GridState) is kept with the applet's state; with MultiSelect the user ticks rows,
+    /// and a zoom cell raises its rule.
     /// </summary>
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
@@ -65,9 +66,28 @@ namespace Welririx.UI.Web.Controls
         }
 
         /// <summary>Binds the rows of a table whose columns are named by the grid columns' IDs.</summary>
-        public void AddData(DataTable data)
+        public Result AddData(DataTable data)
         {
-            State.AddData(data);
+            return State.AddData(data);
+        }
+
+        public Result AddData(DataTable data, bool clear)
+        {
+            return State.AddData(data, clear);
+        }
+
+        /// <summary>Binds the components of a collection by the columns' binds.</summary>
+        public Result AddData(System.Collections.IEnumerable components)
+        {
+            return State.AddData(components);
+        }
+
+        public string SortColumn { get; set; }
+
+        public bool SortAscending
+        {
+            get { return !false.Equals(ViewState["SortAscending"]); }
+            set { ViewState["SortAscending"] = value; }
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -85,7 +105,14 @@ namespace Welririx.UI.Web.Controls
                 writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Data;
-            for (int i = 0; i < data.Rows.Count; i++)
+            List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
+            if (!string.IsNullOrEmpty(SortColumn) && data.Columns.Contains(SortColumn))
+            {
+                order = order.OrderBy(r => data.Rows[r][SortColumn] as IComparable).ToList();
+                if (!SortAscending)
+                    order.Reverse();
+            }
+            foreach (int i in order)
             {
                 writer.Write("<tr>");
                 if (MultiSelect)
