@@ -356,6 +356,11 @@ CREATE TABLE AccountPageGroupLayout (
     IsDisplayed boolean DEFAULT true
 );
 
+-- The default layout of the account page's groups (rows of no user).
+INSERT INTO AccountPageGroupLayout (DisplayOrder, GroupName) VALUES
+    (1, 'Alerts'), (2, 'Account'), (3, 'Bills'), (4, 'Delinquency'),
+    (5, 'Pending Activity'), (6, 'Resolved Activity'), (7, 'Log');
+
 CREATE TABLE AccountPageQLinkLayout (
     AccountPageQLinkLayoutKey serial PRIMARY KEY,
     UserName text,
@@ -410,9 +415,25 @@ CREATE TABLE ServiceItemCalc (
 
 -- Section: bills, payments, transactions, deposits and other money (components of Welririx.Billing).
 
+CREATE TABLE Formula (
+    FormulaKey serial PRIMARY KEY,
+    HandlerKey int
+);
+
 CREATE TABLE BillType (
     BillTypeKey serial PRIMARY KEY,
-    BillType text
+    BillType text,
+    ViewBillImageFormula int REFERENCES Formula (FormulaKey),
+    CorrespondenceProcessSetup int
+);
+
+CREATE TABLE BillRun (
+    BillRunKey serial PRIMARY KEY,
+    BillType int REFERENCES BillType (BillTypeKey)
+);
+
+CREATE TABLE Correspondence (
+    CorrespondenceKey serial PRIMARY KEY
 );
 
 CREATE TABLE LineItemSetup (
@@ -442,7 +463,9 @@ CREATE TABLE Bill (
     PRPayment numeric(12,2) NOT NULL DEFAULT 0,
     Penalty numeric(12,2) NOT NULL DEFAULT 0,
     PEAdjustment numeric(12,2) NOT NULL DEFAULT 0,
-    PEPayment numeric(12,2) NOT NULL DEFAULT 0
+    PEPayment numeric(12,2) NOT NULL DEFAULT 0,
+    BillRun int REFERENCES BillRun (BillRunKey),
+    CorrespondenceKey int REFERENCES Correspondence (CorrespondenceKey)
 );
 
 CREATE TABLE LineItem (

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Mapping;
 using Welririx.UI.Web.Controls;
 using Welririx.Resources;
 using Button = Welririx.UI.Web.Controls.Button;

@@ -1,4 +1,3 @@
-using Welririx.Core.Misc;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using System;

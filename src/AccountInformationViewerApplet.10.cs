@@ -3,23 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Web.UI;
-using Welririx.AddressApplet.Controls;
-using Welririx.AddressApplet.Templates;
 using Welririx.Billing;
-using Welririx.Common.Configuration;
-using Welririx.CommonApplet;
-using Welririx.Configuration;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Security;
-using Welririx.Core.Server;
 using Welririx.Property;
-using Welririx.Search;
-using Welririx.Search.Web;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.Controls.Attributes;
-using Ixrolia.Finance.Common.FeatureSwitches;
 
 namespace Welririx.Billing
 {

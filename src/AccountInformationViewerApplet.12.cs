@@ -11,14 +11,11 @@ using Welririx.CRM;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.EntityFramework;
 using Welririx.Property;
 using Welririx.Resources;
 using Welririx.Resources.Finance.Account;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Util;
-using Welririx.Web;
 using Welririx.WorkManagement;
 
 namespace Welririx.Billing
@@ -305,12 +302,12 @@ namespace Welririx.Billing
                   if (pobjAdjustment.StatusDateTime.CompareTo(NullDefault.DateTimeDefault) == 0)
                   {
                     stringBuilder.Append("&nbsp;");
-                    stringBuilder.Append(AccountInformationViewerApplet.GetApprovalStatusText(pobjAdjustment.Status));
+                    stringBuilder.Append(GetApprovalStatusText(pobjAdjustment.Status));
                   }
                   else
                   {
                     stringBuilder.Append("&nbsp;");
-                    stringBuilder.Append(AccountInformationViewerApplet.GetApprovalStatusText(pobjAdjustment.Status));
+                    stringBuilder.Append(GetApprovalStatusText(pobjAdjustment.Status));
                     stringBuilder.Append("&nbsp;");
                     stringBuilder.Append(AccountInformationViewerApplet.DisplayDate(pobjAdjustment.StatusDateTime));
                   }
@@ -346,12 +343,12 @@ namespace Welririx.Billing
                   if (pobjDepositAdjustment.StatusDateTime.CompareTo(NullDefault.DateTimeDefault) == 0)
                   {
                     stringBuilder.Append("&nbsp;");
-                    stringBuilder.Append(AccountInformationViewerApplet.GetApprovalStatusText(pobjDepositAdjustment.Status));
+                    stringBuilder.Append(GetApprovalStatusText(pobjDepositAdjustment.Status));
                   }
                   else
                   {
                     stringBuilder.Append("&nbsp;");
-                    stringBuilder.Append(AccountInformationViewerApplet.GetApprovalStatusText(pobjDepositAdjustment.Status));
+                    stringBuilder.Append(GetApprovalStatusText(pobjDepositAdjustment.Status));
                     stringBuilder.Append("&nbsp;");
                     stringBuilder.Append(AccountInformationViewerApplet.DisplayDate(pobjDepositAdjustment.StatusDateTime));
                   }

@@ -1,5 +1,4 @@
 using System;
-using Welririx.UI.Web.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
@@ -7,16 +6,10 @@ using Welririx.Core.Data.Paging;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Core.Prefs;
-using Welririx.UI.Web.Reflection;
-using Welririx.UI.Exceptions;
-using Welririx.Core.Data.BulkUpdate;
 using System.Data;
-using Welririx.Core.Exceptions;
-using Welririx.BillingCommon;
 using System.Web.SessionState;
 using System.Transactions;
 using System.Web;
-using Welririx.UI.Web.Context;
 namespace Welririx.Billing
 {
 	/// <summary> 

@@ -4,25 +4,12 @@ namespace Welririx.Billing {
     using System.Web.UI.WebControls;
     using Welririx.Core;
     using Welririx.Core.Business;
-    using Welririx.Core.Calendar;
     using Welririx.Core.Data;
-    using Welririx.Core.GL;
     using Welririx.Core.Prefs;
-    using Welririx.Core.Search;
-    using Welririx.Core.Config;
-    using Welririx.Core.Crypto;
-    using Welririx.Core.Send;
-    using Welririx.Core.Impl;
-    using Welririx.Core.ReportEngine;
     using Welririx.Core.ConfigurationNew.Derived.Billing;
     using Welririx.UI.Web;
-    using Welririx.UI.Web.Attributes;
     using Welririx.UI.Web.Controls;
-    using Welririx.UI.Web.Controls.Charts;
     using Welririx.UI.Web.Events;
-    using Welririx.Billing.ConsUpdates;
-    using Welririx.Billing.Acct;
-    using Search = Welririx.Common.Search;
     using Button = Welririx.UI.Web.Controls.Button;
 
     public partial class AccountInformationViewerApplet : InfoViewerApplet {
@@ -239,7 +226,7 @@ namespace Welririx.Billing {
             return result;
         }
 
-        private string DisplayDate(DateTime Date) {
+        private static string DisplayDate(DateTime Date) {
             string result = string.Empty;
             if (Date == NullDefault.DateTimeDefault) {
                 result = string.Empty;

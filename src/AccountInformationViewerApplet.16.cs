@@ -9,21 +9,14 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using Welririx.Core.Business;
-using Welririx.Core.Tasks;
-using Welririx.Common;
-using Welririx.Core.Criteria;
 using Welririx.Core.Prefs;
 using Welririx.Core;
 using Welririx.Core.Data;
-using Welririx.Core.ServerApplication;
-using Welririx.Billing.Common;
 using Welririx.UI.Web;
 using Converter = Welririx.Core.Converter;
 using NullDefault = Welririx.Core.Business.NullDefault;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Core.Search;
-using Welririx.Common.Search;
 
 namespace Welririx.Billing
 {

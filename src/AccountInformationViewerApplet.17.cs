@@ -4,14 +4,11 @@ using System.IO;
 
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Correspondence;
-using Welririx.Core.Word;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
 
 using Welririx.MeterManagement.Water;
-using Welririx.CRM.BusinessLogic;
 namespace Welririx.Billing
 {
 	public partial class AccountInformationViewerApplet : InfoViewerApplet

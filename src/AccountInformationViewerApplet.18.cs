@@ -8,10 +8,8 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Property;
 using Welririx.UI.Web;
-using Welririx.UI.Web.Configuration;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Messaging;
 
 
 namespace Welririx.Billing

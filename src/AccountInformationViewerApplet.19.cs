@@ -5,16 +5,15 @@ using System.Web.UI.WebControls;
 using Welririx.Core;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.UIDataServices;
 using Welririx.UI.Web.Events;
 using Welririx.Core.Business;
 using Welririx.Resources;
 using Welririx.Billing;
-using ResXManager = Welririx.Core.ServerApplication.Strings;
 using Welririx.AssetManagement;
 using Welririx.AssetManagement.Water;
 using Welririx.AssetManagement.Sewer;
 using Welririx.AssetManagement.Storm;
+using ResXManager = Welririx.Core.LocalStrings;
 
 namespace Welririx.Billing
 {

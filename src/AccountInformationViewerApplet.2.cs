@@ -2,21 +2,15 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Data.Paging;
-using Welririx.Core.ServerApplication;
-using Welririx.CPS.Alert;
-using Welririx.CPS.Documents;
 using Welririx.Property;
 using Welririx.Resources;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Paging;
-using Welririx.User;
 using System;
 using System.Collections;
 using System.Linq;
 using System.Web;
-using Welririx.Search;
 
 
 namespace Welririx.Billing

@@ -8,16 +8,13 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 
-using Welririx;
 using Welririx.Core;
 using Welririx.Billing;
 using Welririx.Core.Business;
-using Welririx.Security;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Property;
-using Welririx.Search;
 using Button = Welririx.UI.Web.Controls.Button;
 
 namespace Welririx.Billing

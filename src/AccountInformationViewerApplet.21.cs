@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Business.Fields;
 using Welririx.UI.Web;
-using Welririx.UI.Web.Common;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Common.Search;
 using Welririx.Core.Security;
 
 namespace Welririx.Billing

@@ -7,18 +7,14 @@ using System.Linq.Expressions;
 using Welririx.Core;
 using Welririx.Billing;
 using Welririx.Core.Business;
-using Welririx.Core.Business.Schema;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Util;
 using Welririx.CRM;
 using Welririx.Resources;
-using Welririx.Logging;
 using System.Linq;
 using Welririx.MeterManagement.Water;
 using Welririx.UI.Web.Events;
-using Welririx.Billing.Calc;
 
 namespace Welririx.Billing
 {
@@ -140,6 +136,7 @@ namespace Welririx.Billing
             public static long ComponentIsNull = 2;
             public static long ControlNotFound = 3;
             public static long FAILEDLoad = 5;
+            public static long ControlExpectationFailure = 7;
 
         }
 

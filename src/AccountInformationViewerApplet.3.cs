@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 
 namespace Welririx.Billing
 {
-    using ServerControls;
     using Welririx.Core;
     using Welririx.Core.Business;
     using Welririx.UI.Web;

@@ -3,46 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Welririx.AI;
-using Welririx.Billing.BillingCommon;
-using Welririx.Billing.CommonApplet;
 using Welririx.CDR;
-using Welririx.Common.Alert;
-using Welririx.Common.Configuration;
-using Welririx.Common.Data;
-using Welririx.Common.Data.Search;
-using Welririx.Common.MapManager;
-using Welririx.Common.Registry;
-using Welririx.Common.Util;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.ConfigurationNew.Derived.Welririx8;
-using Welririx.CustomerService;
-using Welririx.Data;
-using Welririx.Forms;
-using Welririx.Geo.Map;
-using Welririx.Land.Collections;
-using Welririx.Logging;
-using Welririx.Logging.Appender;
-using Welririx.Logging.LogEvents;
-using Welririx.Logging.LogFormatters;
-using Welririx.Logging.Repositories;
+using Welririx.Core.Data;
 using Welririx.MeterManagement.Water;
 using Welririx.Property;
-using Welririx.Security.Authentication.Collections;
-using Welririx.Security.Authentication.Database.Collections;
-using Welririx.Security.Authorization;
-using Welririx.UI;
-using Welririx.UI.Laro;
-using Welririx.UI.Laro.Controls;
-using Welririx.UI.SlimTable;
 using Welririx.UI.Web;
-using Welririx.UI.Web.Api;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Mvvm;
-using Welririx.UI.Web.Mvvm.ComponentModel;
 using Welririx.UI.Web.Controls;
-using Welririx.Utility;
+using Welririx.Core.ConfigurationNew.Derived.Welririx8;
 using Welririx.WorkManagement;
 
 
@@ -812,19 +782,19 @@ namespace Welririx.Billing
                 case 0: //Utility information
                     break;
                 case 1: //Account information
-                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + this.m_TabPanelId, m_ProfileTabId));
+                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + m_TabPanelId, m_ProfileTabId));
                     break;
                 case 2: //Transaction/Billing
-                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + this.m_TabPanelId, m_TransactionsTabId));
+                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + m_TabPanelId, m_TransactionsTabId));
                     break;
                 case 4: //Custom
-                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + this.m_TabPanelId, m_CustomTabId));
+                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + m_TabPanelId, m_CustomTabId));
                     break;
                 case 3: //Delinquency
-                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + this.m_TabPanelId, m_DelinquencyTabId));
+                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + m_TabPanelId, m_DelinquencyTabId));
                     break;
                 case 5: //Maintenance and Notes
-                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + this.m_TabPanelId, m_MaintenanceTabId));
+                    result += Page.AddCommand(new CmdSetCurrentTab(m_decoratedName + m_TabPanelId, m_MaintenanceTabId));
                     break;
 
                 default:	//default Utility info

@@ -7,14 +7,7 @@ using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Data;
-using Welririx.Data.Framework;
 using Welririx.Billing;
-using Welririx.AccountCommon;
-using Welririx.Search;
-using Welririx.Billing.BillingCommonApplet;
-using Welririx.BillMessage;
-using Welririx.Service.Util;
 
 namespace Welririx.Billing
 {

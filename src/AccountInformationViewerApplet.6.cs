@@ -7,10 +7,8 @@ using Welririx.Core.Business;
 using Welririx.Core.Data;
 using Welririx.Core.Security;
 
-using Welririx.Security;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Core.UserSession;
 
 namespace Welririx.Billing
 {

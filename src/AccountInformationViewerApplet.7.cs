@@ -3,8 +3,6 @@ using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.GUIFramework;
-using Welririx.UI.Web.SessionObjects;
 
 namespace Welririx.Billing
 {

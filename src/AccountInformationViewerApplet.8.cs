@@ -6,26 +6,6 @@ using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Resources;
-using Welririx.Resources.Events;
-using Welririx.Resources.Business;
-using Welririx.Resources.Events.ContactEventArgs;
-using Welririx.Resources.Events.ContactEventArgs.Applet;
-using Welririx.Resources.Events.AddressEventArgs;
-using Welririx.Resources.Events.AddressEventArgs.Applet;
-using Welririx.Resources.Events.EffectedPartyEventArgs.Applet;
-using Welririx.Resources.Events.RelatedAddressEventArgs.Applet;
-using Welririx.Resources.Events.PropertyEventArgs.Applet;
-using Welririx.Resources.Events.RelatedPropertyEventArgs.Applet;
-using Welririx.Resources.Events.ResponsiblePartyToProperty;
-using Welririx.Resources.Events.ResponsiblePartyToProperty.Applet;
-using Welririx.Resources.Events.EscalationClassEventArgs;
-using Welririx.Resources.Events.EscalationClassEventArgs.Applet;
-using Welririx.Resources.Events.RateSchedClassEventArgs;
-using Welririx.Resources.Events.RateSchedClassEventArgs.Applet;
-using Welririx.Resources.Events.TaxCodeEventArgs;
-using Welririx.Resources.Events.TaxCodeEventArgs.Applet;
-using Welririx.Resources.Events.TaxGroupEventArgs;
-using Welririx.Resources.Events.TaxGroupEventArgs.Applet;
 using Welririx.MeterManagement.Water;
 
 namespace Welririx.Billing

@@ -9,20 +9,13 @@ using System.Globalization;
 using System.Linq;
 using Framework = Welririx.Core;
 using UI = Welririx.UI.Web;
-using Aut = Welririx.Security;
-using Welririx;
 using Welririx.Billing;
-using Welririx.Billing.Data;
-using Welririx.Billing.Data.Rdb;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Task;
 using Welririx.Core.Data;
-using Welririx.Security.Authorization;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Viewers;
 
 #region info view
 

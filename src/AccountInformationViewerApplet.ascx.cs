@@ -4,12 +4,9 @@ namespace Welririx.Billing
 	using System.Data;
 	using System.Web.UI.WebControls;
 	using System.Web.UI;
-	using Welririx.Billing.BillingCollections.ScreenArea;
 
-	using Welririx.Controls;
 	using Welririx.Core;
 	using Welririx.Core.Business;
-    using Welririx.Search;
     using Welririx.UI.Web;
 	using Welririx.UI.Web.Controls;
 

@@ -11,13 +11,9 @@ namespace Welririx.Billing
 	using System.Linq;
 
 	using Welririx.Core;
-	using Welririx.Core.Utility;
 	using Welririx.Core.Business;
-	using Welririx.UI.Extensions;
 	using Billing;
-	using Welririx.UI.Web.Layout;
 	using Welririx.UI.Web;
-	using Welririx.UI.Web.Layout.CommandItems;
 
 	#endregion
 

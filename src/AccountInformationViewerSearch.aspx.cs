@@ -7,12 +7,9 @@ using System.Web.UI.HtmlControls;
 
 
 using Welririx.Core;
-using Welririx.Core.Other;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Operation;
-using Welririx.Search;
 using Welririx.Billing;
 using Welririx.Resources;
 

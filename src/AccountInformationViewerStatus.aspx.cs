@@ -8,15 +8,9 @@ using System.Web.UI.HtmlControls;
 
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Other;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.UI.Web.Validation;
-using Welririx.UI.Web.Validation.CellValidators;
-using Welririx.UI.Web.Operation;
-using Welririx.UI.Web.Helpers;
-using Welririx.Search;
 using Welririx.Billing;
 using Welririx.Resources;
 

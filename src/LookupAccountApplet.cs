@@ -8,6 +8,7 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web.Controls;
 using Welririx.Core.Data;
+using Welririx.Search;
 using Welririx.Core.ConfigurationNew.Derived.Billing;
 using Welririx.Core.ConfigurationNew.Derived.Core;
 

@@ -35,8 +35,9 @@ namespace Welririx.Billing.Tests
             Assert.Equal(new[] { "1001" }, Search("ebCustomer", "smith"));
             Assert.Equal(new[] { "", "1001", "John Smith", "A", "12 Oak Street", "" }, m_Site.Rows("grdSearch")[0]);
 
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo");
-            Assert.Contains("Welririx.Billing.AccountInformationViewerApplet is not available", m_Site.Messages);
+            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            Assert.Contains("AccountInformationViewer.aspx", m_Site.Url);
+            Assert.Contains(">Account 1001<", m_Site.Html);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Welririx.Billing.Tests
         {
             var form = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"")
                 .Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => HttpUtility.HtmlDecode(m.Groups[2].Value));
-            form["__EVENTTARGET"] = eventTarget.Length > 0 ? Name(eventTarget) : "";
+            form["__EVENTTARGET"] = eventTarget.Length == 0 || eventTarget == "wxrule" ? eventTarget : Name(eventTarget);
             form["__EVENTARGUMENT"] = eventArgument;
             for (int i = 0; i < fieldsAndValues.Length; i += 2)
                 form[Name(fieldsAndValues[i])] = fieldsAndValues[i + 1];
@@ -44,6 +44,21 @@ namespace Welririx.Billing.Tests
             Url = response.RequestMessage.RequestUri.ToString();
             Check(response);
             return this;
+        }
+
+        /// <summary>Goes to the window that the page's response opens (window.open).</summary>
+        public Site OpenWindow()
+        {
+            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
+            if (!open.Success)
+                throw new InvalidOperationException("No window opened on " + Url + "\n" + Messages);
+            return Get(open.Groups[1].Value);
+        }
+
+        /// <summary>Runs an applet rule as the page's script does (a tab, a menu command, a message box's answer).</summary>
+        public Site Rule(string rule, string argument = "", string source = "")
+        {
+            return Post("wxrule", rule + "|" + argument + "|" + source);
         }
 
         /// <summary>Clicks a button.</summary>

@@ -46,10 +46,11 @@ namespace Welririx.Billing.Tests
             }
         }
 
-        /// <summary>Empties every table of the schema.</summary>
+        /// <summary>Empties every table of the schema but those of the setup that the schema ships.</summary>
         public static void Clear()
         {
-            Exec("DO $$ DECLARE t text; BEGIN FOR t IN SELECT tablename FROM pg_tables WHERE schemaname = 'welririx' LOOP " +
+            Exec("DO $$ DECLARE t text; BEGIN FOR t IN SELECT tablename FROM pg_tables WHERE schemaname = 'welririx' " +
+                 "AND tablename NOT IN ('accountpagegrouplayout') LOOP " +
                  "EXECUTE 'TRUNCATE welririx.' || t || ' RESTART IDENTITY CASCADE'; END LOOP; END $$");
         }
 

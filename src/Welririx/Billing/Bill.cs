@@ -17,6 +17,10 @@ namespace Welririx.Billing
 
         public IBillType BillType { get { return Ref<BillType>(); } set { SetRef(value); } }
 
+        public IBillRun BillRun { get { return Ref<BillRun>(); } }
+
+        public ICorrespondence CorrespondenceKey { get { return Ref<Correspondence>(); } }
+
         public IBill PreviousBill { get { return Ref<Bill>(); } set { SetRef(value); } }
 
         public DateTime BillDate { get { return Get<DateTime>(); } set { Set(value); } }

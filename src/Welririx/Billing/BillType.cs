@@ -8,5 +8,12 @@ namespace Welririx.Billing
         public int BillTypeKey { get { return PrimaryKey; } set { PrimaryKey = value; } }
 
         string IBillType.BillType { get { return Get<string>("BillType"); } set { Set(value, "BillType"); } }
+
+        public IFormula ViewBillImageFormula { get { return Ref<Formula>(); } }
+
+        public object CorrespondenceProcessSetup
+        {
+            get { int key = Get<int>(); return key == NullDefault.IntDefault ? null : (object)key; }
+        }
     }
 }

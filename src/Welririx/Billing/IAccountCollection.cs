@@ -13,7 +13,6 @@ namespace Welririx.Billing
         int Address { get; set; }
 
         /// <summary>The most accounts a load keeps; 0 or less keeps all.</summary>
-        int MaxRecords { get; set; }
 
         Result Add(IAccount account);
 

@@ -15,6 +15,10 @@ namespace Welririx.Billing
 
         IBillType BillType { get; }
 
+        IBillRun BillRun { get; }
+
+        ICorrespondence CorrespondenceKey { get; }
+
         IBill PreviousBill { get; }
 
         DateTime BillDate { get; }

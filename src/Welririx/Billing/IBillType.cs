@@ -8,5 +8,10 @@ namespace Welririx.Billing
         int BillTypeKey { get; set; }
 
         string BillType { get; set; }
+
+        IFormula ViewBillImageFormula { get; }
+
+        /// <summary>The key of the correspondence process that prints bills of this type; null when there is none.</summary>
+        object CorrespondenceProcessSetup { get; }
     }
 }

@@ -9,10 +9,6 @@ namespace Welririx.Billing
     {
         int Account { get; set; }
 
-        bool AutoPage { get; set; }
-
-        int MaxRecords { get; set; }
-
         Result LoadAccountDelinquencyHistoryByAccountKey(int accountKey);
 
         Result LoadAccountCollectionHistoryByAccountKey(int accountKey);

@@ -8,6 +8,5 @@ namespace Welririx.Billing
     /// <summary>Those who are sent copies of an account's notices.</summary>
     public interface ISendNoticesToCollection : IComponentCollection, IEnumerable<ISendNoticesTo>
     {
-        Result SetOrderBy(string column1, OrderByDirection direction1, string column2, OrderByDirection direction2);
     }
 }

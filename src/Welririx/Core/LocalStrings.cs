@@ -32,6 +32,11 @@ namespace Welririx.Core
             }
         }
 
+        public static string LoadLocalString(string key, object owner)
+        {
+            return Load(key);
+        }
+
         /// <summary>The text of a key with the arguments put in; the key itself when it has no text.</summary>
         public static string Load(string key, params object[] args)
         {

@@ -8,21 +8,42 @@ namespace Welririx.Core
     public static class ServerApplication
     {
         private static readonly ConfigContext s_ConfigContext = new ConfigContext();
-        private static readonly StringResources s_Strings = new StringResources();
 
         public static ConfigContext ConfigContext
         {
             get { return s_ConfigContext; }
         }
 
+        private static readonly StringResources s_Strings = new StringResources();
+
+        /// <summary>The program's strings (App_Data/Strings.txt), as the applets ask for them.</summary>
         public static StringResources Strings
         {
             get { return s_Strings; }
         }
 
+        /// <summary>System settings: the culture of dates and numbers, and the most rows a lookup shows unpaged.</summary>
+        public static class SysConfig
+        {
+            public static System.Globalization.CultureInfo Culture
+            {
+                get { return System.Globalization.CultureInfo.CurrentCulture; }
+            }
+
+            public const int MaximumUnPagedLookups = 500;
+        }
+
         public static Data.SchemaLoader GetSchemaLoader(object provider)
         {
             return new Data.SchemaLoader(provider);
+        }
+
+        /// <summary>Runs the event handler (a formula of the host's formula engine) of a key. The
+        /// formula engine is not part of this program: the answer says it is not available.</summary>
+        public static Result InvokeSpecificEvent(int handlerKey, object user, ref object result, object[] args)
+        {
+            result = null;
+            return new Result(null, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", "formula " + handlerKey));
         }
 
         public static DateTime GetDateNow()

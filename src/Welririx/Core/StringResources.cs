@@ -13,10 +13,10 @@ namespace Welririx.Core
             return LocalStrings.Load(key, args);
         }
 
-        /// <summary>Puts the text of a key into text.</summary>
-        public Result LoadLocalString(ref string text, object owner, string key)
+        /// <summary>Puts the text of a key, with the arguments put in, into text.</summary>
+        public Result LoadLocalString(ref string text, object owner, string key, params object[] args)
         {
-            text = LocalStrings.Load(key);
+            text = LocalStrings.Load(key, args);
             return Result.Success;
         }
     }

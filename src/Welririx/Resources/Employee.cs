@@ -10,5 +10,8 @@ namespace Welririx.Resources
         public string Name { get { return Get<string>(); } set { Set(value); } }
 
         public IContact Contact { get { return Ref<Contact>(); } set { SetRef(value); } }
+
+        /// <summary>Whether this stands for no employee (no row was loaded).</summary>
+        public bool IsNullRec { get { return PrimaryKey == NullDefault.IntDefault; } }
     }
 }

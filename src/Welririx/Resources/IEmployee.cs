@@ -7,6 +7,8 @@ namespace Welririx.Resources
     {
         string EmployeeID { get; set; }
 
+        bool IsNullRec { get; }
+
         string Name { get; set; }
 
         IContact Contact { get; set; }

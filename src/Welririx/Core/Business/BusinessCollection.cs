@@ -178,6 +178,58 @@ namespace Welririx.Core.Business
             return Result.Success;
         }
 
+        /// <summary>A collection has no key of its own.</summary>
+        int IComponent.PrimaryKey
+        {
+            get { return NullDefault.IntDefault; }
+            set { throw new InvalidOperationException("A collection has no key"); }
+        }
+
+        Result IComponent.LoadByKey()
+        {
+            return Load();
+        }
+
+        /// <summary>Writes every item.</summary>
+        public Result Update()
+        {
+            Result result = Result.Success;
+            foreach (IComponent item in Items)
+                result += item.Update();
+            return result;
+        }
+
+        public Result Save()
+        {
+            return Update();
+        }
+
+        /// <summary>Deletes every item's row.</summary>
+        public Result Delete()
+        {
+            Result result = Result.Success;
+            foreach (IComponent item in Items.Cast<IComponent>().ToList())
+                result += item.Delete();
+            Items.Clear();
+            return result;
+        }
+
+        public object GetProperty(string path)
+        {
+            return BusinessComponent.PropertyPath(this, path);
+        }
+
+        public Result Load<T>(System.Linq.Expressions.Expression<Func<T, bool>> condition)
+        {
+            return Load(ExpressionOperatives.Where(condition));
+        }
+
+        public Result SetOrderBy<T>(params System.Linq.Expressions.Expression<Func<T, object>>[] properties)
+        {
+            m_Order = ExpressionOperatives.Order(properties);
+            return Result.Success;
+        }
+
         public IEnumerator GetEnumerator()
         {
             return Items.GetEnumerator();

@@ -165,6 +165,37 @@ namespace Welririx.Core.Business
             return LoadByKey();
         }
 
+        /// <summary>Loads the first row that the condition selects.</summary>
+        public Result Load<T>(System.Linq.Expressions.Expression<Func<T, bool>> condition)
+        {
+            SqlQuery query = new SqlQuery(TableName);
+            DataTable table = query.Run(query.SelectAll(ExpressionOperatives.Where(condition), null) + " LIMIT 1");
+            if (table.Rows.Count == 0)
+                return new Result(this, Result.NoDataFound, ResultSeverity.Info, TableName + " not found");
+            Fill(table.Rows[0]);
+            return Result.Success;
+        }
+
+        public object GetProperty(string path)
+        {
+            return PropertyPath(this, path);
+        }
+
+        /// <summary>The value of a property path of an object ("Address.Street").</summary>
+        internal static object PropertyPath(object target, string path)
+        {
+            foreach (string step in path.Split('.'))
+            {
+                if (target == null)
+                    return null;
+                System.Reflection.PropertyInfo property = target.GetType().GetProperty(step);
+                if (property == null)
+                    property = target.GetType().GetInterfaces().Select(i => i.GetProperty(step)).FirstOrDefault(p => p != null);
+                target = property != null ? property.GetValue(target) : null;
+            }
+            return target;
+        }
+
         /// <summary>The columns of the table that the component holds values for.</summary>
         private List<string> ValueColumns()
         {

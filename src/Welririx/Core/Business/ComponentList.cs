@@ -14,16 +14,21 @@ namespace Welririx.Core.Business
             m_Components[id] = component;
         }
 
-        /// <summary>The component of an ID, or null.</summary>
-        public object GetByID(string id)
+        /// <summary>The component (or collection) of an ID, or null.</summary>
+        public IComponent GetByID(string id)
         {
             object component;
-            return id != null && m_Components.TryGetValue(id, out component) ? component : null;
+            return id != null && m_Components.TryGetValue(id, out component) ? component as IComponent : null;
         }
 
-        public object GetById(string id)
+        public IComponent GetById(string id)
         {
             return GetByID(id);
+        }
+
+        public T GetById<T>(string id) where T : class
+        {
+            return GetByID(id) as T;
         }
     }
 }

@@ -20,5 +20,11 @@ namespace Welririx.Core.Business
 
         /// <summary>Empties every value, the key too.</summary>
         Result Clear();
+
+        /// <summary>The value of a property path ("Address.Street").</summary>
+        object GetProperty(string path);
+
+        /// <summary>Loads the row that the condition selects.</summary>
+        Result Load<T>(System.Linq.Expressions.Expression<System.Func<T, bool>> condition);
     }
 }

@@ -10,6 +10,12 @@ namespace Welririx.Core.Data
 
         public DBOperativeCollection(IEnumerable<IDOperative> items) : base(items) { }
 
+        /// <summary>Adds the condition of an expression over a component interface.</summary>
+        public void Add<T>(System.Linq.Expressions.Expression<System.Func<T, bool>> condition)
+        {
+            AddRange(ExpressionOperatives.Where(condition));
+        }
+
         /// <summary>The conditions joined by their concatinators from left to right, ((a OR b) AND c);
         /// empty when there are none.</summary>
         internal string ToWhereSql(SqlQuery query)

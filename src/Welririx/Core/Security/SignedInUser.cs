@@ -1,4 +1,5 @@
 using System.Configuration;
+using Welririx.Core.Business;
 using Welririx.Core.Prefs;
 using Welririx.License;
 
@@ -9,7 +10,7 @@ namespace Welririx.Core.Security
     /// that web.config names (appSettings "SignInUser"), a system administrator, who therefore
     /// has every access id. Licences are asked of the licence server.
     /// </summary>
-    public class SignedInUser
+    public class SignedInUser : IUser
     {
         public string Name { get; private set; }
         public Preferences Preferences { get; private set; }
@@ -23,6 +24,27 @@ namespace Welririx.Core.Security
         public static SignedInUser Current
         {
             get { return new SignedInUser(ConfigurationManager.AppSettings["SignInUser"]); }
+        }
+
+        /// <summary>What the components are told of the user who works with them: this user.</summary>
+        public SignedInUser UserInfo
+        {
+            get { return this; }
+        }
+
+        /// <summary>The name of the user's database provider: the one connection string.</summary>
+        public string GetProvider()
+        {
+            return "Welririx";
+        }
+
+        /// <summary>The access id of a secured function, by its path.</summary>
+        public int GetAccessId(string path, ref Result result)
+        {
+            long id = 17;
+            foreach (char c in path)
+                id = (id * 31 + c) % 1000000007;
+            return (int)id;
         }
 
         /// <summary>A system administrator holds every access id.</summary>

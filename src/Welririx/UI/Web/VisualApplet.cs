@@ -11,8 +11,13 @@ using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web
 {
-    /// <summary>The delegate that a parent hands to a child applet, called when the child closes.</summary>
-    public delegate Result EventDelegate(params object[] args);
+    /// <summary>Whether a page checks its controls' input before a rule runs.</summary>
+    public enum PageValidationMode
+    {
+        On,
+        Off,
+        NotNecessary
+    }
 
     /// <summary>
     /// The logic behind a view. Created by its moniker; its life is InitView (with the caller's
@@ -31,6 +36,9 @@ namespace Welririx.UI.Web
         private readonly ViewContext m_VContext = new ViewContext();
 
         public string AppletID { get; private set; }
+
+        /// <summary>Whether the page checks its controls' input before a rule runs.</summary>
+        public PageValidationMode PageValidationMode { get; set; }
 
         public string Moniker
         {
@@ -101,6 +109,12 @@ namespace Welririx.UI.Web
         {
             SaveStateValue(m_SVViewPage, url);
             return Result.Success;
+        }
+
+        /// <summary>Names the view; with openWindow, also opens it in a window of its own.</summary>
+        protected Result SetViewPage(string url, bool openWindow)
+        {
+            return openWindow ? OpenWindow(url, 1024, 768) : SetViewPage(url);
         }
 
         /// <summary>Shows the view in a new browser window, opened by the page of the current request.</summary>
@@ -179,6 +193,24 @@ namespace Welririx.UI.Web
         }
 
         protected virtual Result InitialLoad()
+        {
+            return Result.Success;
+        }
+
+        /// <summary>The first show of a user control that was loaded into a container of the view
+        /// (the container's client ID).</summary>
+        protected virtual Result InitialLoad(string id)
+        {
+            return Result.Success;
+        }
+
+        internal Result RunInitialLoad(string id)
+        {
+            return InitialLoad(id);
+        }
+
+        /// <summary>Goes on with a rule after a child applet that validates for this one has answered.</summary>
+        protected virtual Result CheckContinue()
         {
             return Result.Success;
         }
@@ -337,6 +369,12 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>Calls a method of a hosted child applet.</summary>
+        public Result CallChildApplet(VisualDelegate child, string method, object[] args)
+        {
+            return CallEventProc(child.AppletID, child.Moniker, method, args, null, Page);
+        }
+
         /// <summary>Calls a public method of this applet by name, as a control's rule does.</summary>
         internal Result InvokeRule(string name, object[] args)
         {
@@ -408,6 +446,12 @@ namespace Welririx.UI.Web
         }
 
         /// <summary>The values of the view's controls as the view last showed them.</summary>
+        /// <summary>The values of the view's controls, by control ID.</summary>
+        public System.Collections.IDictionary ControlValues
+        {
+            get { return KeptValues; }
+        }
+
         internal Dictionary<string, object> KeptValues
         {
             get
@@ -515,6 +559,17 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
+        {
+            return OpenMessageBox(message, type, answer);
+        }
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, EventDelegate answer)
+        {
+            AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
+            return Result.Success;
+        }
+
         /// <summary>A message box whose answer goes to the delegate's method, as a rule.</summary>
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon, int width, int height,
             bool modal, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
@@ -528,6 +583,15 @@ namespace Welririx.UI.Web
         {
             if (page != null)
                 page.AddCommand(new CmdShowMessageBox(title + ": " + message, CmdShowMessageBox.MessageBoxType.Ok));
+            return Result.Success;
+        }
+
+        /// <summary>A message box with the buttons given (Yes and No, or OK and Cancel) whose answer goes to the delegate's method.</summary>
+        public Result OpenMessageBox(string message, EventDelegate answer, CmdShowMessageBox.MessageBoxButton buttons)
+        {
+            CmdShowMessageBox.MessageBoxType type = (buttons & CmdShowMessageBox.MessageBoxButton.Yes) != 0
+                ? CmdShowMessageBox.MessageBoxType.YesNo : CmdShowMessageBox.MessageBoxType.OkCancel;
+            AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer.Method.Name });
             return Result.Success;
         }
 
@@ -580,9 +644,10 @@ namespace Welririx.UI.Web
         public Result SwapView(string containerID, string url)
         {
             Swaps[containerID] = url;
-            if (Page != null)
-                Page.LoadSwap(containerID, url);
-            return Result.Success;
+            if (Page == null)
+                return Result.Success;
+            string clientID = Page.LoadSwap(containerID, url);
+            return clientID != null ? InitialLoad(clientID) : Result.Success;
         }
 
         internal Dictionary<string, string> Swaps
@@ -604,6 +669,42 @@ namespace Welririx.UI.Web
             if (pane != null)
                 pane.Current = pane.Pages.FirstOrDefault(p => p.ID == tabPageID);
             return result;
+        }
+
+        public Result FillTab(string tabPaneID, CmdFillTab fill)
+        {
+            Result result = FillTab(tabPaneID, fill.TabPageID, fill.Url);
+            fill.Content = FindControl(fill.TabPageID);
+            return result;
+        }
+
+        /// <summary>Makes every input of a part of the view read-only.</summary>
+        public void DisableAllControls(System.Web.UI.Control part)
+        {
+            CmdFillTab fill = part as CmdFillTab;
+            System.Web.UI.Control root = fill != null ? fill.Content : part;
+            if (root == null)
+                return;
+            foreach (System.Web.UI.WebControls.WebControl input in Descendants(root).OfType<System.Web.UI.WebControls.WebControl>())
+                if (input is IValueControl || input is System.Web.UI.WebControls.Button)
+                    input.Enabled = false;
+        }
+
+        private static IEnumerable<System.Web.UI.Control> Descendants(System.Web.UI.Control parent)
+        {
+            foreach (System.Web.UI.Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (System.Web.UI.Control inner in Descendants(child))
+                    yield return inner;
+            }
+        }
+
+        /// <summary>Lets the browser complete the entries of the edit boxes of an area.</summary>
+        public void InitiateAutoCompleteSetup(System.Web.UI.Control area)
+        {
+            foreach (EditBox box in Descendants(area).OfType<EditBox>())
+                box.Attributes["autocomplete"] = "on";
         }
 
         /// <summary>The title of the view's window.</summary>
@@ -638,11 +739,56 @@ namespace Welririx.UI.Web
             return empty == null;
         }
 
-        /// <summary>Calls a rule of the applet of an id, as that applet's page would.</summary>
-        public static Result CallEventProc(string appletID, string moniker, string method, object data, object args, Controls.Page page, object source, int flags)
+        /// <summary>Calls a rule of the applet of an id, as that applet's page would; an applet that
+        /// is not open (not in this program) gives a warning that it is not available.</summary>
+        public static Result CallEventProc(string appletID, string moniker, string method, object data, object args, Controls.Page page, object source = null, int flags = 0)
         {
             VisualApplet applet = AppletManager.Get(appletID);
-            return applet != null ? applet.InvokeRule(method, new[] { data }) : Result.Success;
+            return applet != null ? applet.InvokeRule(method, new[] { data })
+                : new Result(null, 0, ResultSeverity.Warning, LocalStrings.Load("AppletNotAvailable", moniker));
+        }
+
+        /// <summary>The child applets that this applet hosts in its view.</summary>
+        public IEnumerable<VisualDelegate> ChildDelegates
+        {
+            get
+            {
+                return AppletManager.Children(AppletID).Select(AppletManager.Get).Where(a => a != null)
+                    .Select(a => new VisualDelegate(a.AppletID, a.Moniker, (string)a.GetStateValue(VisualDelegate.BindState)));
+            }
+        }
+
+        /// <summary>The hosted child applet of a moniker; one with no applet id when this applet hosts none.</summary>
+        public VisualDelegate FindChild(string moniker)
+        {
+            return ChildDelegates.FirstOrDefault(d => d.Moniker == moniker) ?? new VisualDelegate(null, moniker, null);
+        }
+
+        /// <summary>A property of a hosted child applet (its main component's, such as PrimaryKey); NullDefault when the child is not open.</summary>
+        public object GetDelegateProperty(VisualDelegate child, string property)
+        {
+            VisualApplet applet = AppletManager.Get(child.AppletID);
+            IComponent component = applet != null ? applet.CompList.GetByID(child.Bind) : null;
+            return component != null ? component.GetProperty(property) : (object)NullDefault.IntDefault;
+        }
+
+        /// <summary>Sets a property of a component of CompList by a bind "CompID.Property"; a component
+        /// property takes the value as its key. A missing bind sets nothing.</summary>
+        public Result SetComponentProperty(string bind, object value)
+        {
+            if (string.IsNullOrEmpty(bind))
+                return Result.Success;
+            string[] parts = bind.Split(new[] { '.' }, 2);
+            IComponent component = CompList.GetByID(parts[0]);
+            System.Reflection.PropertyInfo property = component != null ? component.GetType().GetProperty(parts[1]) : null;
+            if (property == null)
+                return new Result(this, CustomCodes.ComponentIsNull, ResultSeverity.Error, "No " + bind);
+            object current = property.GetValue(component);
+            if (current is IComponent && !(value is IComponent))
+                ((IComponent)current).PrimaryKey = Converter.CastToInt(value);
+            else
+                property.SetValue(component, value);
+            return Result.Success;
         }
 
         /// <summary>The open child applet of a moniker, if this applet has one.</summary>

@@ -17,6 +17,22 @@ namespace Welririx.UI.Web.Controls
 
         public string Bind { get; set; }
         public string SelectRuleId { get; set; }
+        public string LabelText { get; set; }
+        public System.Web.UI.WebControls.Unit LabelOffset { get; set; }
+        public string Moniker { get; set; }
+        public string Top { get; set; }
+        public string Left { get; set; }
+
+        /// <summary>The property path whose enum the items list.</summary>
+        public string ListBindEnum { get; set; }
+
+        /// <summary>Lists every member of an enum, the member's name as value and text.</summary>
+        public void SetItemsFromEnum(System.Type enumType)
+        {
+            Items.Clear();
+            foreach (string name in System.Enum.GetNames(enumType))
+                Items.Add(new DropDownItem(name, name, ""));
+        }
 
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
         public List<DropDownItem> Items
@@ -54,6 +70,13 @@ namespace Welririx.UI.Web.Controls
             if (!string.IsNullOrEmpty(SelectedValue))
                 ops.Add(new IDOperativeByCommonID(family, Bind, ComparisonOperator.Equals, SelectedValue));
             return ops;
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            if (!string.IsNullOrEmpty(LabelText))
+                writer.Write("<label for=\"" + ClientID + "\">" + HttpUtility.HtmlEncode(LabelText) + "</label> ");
+            base.Render(writer);
         }
 
         protected override void AddAttributesToRender(HtmlTextWriter writer)

@@ -85,6 +85,12 @@ namespace Welririx.UI.Web.Controls
             return Add(label);
         }
 
+        /// <summary>A label placed by width and alignment: (id, text, encode, tool tip, rule, link, width, alignment, unused).</summary>
+        public Result AddLabel(string id, string text, bool p_bEncodeLabelText, string toolTip, string rule, bool p_bIsLink, int width, int alignment, int height)
+        {
+            return AddLabel(id, text, rule, p_bIsLink, (ControlAlignment)alignment, p_bEncodeLabelText, width, toolTip);
+        }
+
         public Result AddTextTemplate(string id, string template, int width, bool p_bShowIcon, string iconUrl = null)
         {
             TextTemplate textTemplate = new TextTemplate { ID = id, Template = template, IconUrl = p_bShowIcon ? iconUrl : null };
@@ -96,6 +102,16 @@ namespace Welririx.UI.Web.Controls
         public Result AddButton(Button button)
         {
             return Add(button);
+        }
+
+        /// <summary>Adds a button at a column and row of the current parent group area.</summary>
+        public Result AddButton(Button button, int column, int row)
+        {
+            GroupArea area = m_Parent as GroupArea;
+            if (area == null)
+                return Add(button);
+            area.PositionedControls.AddAtPosition(button, column, row);
+            return Result.Success;
         }
 
         public Result AddColorGroupArea(ColorGroupArea groupArea)

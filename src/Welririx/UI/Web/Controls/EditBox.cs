@@ -21,15 +21,16 @@ namespace Welririx.UI.Web.Controls
         }
 
         public TextFormats FormatType { get; set; }
+        public int DecimalPlaces { get; set; }
         public bool Required { get; set; }
         public string LabelText { get; set; }
         public string LabelBind { get; set; }
         public string LabelTip { get; set; }
         public string EditAreaTip { get; set; }
         public string Moniker { get; set; }
-        public int LabelOffset { get; set; }
-        public int Top { get; set; }
-        public int Left { get; set; }
+        public System.Web.UI.WebControls.Unit LabelOffset { get; set; }
+        public string Top { get; set; }
+        public string Left { get; set; }
 
         /// <summary>Shows the popup button, which raises PopupRuleId.</summary>
         public bool HasPopupButton { get; set; }

@@ -34,7 +34,7 @@ namespace Welririx.UI.Web.Controls
             internal GridRow(GridState state, int index)
             {
                 Index = index;
-                DataRow row = state.Data.Rows[index];
+                DataRow row = state.Table.Rows[index];
                 m_Cells = state.Columns.Select(c => new GridCell
                 {
                     Column = c,
@@ -58,6 +58,11 @@ namespace Welririx.UI.Web.Controls
                 m_Cells = cells;
             }
 
+            public GridCell this[int index]
+            {
+                get { return m_Cells[index]; }
+            }
+
             public GridCell this[string idOrBind]
             {
                 get
@@ -73,10 +78,14 @@ namespace Welririx.UI.Web.Controls
 
         private readonly List<int> m_Selected = new List<int>();
 
+        /// <summary>The keys of the rows that the user deleted from the grid.</summary>
+        public List<object> DeletedKeys { get; private set; }
+
         public GridState()
         {
             Columns = new List<GridColumnInfo>();
-            Data = new DataTable();
+            DeletedKeys = new List<object>();
+            Table = new DataTable();
         }
 
         public List<GridColumnInfo> Columns { get; private set; }
@@ -89,16 +98,23 @@ namespace Welririx.UI.Web.Controls
             get { return Columns.FirstOrDefault(c => c.ID == KeyColumn); }
         }
 
-        public DataTable Data { get; private set; }
+        /// <summary>The rows bound to the grid.</summary>
+        public DataTable Table { get; private set; }
+
+        /// <summary>The rows as a view (its Table is the rows' table).</summary>
+        public DataView Data
+        {
+            get { return Table.DefaultView; }
+        }
 
         public List<GridRow> Rows
         {
-            get { return Enumerable.Range(0, Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return Enumerable.Range(0, Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         public List<GridRow> SelectedRows
         {
-            get { return m_Selected.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return m_Selected.Where(i => i < Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         /// <summary>The key of the first selected row, or null.</summary>
@@ -134,10 +150,10 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
         public Result AddData(DataTable data, bool clear)
         {
-            if (clear || data == null || Data.Columns.Count == 0)
-                Data = data ?? new DataTable();
+            if (clear || data == null || Table.Columns.Count == 0)
+                Table = data ?? new DataTable();
             else
-                Data.Merge(data, false, MissingSchemaAction.Add);
+                Table.Merge(data, false, MissingSchemaAction.Add);
             m_Selected.Clear();
             return Result.Success;
         }

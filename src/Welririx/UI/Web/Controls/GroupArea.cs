@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 
@@ -11,7 +12,34 @@ namespace Welririx.UI.Web.Controls
             Layout,
             Rows,
             Vertical,
-            RowOrientationItemsTopAligned
+            RowOrientationItemsTopAligned,
+            Layout5Column_WideLabels_1_1_1_1_WideControl
+        }
+
+        /// <summary>Places controls in the area by column and row.</summary>
+        public class PositionedControlCollection
+        {
+            private readonly GroupArea m_Area;
+
+            internal PositionedControlCollection(GroupArea area)
+            {
+                m_Area = area;
+            }
+
+            /// <summary>Adds a control at a column and row: after the controls of earlier rows and columns.</summary>
+            public void AddAtPosition(Control control, int column, int row)
+            {
+                m_Area.m_Positions[control] = row * 1000 + column;
+                int index = m_Area.Controls.Cast<Control>().Count(c => m_Area.m_Positions.ContainsKey(c) && m_Area.m_Positions[c] <= row * 1000 + column);
+                m_Area.Controls.AddAt(index, control);
+            }
+        }
+
+        private readonly System.Collections.Generic.Dictionary<Control, int> m_Positions = new System.Collections.Generic.Dictionary<Control, int>();
+
+        public PositionedControlCollection PositionedControls
+        {
+            get { return new PositionedControlCollection(this); }
         }
 
         public string Title

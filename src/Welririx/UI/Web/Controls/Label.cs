@@ -1,13 +1,27 @@
-using System.Web;
 using System.Web.UI;
 using Welririx.Core;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>Text on a view; with a ClickRuleId it is a link that raises that rule.</summary>
+    /// <summary>Text (HTML) on a view; with a ClickRuleId (or InfoViewer) it is a link that raises that rule.</summary>
     public class Label : System.Web.UI.WebControls.Label, IValueControl, IPostBackEventHandler
     {
-        public string ClickRuleId { get; set; }
+        public string ClickRuleId
+        {
+            get { return (string)ViewState["ClickRuleId"]; }
+            set { ViewState["ClickRuleId"] = value; }
+        }
+
+        /// <summary>The rule that the label's link opens an info viewer with, when it has no ClickRuleId.</summary>
+        public string InfoViewer
+        {
+            get { return (string)ViewState["InfoViewer"]; }
+            set { ViewState["InfoViewer"] = value; }
+        }
+
+        /// <summary>The text is HTML, shown as it is (a label's text always is).</summary>
+        public bool SetInnerHtml { get; set; }
+        public bool AllowInternalLineBreak { get; set; }
 
         public object Value
         {
@@ -15,17 +29,22 @@ namespace Welririx.UI.Web.Controls
             set { Text = Converter.CastToString(value); }
         }
 
+        private string Rule
+        {
+            get { return string.IsNullOrEmpty(ClickRuleId) ? InfoViewer : ClickRuleId; }
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
-            if (string.IsNullOrEmpty(ClickRuleId))
+            if (string.IsNullOrEmpty(Rule))
                 base.RenderContents(writer);
             else
-                writer.Write("<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "click") + "\">" + HttpUtility.HtmlEncode(Text) + "</a>");
+                writer.Write("<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "click") + "\">" + Text + "</a>");
         }
 
         public void RaisePostBackEvent(string eventArgument)
         {
-            ((Page)Page).RaiseRule(ID, ClickRuleId, null);
+            ((Page)Page).RaiseRule(ID, Rule, null);
         }
     }
 }

@@ -37,6 +37,13 @@ namespace Welririx.UI.Web.Controls
 
         public VisualApplet Applet { get; private set; }
 
+        private readonly ScriptManager m_ScriptMgr = new ScriptManager();
+
+        public ScriptManager ScriptMgr
+        {
+            get { return m_ScriptMgr; }
+        }
+
         /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
         protected string StartMoniker { get; set; }
 
@@ -172,13 +179,29 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>Loads a user control into the container of an ID or client ID.</summary>
-        internal void LoadSwap(string containerID, string url)
+        /// <summary>Loads a user control into the container of an ID or client ID; the container's
+        /// client ID, or null when the view has no such container.</summary>
+        internal string LoadSwap(string containerID, string url)
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
-            if (container != null)
-                container.LoadUserControl(url);
+            if (container == null)
+                return null;
+            container.LoadUserControl(url);
+            return container.ClientID;
+        }
+
+        /// <summary>After the rules: a tab pane whose current page is still empty has its page's rule fill it.</summary>
+        protected override void OnLoadComplete(EventArgs e)
+        {
+            base.OnLoadComplete(e);
+            foreach (TabPane pane in ViewControls().OfType<TabPane>().ToList())
+            {
+                TabPage current = pane.Current;
+                if (current != null && current.Visible && pane.Visible && !string.IsNullOrEmpty(current.RuleId)
+                    && current.Controls.OfType<Control>().All(c => c is LiteralControl))
+                    RaiseRule(pane.ID, current.RuleId, new object[] { current.ID });
+            }
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
@@ -267,6 +290,11 @@ namespace Welririx.UI.Web.Controls
             if (script.Length > 0)
                 ClientScript.RegisterStartupScript(typeof(Page), "commands", script.ToString(), true);
             ClientScript.RegisterClientScriptInclude("welririx", ResolveUrl("~/Scripts/welririx.js"));
+            foreach (ScriptFileReference include in ScriptMgr.Includes)
+                if (include.Path.EndsWith(".css") && Header != null)
+                    Header.Controls.Add(new LiteralControl("<link rel=\"stylesheet\" href=\"" + HttpUtility.HtmlAttributeEncode(ResolveUrl(include.Path)) + "\" />"));
+                else if (!include.Path.EndsWith(".css"))
+                    ClientScript.RegisterClientScriptInclude(include.Path, ResolveUrl(include.Path));
             ClientScript.GetPostBackEventReference(this, "");
             if (m_Messages.Count > 0 && Form != null)
                 Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"

@@ -14,12 +14,17 @@ namespace Welririx.UI.Web.Events
             YesNo
         }
 
+        [System.Flags]
         public enum MessageBoxButton
         {
-            OK,
-            Cancel,
-            Yes,
-            No
+            OK = 1,
+            Cancel = 2,
+            OkCancel = OK | Cancel,
+            Yes = 4,
+            yes = Yes,
+            No = 8,
+            no = No,
+            YesNo = Yes | No
         }
 
         public string Message { get; private set; }

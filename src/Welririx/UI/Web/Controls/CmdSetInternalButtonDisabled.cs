@@ -1,4 +1,6 @@
-namespace Welririx.UI.Web.Events
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web.Controls
 {
     /// <summary>Disables or enables a button inside a composite control (a navigation bar's previous and next).</summary>
     public class CmdSetInternalButtonDisabled : Command

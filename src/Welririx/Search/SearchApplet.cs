@@ -4,18 +4,13 @@ using System.Data;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Welririx.Core;
+using Welririx.Core.Business;
 using Welririx.Core.Data;
+using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 
-namespace Welririx.UI.Web
+namespace Welririx.Search
 {
-    /// <summary>Whether a page checks its controls' input before a rule runs.</summary>
-    public enum PageValidationMode
-    {
-        On,
-        Off
-    }
-
     /// <summary>
     /// An applet that searches: its view's search fields (controls with a Bind) and the where
     /// operatives its code adds select the rows of its results grid, whose columns name the
@@ -29,8 +24,6 @@ namespace Welririx.UI.Web
         private const string m_SVSearchOnLoad = "Welririx.Search.OnLoad";
         private const string m_SVGridID = "Welririx.Search.GridID";
         private static readonly Regex s_Decorated = new Regex("^Search(Edit|Combo|Check|Range)_(.+)$");
-
-        public PageValidationMode PageValidationMode { get; set; }
 
         /// <summary>Whether the search returns each row once, however many joined rows match.</summary>
         public bool UseDistinctSelect { get; set; }
@@ -126,6 +119,14 @@ namespace Welririx.UI.Web
             return SetControlValue(gridID, state);
         }
 
+        /// <summary>A warning when a collection read as many rows as its MaxRecords allows: more may match.</summary>
+        public static Result AssertRecordCount(IComponentCollection collection)
+        {
+            if (collection.MaxRecords > 0 && collection.Count >= collection.MaxRecords)
+                return new Result(null, 0, ResultSeverity.Warning, LocalStrings.Load("MoreRecordsFound", collection.MaxRecords));
+            return Result.Success;
+        }
+
         /// <summary>Empties the search fields and the results.</summary>
         public virtual Result ClearForm()
         {
@@ -149,7 +150,7 @@ namespace Welririx.UI.Web
         public override string GetDecoratedName(string name)
         {
             System.Web.UI.Control control = FindControl(name);
-            string kind = control is EditBox ? "Edit" : control is DropDownBox ? "Combo" : control is Controls.CheckBox ? "Check" : control is SearchRange ? "Range" : null;
+            string kind = control is EditBox ? "Edit" : control is DropDownBox ? "Combo" : control is UI.Web.Controls.CheckBox ? "Check" : control is SearchRange ? "Range" : null;
             return kind != null ? "Search" + kind + "_" + name : name;
         }
     }
