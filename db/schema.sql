@@ -857,3 +857,10 @@ CREATE TABLE UserPreference (
     Value text,
     PRIMARY KEY (UserName, Application, Family, Name)
 );
+
+-- Keys start at 2: the code takes a key of 1 or less for "no record".
+DO $$ DECLARE s text; BEGIN
+    FOR s IN SELECT sequence_name FROM information_schema.sequences WHERE sequence_schema = 'welririx' LOOP
+        EXECUTE 'ALTER SEQUENCE welririx.' || s || ' START WITH 2 RESTART WITH 2';
+    END LOOP;
+END $$;

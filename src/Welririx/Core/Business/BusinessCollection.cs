@@ -97,7 +97,12 @@ namespace Welririx.Core.Business
                 all.Add(new IDOperativeByCommonID(null, TableName + "." + filter.Key, ComparisonOperator.Equals, filter.Value));
             if (m_Where != null)
                 all.AddRange(m_Where);
-            m_LastSql = query.SelectAll(all, order ?? m_Order);
+            // An order comes from the order given, else the orders among the selects, else SetOrderBy's.
+            DBOperativeCollection selectOrder = select == null ? null
+                : new DBOperativeCollection(select.OfType<IDOperativeByCommonID>().Where(o => o.IsOrder));
+            if (order == null || order.Count == 0)
+                order = selectOrder != null && selectOrder.Count > 0 ? selectOrder : m_Order;
+            m_LastSql = query.SelectAll(all, order);
             m_LastParameters = query.Parameters;
             Items.Clear();
             int read = ReadPage(0);

@@ -71,6 +71,12 @@ namespace Welririx.Core.Business
             IsDirty = true;
         }
 
+        internal static object NullValueOf(Type type)
+        {
+            return typeof(BusinessComponent).GetMethod("NullValue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .MakeGenericMethod(type).Invoke(null, null);
+        }
+
         internal static bool IsNullDefault(object value)
         {
             return value == null

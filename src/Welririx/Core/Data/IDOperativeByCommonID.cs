@@ -15,6 +15,9 @@ namespace Welririx.Core.Data
         public ComparisonOperator Operator { get; private set; }
         public object Value { get; private set; }
         public OrderByDirection Direction { get; private set; }
+
+        /// <summary>Whether the operative is an order (made with a direction).</summary>
+        internal bool IsOrder { get; private set; }
         private readonly bool m_IsCondition;
 
         public IDOperativeByCommonID(string family, string commonID)
@@ -27,6 +30,7 @@ namespace Welririx.Core.Data
             : this(family, commonID)
         {
             Direction = direction;
+            IsOrder = true;
         }
 
         public IDOperativeByCommonID(string family, string commonID, ComparisonOperator op, object value)

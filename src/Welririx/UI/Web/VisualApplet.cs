@@ -111,10 +111,18 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>Names the view; with openWindow, also opens it in a window of its own.</summary>
-        protected Result SetViewPage(string url, bool openWindow)
+        /// <summary>Names the view; unless the view is kept, it is shown anew: as its markup, without
+        /// the user controls loaded into it and the controls added at run time.</summary>
+        protected Result SetViewPage(string url, bool keepView)
         {
-            return openWindow ? OpenWindow(url, 1024, 768) : SetViewPage(url);
+            Result result = SetViewPage(url);
+            if (!keepView)
+            {
+                Swaps.Clear();
+                if (Page != null)
+                    Page.ResetView();
+            }
+            return result;
         }
 
         /// <summary>Shows the view in a new browser window, opened by the page of the current request.</summary>

@@ -43,7 +43,7 @@ namespace Welririx.UI.Web.Controls
         public object Value
         {
             get { return Text; }
-            set { Text = Converter.CastToString(value); }
+            set { Text = Core.Business.BusinessComponent.IsNullDefault(value) ? "" : Converter.CastToString(value); }
         }
 
         public DBOperativeCollection GetOperatives(string family)

@@ -164,6 +164,8 @@ namespace Welririx.UI.Web.Controls
                     control.Value = pending.Value;
             }
             Applet.PendingValues.Clear();
+            if (IsPostBack)
+                BindToComponents();
             foreach (KeyValuePair<string, bool> pending in Applet.PendingVisibility.ToList())
             {
                 Control control = FindViewControl(pending.Key);
@@ -188,6 +190,9 @@ namespace Welririx.UI.Web.Controls
             if (container == null)
                 return null;
             container.LoadUserControl(url);
+            // The user control's own controls are its markup, built again from the file on each request.
+            if (m_MarkupControls != null)
+                m_MarkupControls.UnionWith(AllControls(container));
             return container.ClientID;
         }
 
@@ -202,6 +207,53 @@ namespace Welririx.UI.Web.Controls
                     && current.Controls.OfType<Control>().All(c => c is LiteralControl))
                     RaiseRule(pane.ID, current.RuleId, new object[] { current.ID });
             }
+        }
+
+        /// <summary>Takes the view back to its markup: run-time controls and loaded user controls go.</summary>
+        internal void ResetView()
+        {
+            foreach (UserControlContainer container in ViewControls().OfType<UserControlContainer>().ToList())
+                if (container.Controls.OfType<UserControl>().Any() && container.ID != "uccView")
+                    container.Controls.Clear();
+            foreach (Control control in AllControls(this).Where(c => !m_MarkupControls.Contains(c)).ToList())
+                if (control.Parent != null && m_MarkupControls.Contains(control.Parent))
+                    control.Parent.Controls.Remove(control);
+        }
+
+        /// <summary>The bound controls of the view whose bind ("CompID.Property") names a component of the applet.</summary>
+        private IEnumerable<KeyValuePair<ISearchField, System.Reflection.PropertyInfo>> BoundControls()
+        {
+            foreach (ISearchField field in ViewControls().OfType<ISearchField>())
+            {
+                string[] bind = (field.Bind ?? "").Split('.');
+                Core.Business.IComponent component = bind.Length == 2 ? Applet.CompList.GetByID(bind[0]) : null;
+                System.Reflection.PropertyInfo property = component != null ? component.GetType().GetProperty(bind[1]) : null;
+                if (property != null && property.CanWrite && (property.PropertyType.IsValueType || property.PropertyType == typeof(string)))
+                    yield return new KeyValuePair<ISearchField, System.Reflection.PropertyInfo>(field, property);
+            }
+        }
+
+        /// <summary>Posted values go into the components that the controls are bound to.</summary>
+        private void BindToComponents()
+        {
+            foreach (KeyValuePair<ISearchField, System.Reflection.PropertyInfo> bound in BoundControls())
+            {
+                object component = Applet.CompList.GetByID(bound.Key.Bind.Split('.')[0]);
+                object value = bound.Key.Value;
+                Type type = bound.Value.PropertyType;
+                if (value == null || (value is string && ((string)value).Trim().Length == 0 && type != typeof(string)))
+                    value = Core.Business.BusinessComponent.NullValueOf(type);
+                else if (!type.IsInstanceOfType(value))
+                    value = Convert.ChangeType(value is string ? ((string)value).Trim() : value, type);
+                bound.Value.SetValue(component, value);
+            }
+        }
+
+        /// <summary>The controls show the values of the components they are bound to.</summary>
+        private void BindFromComponents()
+        {
+            foreach (KeyValuePair<ISearchField, System.Reflection.PropertyInfo> bound in BoundControls())
+                bound.Key.Value = bound.Value.GetValue(Applet.CompList.GetByID(bound.Key.Bind.Split('.')[0]));
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
@@ -276,6 +328,7 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (Applet != null)
             {
+                BindFromComponents();
                 Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
