@@ -34,6 +34,37 @@ CREATE TABLE AccountService (
 
 -- Section: bills, payments, transactions, deposits and other money (components of Welririx.Billing).
 
+-- The balances of the accounts of an address or a contact, read by the utility accounts tabs.
+CREATE TABLE ADDRBLNG (
+    ACCTTYPE text,
+    ADDRKEY int,
+    CONTACTKEY int,
+    CURRENTBAL numeric(12,2),
+    DELINQBAL numeric(12,2),
+    PENALTYBAL numeric(12,2),
+    ADJUSTBAL numeric(12,2),
+    OVERPAYBAL numeric(12,2),
+    DEPOSITBAL numeric(12,2),
+    ACTIVETOT numeric(12,2),
+    DEPPAIDBAL numeric(12,2),
+    INTPAIDBAL numeric(12,2),
+    DEPOSITTOT numeric(12,2),
+    DISPUTEBAL numeric(12,2),
+    VARIANCEBAL numeric(12,2),
+    ARRANGEBAL numeric(12,2),
+    COLLECTBAL numeric(12,2),
+    LIENBAL numeric(12,2),
+    BANKRUPTBAL numeric(12,2),
+    PENDINGTOT numeric(12,2),
+    AGING1 numeric(12,2),
+    AGING2 numeric(12,2),
+    AGING3 numeric(12,2),
+    AGING4 numeric(12,2),
+    AGING5 numeric(12,2),
+    AGINGTOT numeric(12,2),
+    ACCTBAL numeric(12,2)
+);
+
 -- Section: services, meters, readings, service requests, work orders and the rest.
 
 CREATE TABLE UserPreference (

@@ -7,6 +7,24 @@
         StartMoniker = "Welririx.Billing.LookupAccountApplet";
         base.OnPreInit(e);
     }
+
+    // Below Lookup Account the page plays the product screens that host plug-ins.
+    protected override void OnLoad(EventArgs e)
+    {
+        phHost.Visible = Applet != null && Applet.Moniker == StartMoniker;
+        base.OnLoad(e);
+    }
+
+    // The maintenance screen: fills its utility accounts tab for the typed address or contact key.
+    void OnUtilAcctTab(object sender, EventArgs e)
+    {
+        const string moniker = "Welririx.BillingAccount.UtilAcctDMApplet";
+        if (ContainedApplet(moniker) == null)
+            Show(Applet.CallChildApplet(moniker, null));
+        int key;
+        int.TryParse(ebUtilAcctKey.Text, out key);
+        RaiseRule(ContainedApplet(moniker), "tpUtilAcct", ((Welririx.UI.Web.Controls.Button)sender).CommandArgument, new object[] { "tabUtilAcct", key });
+    }
 </script>
 <!DOCTYPE html>
 <html>
@@ -14,6 +32,14 @@
 <body>
 <form id="form1" runat="server">
     <wx:UserControlContainer ID="uccView" runat="server" />
+    <asp:PlaceHolder ID="phHost" runat="server">
+        <wx:GroupArea ID="gaUtilAcct" runat="server" Title="Utility accounts of an address or a contact">
+            <p>Key <wx:EditBox ID="ebUtilAcctKey" runat="server" />
+               <wx:Button ID="btUtilAcctAddr" runat="server" Text="Address" CommandArgument="DMTabUtilAcctAddr" OnClick="OnUtilAcctTab" />
+               <wx:Button ID="btUtilAcctContact" runat="server" Text="Contact" CommandArgument="DMTabUtilAcctContact" OnClick="OnUtilAcctTab" /></p>
+            <wx:GroupBox ID="tpUtilAcct" runat="server"><wx:UserControlContainer ID="tabUtilAcct" runat="server" /></wx:GroupBox>
+        </wx:GroupArea>
+    </asp:PlaceHolder>
 </form>
 </body>
 </html>

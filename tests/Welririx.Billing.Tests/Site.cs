@@ -58,10 +58,10 @@ namespace Welririx.Billing.Tests
                 throw new InvalidOperationException(response.StatusCode + " " + Url + "\n" + Html);
         }
 
-        /// <summary>The full name of the form field or postback target whose name ends with $id.</summary>
+        /// <summary>The full name of the form field or postback target whose name is id or ends with $id.</summary>
         public string Name(string id)
         {
-            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + Regex.Escape(id) + ")[\"']");
+            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')((?:[^\"']*\\$)?" + Regex.Escape(id) + ")[\"']");
             if (!match.Success)
                 throw new InvalidOperationException("No field " + id + " on " + Url);
             return match.Groups[1].Value;

@@ -1,10 +1,8 @@
 namespace Welririx.BillingAccount
 {
 using Welririx.Core;
-using Welririx.UI.ControlUtilities;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using MetaBuilders.WebControls;
 using System;
 using System.Data;
 using System.Web;

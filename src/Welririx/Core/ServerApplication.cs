@@ -36,7 +36,10 @@ namespace Welririx.Core
             Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(moniker, false)).FirstOrDefault(t => t != null);
             if (type == null)
                 throw new ArgumentException("No component " + moniker);
-            return Activator.CreateInstance(type);
+            object component = Activator.CreateInstance(type);
+            if (component is IComponent && user != null)
+                ((IComponent)component).UserInfo = user as Security.UserInfo ?? ((Security.SignedInUser)user).UserInfo;
+            return component;
         }
 
         /// <summary>A new component of the class that implements the interface (IAccount: Account).</summary>

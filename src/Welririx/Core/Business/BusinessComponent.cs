@@ -30,6 +30,8 @@ namespace Welririx.Core.Business
             get { return TableName + "Key"; }
         }
 
+        public Welririx.Core.Security.UserInfo UserInfo { get; set; }
+
         public int PrimaryKey
         {
             get { return Get<int>(KeyColumn); }

@@ -6,6 +6,9 @@ namespace Welririx.Core.Business
         /// <summary>The value of the component's key column.</summary>
         int PrimaryKey { get; set; }
 
+        /// <summary>The user the component works for.</summary>
+        Welririx.Core.Security.UserInfo UserInfo { get; set; }
+
         /// <summary>Loads the row of the key.</summary>
         Result LoadByKey();
 

@@ -25,6 +25,11 @@ namespace Welririx.Core.Security
             get { return new SignedInUser(ConfigurationManager.AppSettings["SignInUser"]); }
         }
 
+        public UserInfo UserInfo
+        {
+            get { return new UserInfo(Name); }
+        }
+
         /// <summary>A system administrator holds every access id.</summary>
         public bool HasAccess(long accessID)
         {

@@ -91,10 +91,15 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>The applet object of an id for the current request: one object per applet and request.</summary>
         private static VisualApplet Make(Type type, string id, Record record)
         {
-            VisualApplet applet = (VisualApplet)Activator.CreateInstance(type);
+            VisualApplet applet = HttpContext.Current.Items[m_SessionPrefix + id] as VisualApplet;
+            if (applet != null)
+                return applet;
+            applet = (VisualApplet)Activator.CreateInstance(type);
             applet.Attach(id, record);
+            HttpContext.Current.Items[m_SessionPrefix + id] = applet;
             return applet;
         }
     }

@@ -67,7 +67,7 @@ namespace Welririx.UI.Web
         }
 
         /// <summary>The page that shows this applet, when the current request is for its view.</summary>
-        public Controls.Page Page
+        public virtual Controls.Page Page
         {
             get
             {

@@ -35,9 +35,17 @@ namespace Welririx.UI.Web.Controls
             get { return Applet != null && Applet.ViewUrl != null ? Path.GetFileName(Applet.ViewUrl) : null; }
         }
 
-        public void AddCommand(Command command)
+        public Result AddCommand(Command command)
         {
             m_Commands.Add(command);
+            return Result.Success;
+        }
+
+        /// <summary>The applet of a moniker contained in this page's applet (a child the page hosts), or null.</summary>
+        public VisualApplet ContainedApplet(string moniker)
+        {
+            return Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
+                .FirstOrDefault(a => a != null && a.Moniker == moniker);
         }
 
         protected override void OnPreInit(EventArgs e)
@@ -86,11 +94,17 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
         public void RaiseRule(string sourceID, string rule, object[] args)
         {
-            if (Applet == null || string.IsNullOrEmpty(rule))
+            RaiseRule(Applet, sourceID, rule, args);
+        }
+
+        /// <summary>Raises a rule of the given applet (the page's or one it contains).</summary>
+        public void RaiseRule(VisualApplet applet, string sourceID, string rule, object[] args)
+        {
+            if (applet == null || string.IsNullOrEmpty(rule))
                 return;
-            Applet.VContext.SourceID = sourceID;
-            Applet.VContext.Data = args;
-            Show(Applet.InvokeRule(rule, args));
+            applet.VContext.SourceID = sourceID;
+            applet.VContext.Data = args;
+            Show(applet.InvokeRule(rule, args));
         }
 
         /// <summary>Opens another applet as a child of this page's applet (a grid's zoom).</summary>

@@ -1,0 +1,4 @@
+<%@ Control Language="C#" Inherits="Welririx.Billing.Account.UtilAcctDMAddr" %>
+<wx:GroupBox ID="gbUtilAddrDMTab" runat="server" Title="Utility Accounts">
+    <wx:SubProcessBox ID="spbDMUtilAddr" runat="server" />
+</wx:GroupBox>
