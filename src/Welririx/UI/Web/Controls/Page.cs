@@ -111,7 +111,7 @@ namespace Welririx.UI.Web.Controls
             List<DynamicEntry> entries = new List<DynamicEntry>();
             foreach (Control control in AllControls(this))
             {
-                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control))
+                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control) || InRunTimeUserControl(control))
                     continue;
                 entries.Add(new DynamicEntry
                 {
@@ -122,6 +122,15 @@ namespace Welririx.UI.Web.Controls
                 });
             }
             return entries;
+        }
+
+        /// <summary>Whether the control is, or is in, a user control loaded at run time: what loads it loads it again.</summary>
+        private bool InRunTimeUserControl(Control control)
+        {
+            for (; control != null; control = control.Parent)
+                if (control is UserControl && !m_MarkupControls.Contains(control))
+                    return true;
+            return false;
         }
 
         private bool HasDynamicAncestorWithoutID(Control control)
