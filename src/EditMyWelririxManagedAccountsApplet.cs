@@ -3,11 +3,6 @@ using ACM = Welririx.Core.AccessControl;
 using ADO = Welririx.Core.Data;
 using BCS = Welririx.Core.Business;
 using BC = Welririx.Billing;
-using CACM = Welririx.Core.AccessControl.Membership;
-using DACM = Welririx.DataAccess.AccessControl.Membership;
-using HCDP = Welririx.Core.Data.Parameter;
-using HCM = Welririx.Core.Messages;
-using PA = Welririx.Solutions.UtilityBilling.PropertyApplet;
 using UI = Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Controls;
 

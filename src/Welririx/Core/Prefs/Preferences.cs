@@ -7,11 +7,23 @@ namespace Welririx.Core.Prefs
     /// <summary>A user's preferences, kept in the UserPreference table by application, family and name.</summary>
     public class Preferences
     {
+        private const string m_Dashboard = "MyWelririx";
         private readonly string m_UserName;
 
         public Preferences(string userName)
         {
             m_UserName = userName;
+        }
+
+        /// <summary>A preference of the user's dashboard, by its name alone.</summary>
+        public object Get(string name)
+        {
+            return Get(m_Dashboard, m_Dashboard, name);
+        }
+
+        public void Set(object value, string name)
+        {
+            Set(value, m_Dashboard, m_Dashboard, name);
         }
 
         public object Get(string application, string family, string name)

@@ -9,7 +9,7 @@ namespace Welririx.Core.Security
     /// that web.config names (appSettings "SignInUser"), a system administrator, who therefore
     /// has every access id. Licences are asked of the licence server.
     /// </summary>
-    public class SignedInUser
+    public class SignedInUser : Welririx.Core.AccessControl.IAccessUser
     {
         public string Name { get; private set; }
         public Preferences Preferences { get; private set; }

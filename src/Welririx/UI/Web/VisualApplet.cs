@@ -142,6 +142,34 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>Shows a user control in a container of the view, now and on the requests that follow.</summary>
+        public Result SwapView(string containerID, string url)
+        {
+            SwappedViews[containerID] = url;
+            if (Page != null && !Page.LoadView(containerID, url))
+                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("ControlNotFound", containerID));
+            return Result.Success;
+        }
+
+        /// <summary>The user controls swapped into containers of the view, by container ID.</summary>
+        internal Dictionary<string, string> SwappedViews
+        {
+            get
+            {
+                Dictionary<string, string> views = GetStateValue("Welririx.SwappedViews") as Dictionary<string, string>;
+                if (views == null)
+                    SaveStateValue("Welririx.SwappedViews", views = new Dictionary<string, string>());
+                return views;
+            }
+        }
+
+        /// <summary>Whether the view of a contained applet has had its first show.</summary>
+        internal bool Shown
+        {
+            get { return true.Equals(GetStateValue("Welririx.Shown")); }
+            set { SaveStateValue("Welririx.Shown", value); }
+        }
+
         private void AddCommandToCurrentPage(Command command)
         {
             Controls.Page page = CurrentPage;
@@ -249,6 +277,11 @@ namespace Welririx.UI.Web
         {
             object value;
             return m_Record.State.TryGetValue(name, out value) ? value : null;
+        }
+
+        public T GetStateValue<T>(string name)
+        {
+            return (T)GetStateValue(name);
         }
 
         public void ClearStateValue(string name)

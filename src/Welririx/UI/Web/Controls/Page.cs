@@ -83,6 +83,24 @@ namespace Welririx.UI.Web.Controls
                 if (container != null)
                     container.LoadUserControl(Applet.ViewUrl);
             }
+            foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
+                foreach (KeyValuePair<string, string> view in applet.SwappedViews)
+                    LoadView(view.Key, view.Value);
+        }
+
+        /// <summary>The applets contained in this page's applet, whose views are on this page too.</summary>
+        private List<VisualApplet> ContainedApplets()
+        {
+            return AppletManager.Children(Applet.AppletID).Select(AppletManager.Get).OfType<ContainedVisualApplet>().Cast<VisualApplet>().ToList();
+        }
+
+        /// <summary>Loads a user control into the container of that ID; false when there is none.</summary>
+        internal bool LoadView(string containerID, string url)
+        {
+            UserControlContainer container = FindViewControl(containerID) as UserControlContainer;
+            if (container != null)
+                container.LoadUserControl(url);
+            return container != null;
         }
 
         /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
@@ -161,6 +179,8 @@ namespace Welririx.UI.Web.Controls
             if (Applet == null)
                 return;
             Show(Applet.RunRetrieveState());
+            foreach (VisualApplet contained in ContainedApplets())
+                Show(contained.RunRetrieveState());
             if (!IsPostBack)
                 Show(Applet.RunFirstShow());
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
@@ -250,6 +270,13 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (Applet != null)
             {
+                foreach (VisualApplet contained in ContainedApplets())
+                {
+                    if (!contained.Shown)
+                        Show(contained.RunFirstShow());
+                    contained.Shown = true;
+                    contained.RunSaveState();
+                }
                 Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
