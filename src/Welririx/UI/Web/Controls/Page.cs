@@ -83,9 +83,6 @@ namespace Welririx.UI.Web.Controls
                 if (container != null)
                     container.LoadUserControl(Applet.ViewUrl);
             }
-            foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
-                foreach (KeyValuePair<string, string> view in applet.SwappedViews)
-                    LoadView(view.Key, view.Value);
         }
 
         /// <summary>The applets contained in this page's applet, whose views are on this page too.</summary>
@@ -94,19 +91,15 @@ namespace Welririx.UI.Web.Controls
             return AppletManager.Children(Applet.AppletID).Select(AppletManager.Get).OfType<ContainedVisualApplet>().Cast<VisualApplet>().ToList();
         }
 
-        /// <summary>Loads a user control into the container of that ID; false when there is none.</summary>
-        internal bool LoadView(string containerID, string url)
-        {
-            UserControlContainer container = FindViewControl(containerID) as UserControlContainer;
-            if (container != null)
-                container.LoadUserControl(url);
-            return container != null;
-        }
 
         /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
+            if (Applet != null)
+                foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
+                    foreach (KeyValuePair<string, string> swap in applet.Swaps)
+                        LoadSwap(swap.Key, swap.Value);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
             List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
@@ -190,6 +183,28 @@ namespace Welririx.UI.Web.Controls
                     control.Value = pending.Value;
             }
             Applet.PendingValues.Clear();
+            foreach (KeyValuePair<string, bool> pending in Applet.PendingVisibility.ToList())
+            {
+                Control control = FindViewControl(pending.Key);
+                if (control != null)
+                    control.Visible = pending.Value;
+            }
+            Applet.PendingVisibility.Clear();
+            // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
+            if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
+            {
+                string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
+                RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
+            }
+        }
+
+        /// <summary>Loads a user control into the container of an ID or client ID.</summary>
+        internal void LoadSwap(string containerID, string url)
+        {
+            UserControlContainer container = ViewControls().OfType<UserControlContainer>()
+                .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
+            if (container != null)
+                container.LoadUserControl(url);
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
@@ -283,6 +298,8 @@ namespace Welririx.UI.Web.Controls
                 m_Commands.InsertRange(0, Applet.PendingCommands);
                 Applet.PendingCommands.Clear();
             }
+            if (Applet != null && Applet.ViewTitle != null)
+                Title = Applet.ViewTitle;
             StringBuilder script = new StringBuilder();
             foreach (Command command in m_Commands)
                 script.AppendLine(command.ToScript());
