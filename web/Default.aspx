@@ -1,5 +1,7 @@
 <%@ Page Language="C#" Inherits="Welririx.UI.Web.Controls.Page" %>
 <%@ Import Namespace="System.Collections.Generic" %>
+<%@ Import Namespace="System.Collections.Specialized" %>
+<%@ Import Namespace="Welririx.UI.Web.Controls" %>
 <script runat="server">
     // The start page: a request without an applet starts Lookup Account, and the page then
     // hosts whichever applet's user control the request names.
@@ -9,11 +11,17 @@
         base.OnPreInit(e);
     }
 
-    // Below Lookup Account the page plays the product screens that host plug-ins.
-    protected override void OnLoad(EventArgs e)
+    // Below Lookup Account the page plays the product screens that host plug-ins. The dashboard
+    // builds its to-do lists anew on every request, before the selections come back.
+    protected override void OnInit(EventArgs e)
     {
+        base.OnInit(e);
         phHost.Visible = Applet != null && Applet.Moniker == StartMoniker;
-        base.OnLoad(e);
+        if (phHost.Visible)
+        {
+            ShowToDoList("Welririx.Billing.ExpiringSuretyBondApplet", grdBonds, ddBondCommands, btBondCommand);
+            ShowToDoList(m_ManagedAccounts, grdManagedAccounts, ddManagedAccountCommands, btManagedAccountCommand);
+        }
     }
 
     // The maintenance screen: fills its utility accounts tab for the typed address or contact key.
@@ -27,6 +35,35 @@
         RaiseRule(ContainedApplet(moniker), "tpUtilAcct", ((Welririx.UI.Web.Controls.Button)sender).CommandArgument, new object[] { "tabUtilAcct", key });
     }
 
+    // The dashboard: each to-do list in its grid, with its commands on the selected rows.
+    const string m_ManagedAccounts = "Welririx.Billing.MyWelririxManagedAccountsApplet";
+
+    void ShowToDoList(string moniker, Grid grid, DropDownBox commands, Welririx.UI.Web.Controls.Button run)
+    {
+        if (ContainedApplet(moniker) == null)
+            Show(Applet.CallChildApplet(moniker, null, new object[] { null }));
+        IToDoList list = ContainedApplet(moniker) as IToDoList;
+        MenuCommandCollection menu = new MenuCommandCollection();
+        if (list != null)
+        {
+            Show(list.InitializeToDoListGrid(grid, Applet.CurrentUser, new StringDictionary()));
+            Show(list.PopulateToDoListActionCommands(menu));
+        }
+        commands.Items.Clear();
+        foreach (MenuCommand command in menu)
+            commands.Items.Add(new DropDownItem(command.RuleId, command.Text, ""));
+        commands.Visible = run.Visible = menu.Count > 0;
+        run.CommandArgument = moniker;
+        run.CommandName = grid.ID;
+    }
+
+    void OnToDoCommand(object sender, EventArgs e)
+    {
+        var run = (Welririx.UI.Web.Controls.Button)sender;
+        string rule = (run == btBondCommand ? ddBondCommands : ddManagedAccountCommands).SelectedValue;
+        RaiseRule(ContainedApplet(run.CommandArgument), run.CommandName, rule, new object[] { run.CommandName });
+    }
+
     // The dashboard: the preference editor of My Managed Accounts, whose choices it saves for the user.
     const string m_EditManagedAccounts = "Welririx.Billing.EditMyWelririxManagedAccountsApplet";
 
@@ -34,17 +71,20 @@
     {
         if (ContainedApplet(m_EditManagedAccounts) == null)
             Show(Applet.CallChildApplet(m_EditManagedAccounts, null,
-                new Welririx.UI.Web.Controls.MyWelririxItemUserConfig { Title = "My Managed Accounts", RefreshRate = 5 }, new Dictionary<string, object>()));
+                new MyWelririxItemUserConfig { Title = "My Managed Accounts", RefreshRate = 5 }, new Dictionary<string, object>()));
     }
 
     void OnSavePreferences(object sender, EventArgs e)
     {
-        var editor = ContainedApplet(m_EditManagedAccounts) as Welririx.UI.Web.Controls.IMyWelririxPreferenceApplet;
+        var editor = ContainedApplet(m_EditManagedAccounts) as IMyWelririxPreferenceApplet;
         var prefs = new Dictionary<string, object>();
         if (editor != null)
             Show(editor.StorePreferences(prefs));
         foreach (var pref in prefs)
             Applet.CurrentUser.Preferences.Set(pref.Value, pref.Key);
+        IToDoList list = ContainedApplet(m_ManagedAccounts) as IToDoList;
+        if (list != null)
+            Show(list.UpdateToDoListGrid(grdManagedAccounts.ID, grdManagedAccounts.State, Applet.CurrentUser, new StringDictionary()));
     }
 </script>
 <!DOCTYPE html>
@@ -54,16 +94,24 @@
 <form id="form1" runat="server">
     <wx:UserControlContainer ID="uccView" runat="server" />
     <asp:PlaceHolder ID="phHost" runat="server">
+        <wx:GroupArea ID="gaDashboard" runat="server" Title="My Welririx">
+            <h4>Expiring surety bonds</h4>
+            <wx:Grid ID="grdBonds" runat="server" />
+            <p><wx:DropDownBox ID="ddBondCommands" runat="server" />
+               <wx:Button ID="btBondCommand" runat="server" Text="Go" OnClick="OnToDoCommand" /></p>
+            <h4>My managed accounts</h4>
+            <wx:Grid ID="grdManagedAccounts" runat="server" />
+            <p><wx:DropDownBox ID="ddManagedAccountCommands" runat="server" />
+               <wx:Button ID="btManagedAccountCommand" runat="server" Text="Go" OnClick="OnToDoCommand" /></p>
+            <wx:Button ID="btEditPreferences" runat="server" Text="Managed accounts preferences" OnClick="OnEditPreferences" />
+            <wx:UserControlContainer ID="UserControlContainer1" runat="server" />
+            <wx:Button ID="btSavePreferences" runat="server" Text="Save preferences" OnClick="OnSavePreferences" />
+        </wx:GroupArea>
         <wx:GroupArea ID="gaUtilAcct" runat="server" Title="Utility accounts of an address or a contact">
             <p>Key <wx:EditBox ID="ebUtilAcctKey" runat="server" />
                <wx:Button ID="btUtilAcctAddr" runat="server" Text="Address" CommandArgument="DMTabUtilAcctAddr" OnClick="OnUtilAcctTab" />
                <wx:Button ID="btUtilAcctContact" runat="server" Text="Contact" CommandArgument="DMTabUtilAcctContact" OnClick="OnUtilAcctTab" /></p>
             <wx:GroupBox ID="tpUtilAcct" runat="server"><wx:UserControlContainer ID="tabUtilAcct" runat="server" /></wx:GroupBox>
-        </wx:GroupArea>
-        <wx:GroupArea ID="gaDashboard" runat="server" Title="My Welririx">
-            <wx:Button ID="btEditPreferences" runat="server" Text="Managed accounts preferences" OnClick="OnEditPreferences" />
-            <wx:UserControlContainer ID="UserControlContainer1" runat="server" />
-            <wx:Button ID="btSavePreferences" runat="server" Text="Save preferences" OnClick="OnSavePreferences" />
         </wx:GroupArea>
     </asp:PlaceHolder>
 </form>

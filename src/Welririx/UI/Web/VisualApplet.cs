@@ -72,7 +72,7 @@ namespace Welririx.UI.Web
             get
             {
                 Controls.Page page = CurrentPage;
-                return page != null && page.Applet == this ? page : null;
+                return page != null && page.Shows(this) ? page : null;
             }
         }
 

@@ -32,6 +32,21 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>The column whose values order the rows bound from components, ascending or not.</summary>
+        public string SortColumn { get; set; }
+        public bool SortAscending { get; set; } = true;
+
+        /// <summary>Whether the columns are known by their binds (the binds are then their IDs).</summary>
+        public bool UseBindForId { get; set; }
+
+        /// <summary>The name of the list of components that the grid shows.</summary>
+        public string Bind { get; set; }
+
+        /// <summary>Settings that a dashboard reads: minutes between refreshes, paging and sorting by the user.</summary>
+        public int RefreshRate { get; set; }
+        public bool CanPage { get; set; }
+        public bool CanSort { get; set; }
+
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
         {
@@ -50,8 +65,10 @@ namespace Welririx.UI.Web.Controls
         private void SyncColumns()
         {
             m_State.Columns.Clear();
-            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
+            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = UseBindForId ? c.Bind : c.ID, Bind = c.Bind }));
             m_State.KeyColumn = KeyColumn;
+            m_State.SortColumn = SortColumn;
+            m_State.SortAscending = SortAscending;
         }
 
         public object Value
@@ -68,6 +85,13 @@ namespace Welririx.UI.Web.Controls
         public void AddData(DataTable data)
         {
             State.AddData(data);
+        }
+
+        /// <summary>Binds the components of a collection, each column showing its bind's value.</summary>
+        public Result AddData(Welririx.Core.Business.IComponentCollection components)
+        {
+            m_State = null;
+            return State.AddData(components);
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -93,11 +117,11 @@ namespace Welririx.UI.Web.Controls
                 foreach (GridColumn column in shown)
                 {
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
-                    string text = value is DateTime ? ((DateTime)value).ToString(column.Format ?? "d") : Converter.CastToString(value);
-                    if (value is decimal && column.Format != null)
-                        text = ((decimal)value).ToString(column.Format);
+                    string text = value is DateTime ? ((DateTime)value).ToString(column.FormatString ?? "d") : Converter.CastToString(value);
+                    if (value is decimal && column.FormatString != null)
+                        text = ((decimal)value).ToString(column.FormatString);
                     text = HttpUtility.HtmlEncode(text);
-                    if (column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule))
+                    if ((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule))
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }

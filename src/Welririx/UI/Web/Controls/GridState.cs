@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Welririx.Core;
+using Welririx.Core.Business;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -129,10 +131,51 @@ namespace Welririx.UI.Web.Controls
             m_Selected.Clear();
         }
 
+        public string SortColumn { get; set; }
+        public bool SortAscending { get; set; } = true;
+
+        /// <summary>Replaces the rows with the components of a collection: a column's value is the
+        /// property path of its bind ("SuretyBond.Account.Number": the bond's account's number),
+        /// in the order of the sort column when there is one.</summary>
+        public Result AddData(IComponentCollection components)
+        {
+            DataTable table = new DataTable();
+            foreach (GridColumnInfo column in Columns)
+                table.Columns.Add(column.ID, typeof(object));
+            foreach (object component in components)
+                table.Rows.Add(Columns.Select(c => PathValue(component, c.Bind) ?? DBNull.Value).ToArray());
+            if (SortColumn != null && table.Columns.Contains(SortColumn))
+            {
+                IEnumerable<DataRow> rows = table.Rows.Cast<DataRow>().OrderBy(r => r[SortColumn] as IComparable, Comparer<IComparable>.Default);
+                DataTable sorted = table.Clone();
+                foreach (DataRow row in (SortAscending ? rows : rows.Reverse()).ToList())
+                    sorted.ImportRow(row);
+                table = sorted;
+            }
+            AddData(table);
+            return Result.Success;
+        }
+
+        private static object PathValue(object component, string bind)
+        {
+            object value = component;
+            foreach (string step in (bind ?? "").Split('.').Skip(1))
+                value = value == null ? null : value.GetType().GetProperty(step).GetValue(value);
+            return bind == null || BusinessComponent.IsNullDefault(value) ? null : value;
+        }
+
+        /// <summary>Shows the rows afresh; with clearSelection no row stays selected.</summary>
+        public Result Refresh(bool clearSelection)
+        {
+            if (clearSelection)
+                m_Selected.Clear();
+            return Result.Success;
+        }
+
         /// <summary>Empties the rows and the selection.</summary>
         public void Refresh()
         {
-            AddData(null);
+            AddData((DataTable)null);
         }
     }
 }

@@ -35,6 +35,9 @@ namespace Welririx.UI.Web.Controls
         }
         private readonly List<string> m_Messages = new List<string>();
 
+        /// <summary>The first control of the form, on every request so that the controls after it keep their places: the messages.</summary>
+        private readonly LiteralControl m_MessageBox = new LiteralControl();
+
         public VisualApplet Applet { get; private set; }
 
         /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
@@ -52,11 +55,23 @@ namespace Welririx.UI.Web.Controls
             return Result.Success;
         }
 
-        /// <summary>The applet of a moniker contained in this page's applet (a child the page hosts), or null.</summary>
+        /// <summary>The applet of a moniker contained in this page's applet (a child the page hosts), or
+        /// null; the page is then that applet's page too.</summary>
         public VisualApplet ContainedApplet(string moniker)
         {
-            return Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
+            VisualApplet applet = Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
                 .FirstOrDefault(a => a != null && a.Moniker == moniker);
+            if (applet != null)
+                m_Hosted.Add(applet);
+            return applet;
+        }
+
+        private readonly HashSet<VisualApplet> m_Hosted = new HashSet<VisualApplet>();
+
+        /// <summary>Whether the page shows the applet's view: its own applet's or one it hosts.</summary>
+        internal bool Shows(VisualApplet applet)
+        {
+            return Applet == applet || m_Hosted.Contains(applet);
         }
 
         protected override void OnPreInit(EventArgs e)
@@ -96,6 +111,8 @@ namespace Welririx.UI.Web.Controls
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
+            if (Form != null)
+                Form.Controls.AddAt(0, m_MessageBox);
             if (Applet != null)
                 foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
                     foreach (KeyValuePair<string, string> swap in applet.Swaps)
@@ -307,9 +324,9 @@ namespace Welririx.UI.Web.Controls
                 ClientScript.RegisterStartupScript(typeof(Page), "commands", script.ToString(), true);
             ClientScript.RegisterClientScriptInclude("welririx", ResolveUrl("~/Scripts/welririx.js"));
             ClientScript.GetPostBackEventReference(this, "");
-            if (m_Messages.Count > 0 && Form != null)
-                Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"
-                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>"));
+            if (m_Messages.Count > 0)
+                m_MessageBox.Text = "<div class=\"wx-messages\">"
+                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>";
         }
     }
 }
