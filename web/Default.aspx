@@ -32,7 +32,8 @@
             Show(Applet.CallChildApplet(moniker, null));
         int key;
         int.TryParse(ebUtilAcctKey.Text, out key);
-        RaiseRule(ContainedApplet(moniker), "tpUtilAcct", ((Welririx.UI.Web.Controls.Button)sender).CommandArgument, new object[] { "tabUtilAcct", key });
+        var tab = (Welririx.UI.Web.Controls.Button)sender;
+        RaiseRule(ContainedApplet(moniker), "tpUtilAcct", tab.CommandArgument, new object[] { tab.CommandName, key });
     }
 
     // The dashboard: each to-do list in its grid, with its commands on the selected rows.
@@ -109,9 +110,12 @@
         </wx:GroupArea>
         <wx:GroupArea ID="gaUtilAcct" runat="server" Title="Utility accounts of an address or a contact">
             <p>Key <wx:EditBox ID="ebUtilAcctKey" runat="server" />
-               <wx:Button ID="btUtilAcctAddr" runat="server" Text="Address" CommandArgument="DMTabUtilAcctAddr" OnClick="OnUtilAcctTab" />
-               <wx:Button ID="btUtilAcctContact" runat="server" Text="Contact" CommandArgument="DMTabUtilAcctContact" OnClick="OnUtilAcctTab" /></p>
-            <wx:GroupBox ID="tpUtilAcct" runat="server"><wx:UserControlContainer ID="tabUtilAcct" runat="server" /></wx:GroupBox>
+               <wx:Button ID="btUtilAcctAddr" runat="server" Text="Address" CommandArgument="DMTabUtilAcctAddr" CommandName="tabUtilAcctAddr" OnClick="OnUtilAcctTab" />
+               <wx:Button ID="btUtilAcctContact" runat="server" Text="Contact" CommandArgument="DMTabUtilAcctContact" CommandName="tabUtilAcctContact" OnClick="OnUtilAcctTab" /></p>
+            <wx:TabPane ID="tpUtilAcct" runat="server">
+                <wx:TabPage ID="tabUtilAcctAddr" runat="server" Title="Address Utility Accounts" />
+                <wx:TabPage ID="tabUtilAcctContact" runat="server" Title="Contact Utility Accounts" />
+            </wx:TabPane>
         </wx:GroupArea>
     </asp:PlaceHolder>
 </form>

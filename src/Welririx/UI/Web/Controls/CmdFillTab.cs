@@ -1,12 +1,10 @@
+using System.Linq;
 using Welririx.Core;
 using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>
-    /// Fills a tab of a tab pane with a user control and shows that tab: the tab is the
-    /// UserControlContainer of the tab's name inside the pane.
-    /// </summary>
+    /// <summary>Fills a page of a tab pane with a user control and makes it the current page.</summary>
     public class CmdFillTab : Command
     {
         public string TabPaneID { get; private set; }
@@ -30,11 +28,12 @@ namespace Welririx.UI.Web.Controls
         public Result PreloadChildControls()
         {
             Page page = VisualApplet.CurrentPage;
-            System.Web.UI.Control pane = page != null ? page.FindViewControl(TabPaneID) : null;
-            UserControlContainer tab = pane != null ? pane.FindControl(Tab) as UserControlContainer : null;
+            TabPane pane = page != null ? page.FindViewControl(TabPaneID) as TabPane : null;
+            TabPage tab = pane != null ? pane.Pages.FirstOrDefault(p => p.ID == Tab) : null;
             if (tab == null)
                 return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("ControlNotFound", TabPaneID + "/" + Tab));
             tab.LoadUserControl(Url);
+            pane.Current = tab;
             return Result.Success;
         }
 

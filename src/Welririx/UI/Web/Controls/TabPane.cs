@@ -6,6 +6,7 @@ using System.Web.UI;
 namespace Welririx.UI.Web.Controls
 {
     /// <summary>Tabs over pages: the current page shows; picking another raises its rule.</summary>
+    [ParseChildren(false)]
     public class TabPane : System.Web.UI.WebControls.WebControl
     {
         public TabPane() : base(HtmlTextWriterTag.Div) { }
