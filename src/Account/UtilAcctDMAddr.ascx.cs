@@ -1,4 +1,4 @@
-namespace Welririx.Billing.Account
+namespace Welririx.BillingAccount
 {
 /// <summary>
 /// Code-behind for the address tab that DMTabUtilAcctAddr loads. The applet fills its spbDMUtilAddr

@@ -1,4 +1,4 @@
-namespace Welririx.Billing.Account
+namespace Welririx.BillingAccount
 {
 using Welririx.UI.Web;
 using System;

@@ -324,6 +324,15 @@ namespace Welririx.UI.Web
             return ServerApplication.NewComponent<T>();
         }
 
+        /// <summary>A new component of the interface's class, working for the user.</summary>
+        public T NewComponent<T>(object user)
+        {
+            T component = ServerApplication.NewComponent<T>();
+            if (component is IComponent)
+                ((IComponent)component).UserInfo = user as UserInfo ?? ((SignedInUser)user).UserInfo;
+            return component;
+        }
+
         #endregion
 
         #region Child applets and rules
