@@ -45,9 +45,15 @@ namespace Welririx.Core
         /// <summary>A new component of the class that implements the interface (IAccount: Account).</summary>
         public static T NewComponent<T>()
         {
-            Type type = typeof(T).Assembly.GetTypes().First(t => !t.IsAbstract && typeof(T).IsAssignableFrom(t)
-                && (t.Name == typeof(T).Name.Substring(1) || !typeof(T).IsInterface));
-            return (T)Activator.CreateInstance(type);
+            return (T)NewComponent(typeof(T));
+        }
+
+        /// <summary>A new component of the class that implements the interface type.</summary>
+        public static object NewComponent(Type type)
+        {
+            Type component = type.Assembly.GetTypes().First(t => !t.IsAbstract && type.IsAssignableFrom(t)
+                && (t.Name == type.Name.Substring(1) || !type.IsInterface));
+            return Activator.CreateInstance(component);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace Welririx.Core.Business
 {
     /// <summary>The components of an applet, each under an ID; kept with the applet's state.</summary>
-    public class ComponentList
+    public class ComponentList : IEnumerable<object>
     {
         private readonly Dictionary<string, object> m_Components = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 
@@ -24,6 +24,21 @@ namespace Welririx.Core.Business
         public object GetById(string id)
         {
             return GetByID(id);
+        }
+
+        public int Count
+        {
+            get { return m_Components.Count; }
+        }
+
+        public IEnumerator<object> GetEnumerator()
+        {
+            return m_Components.Values.GetEnumerator();
+        }
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
         }
     }
 }
