@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
@@ -14,8 +12,9 @@ namespace Welririx.UI.Web
     /// Sets the same fields on many components of one kind at once. Its page shows, for each
     /// field, a control whose Bind names the property ("Account.BillingCycle.Code") and a check
     /// box "cb" + the field's name that chooses it: ebBillingCycle is written when cbBillingCycle
-    /// is ticked. Save puts the chosen values on the applet's template component (CompList), then
-    /// writes them on every component in one transaction and answers with how many were updated.
+    /// is ticked. The page puts its values on the applet's template component (CompList); Save
+    /// writes the chosen ones on every component in one transaction and answers with how many
+    /// were updated.
     /// </summary>
     public abstract class BulkUpdateApplet : ChildVisualApplet
     {
@@ -54,8 +53,6 @@ namespace Welririx.UI.Web
             object template = CompList.GetByID(CompListID);
             List<ISearchField> fields = Page.ViewControls().OfType<ISearchField>()
                 .Where(f => !string.IsNullOrEmpty(f.Bind) && IsChosen((System.Web.UI.Control)f)).ToList();
-            foreach (ISearchField field in fields)
-                SetPath(template, field.Bind, field.Value);
 
             Result result = Result.Success;
             Database.BeginTransaction();
@@ -67,7 +64,7 @@ namespace Welririx.UI.Web
                     component.PrimaryKey = key;
                     result += component.LoadByKey();
                     foreach (ISearchField field in fields)
-                        SetPath(component, field.Bind, GetPath(template, field.Bind));
+                        PropertyPath.Set(component, field.Bind, PropertyPath.Get(template, field.Bind));
                     result += component.Update();
                     if (result.HasFailed)
                         break;
@@ -92,33 +89,6 @@ namespace Welririx.UI.Web
         {
             Controls.CheckBox choose = Page.FindViewControl("cb" + field.ID.Substring(2)) as Controls.CheckBox;
             return choose != null && choose.Visible && choose.Checked;
-        }
-
-        /// <summary>The object that holds the last property of a path, and that property.</summary>
-        private static object Owner(object component, string bind, out PropertyInfo property)
-        {
-            string[] steps = bind.Split('.');
-            object owner = component;
-            for (int i = 1; i < steps.Length - 1; i++)
-                owner = owner.GetType().GetProperty(steps[i]).GetValue(owner);
-            property = owner.GetType().GetProperty(steps[steps.Length - 1]);
-            return owner;
-        }
-
-        private static object GetPath(object component, string bind)
-        {
-            PropertyInfo property;
-            object owner = Owner(component, bind, out property);
-            return property.GetValue(owner);
-        }
-
-        private static void SetPath(object component, string bind, object value)
-        {
-            PropertyInfo property;
-            object owner = Owner(component, bind, out property);
-            Type type = property.PropertyType;
-            property.SetValue(owner, type == typeof(string) ? Converter.CastToString(value)
-                : Convert.ChangeType(value, Nullable.GetUnderlyingType(type) ?? type, CultureInfo.CurrentCulture));
         }
     }
 }

@@ -11,6 +11,22 @@ namespace Welririx.UI.Web.Controls
         public ComparisonOperator Operator { get; set; }
         public string PopupRuleId { get; set; }
 
+        /// <summary>The rule raised when the user changes the text (the box posts back at once).</summary>
+        public string ChangeRuleId
+        {
+            get { return m_ChangeRuleId; }
+            set { m_ChangeRuleId = value; AutoPostBack = !string.IsNullOrEmpty(value); }
+        }
+
+        private string m_ChangeRuleId;
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!string.IsNullOrEmpty(ChangeRuleId))
+                ((Page)Page).RaiseRule(ID, ChangeRuleId, null);
+        }
+
         public enum TextFormats
         {
             None,

@@ -207,6 +207,13 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            if (IsPostBack)
+                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+                {
+                    object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                    if (component != null)
+                        Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
+                }
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
