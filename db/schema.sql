@@ -67,6 +67,14 @@ CREATE TABLE ADDRBLNG (
 
 -- Section: services, meters, readings, service requests, work orders and the rest.
 
+-- The responsibility codes of employees, read by My Managed Accounts' own SQL as Resources.EMPRESP.
+DROP SCHEMA IF EXISTS resources CASCADE;
+CREATE SCHEMA resources;
+CREATE TABLE resources.EMPRESP (
+    EMPID text,
+    RESP text
+);
+
 CREATE TABLE UserPreference (
     UserName text NOT NULL,
     Application text NOT NULL,

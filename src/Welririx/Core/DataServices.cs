@@ -9,12 +9,12 @@ namespace Welririx.Core
     public static class DataServices
     {
         /// <summary>Runs the SQL on the provider's database; the rows come back in the first table of the DataSet.</summary>
-        public static Result ExecSQL(string provider, string sql, IEnumerable<NpgsqlParameter> parameters, out DataSet ds)
+        public static Result ExecSQL(Welririx.Core.Data.DataProvider provider, string sql, IEnumerable<NpgsqlParameter> parameters, out DataSet ds)
         {
             ds = new DataSet();
             try
             {
-                using (NpgsqlConnection connection = new NpgsqlConnection(provider))
+                using (NpgsqlConnection connection = new NpgsqlConnection(provider.ConnectionString))
                 using (NpgsqlCommand command = new NpgsqlCommand(sql, connection))
                 {
                     connection.Open();

@@ -62,6 +62,17 @@ namespace Welririx.Core.Business
             return Load(null, where, null);
         }
 
+        /// <summary>Load as the applets call it: the rows once each, replacing the items when clear is
+        /// set, else added after them; a component always reads all its fields, whatever the scope.</summary>
+        public Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool clear, Data.Mapping.MappingScope scope)
+        {
+            List<object> kept = clear ? new List<object>() : Items.Cast<object>().ToList();
+            Result result = Load(select, where, order);
+            for (int i = 0; i < kept.Count; i++)
+                Items.Insert(i, kept[i]);
+            return result;
+        }
+
         public virtual Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order)
         {
             SqlQuery query = new SqlQuery(TableName);

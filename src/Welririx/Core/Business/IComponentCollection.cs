@@ -15,6 +15,8 @@ namespace Welririx.Core.Business
 
         Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order);
 
+        Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool clear, Data.Mapping.MappingScope scope);
+
         Result Clear();
     }
 }

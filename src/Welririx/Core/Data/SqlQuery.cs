@@ -63,6 +63,9 @@ namespace Welririx.Core.Data
                     string target = DbSchema.ReferencedTable(table, step);
                     if (last)
                         return alias + "." + step;
+                    // A code held in a text column ("Account.BillingStatus.Code") is that column.
+                    if (target == null && i == steps.Length - 2 && steps[i + 1] == "Code")
+                        return alias + "." + step;
                     if (target == null)
                         throw new ArgumentException("Cannot follow " + path + " through " + step);
                     prefix += "." + step;

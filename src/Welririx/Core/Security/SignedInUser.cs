@@ -30,6 +30,12 @@ namespace Welririx.Core.Security
             get { return new UserInfo(Name); }
         }
 
+        /// <summary>The provider of the user's data.</summary>
+        public Welririx.Core.Data.DataProvider GetProvider()
+        {
+            return UserInfo.UsersDefaultProvider;
+        }
+
         /// <summary>A system administrator holds every access id.</summary>
         public bool HasAccess(long accessID)
         {

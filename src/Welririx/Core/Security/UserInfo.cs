@@ -12,10 +12,10 @@ namespace Welririx.Core.Security
             UserName = userName;
         }
 
-        /// <summary>The connection string of the database that holds the user's data.</summary>
-        public string UsersDefaultProvider
+        /// <summary>The provider of the database that holds the user's data.</summary>
+        public DataProvider UsersDefaultProvider
         {
-            get { return Database.ConnectionString; }
+            get { return new DataProvider(); }
         }
     }
 }
