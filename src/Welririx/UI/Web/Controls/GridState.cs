@@ -135,8 +135,9 @@ namespace Welririx.UI.Web.Controls
         public bool SortAscending { get; set; } = true;
 
         /// <summary>Replaces the rows with the components of a collection: a column's value is the
-        /// property path of its bind ("SuretyBond.Account.Number": the bond's account's number),
-        /// in the order of the sort column when there is one.</summary>
+        /// property path of its bind ("SuretyBond.Account.Number": the bond's account's number; a
+        /// component value is left to the column's source applet), in the order of the sort column
+        /// when there is one.</summary>
         public Result AddData(IComponentCollection components)
         {
             DataTable table = new DataTable();
@@ -161,7 +162,7 @@ namespace Welririx.UI.Web.Controls
             object value = component;
             foreach (string step in (bind ?? "").Split('.').Skip(1))
                 value = value == null ? null : value.GetType().GetProperty(step).GetValue(value);
-            return bind == null || BusinessComponent.IsNullDefault(value) ? null : value;
+            return bind == null || value is IComponent || BusinessComponent.IsNullDefault(value) ? null : value;
         }
 
         /// <summary>Shows the rows afresh; with clearSelection no row stays selected.</summary>
