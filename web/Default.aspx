@@ -42,7 +42,7 @@
     void ShowToDoList(string moniker, Grid grid, DropDownBox commands, Welririx.UI.Web.Controls.Button run)
     {
         if (ContainedApplet(moniker) == null)
-            Show(Applet.CallChildApplet(moniker, null, new object[] { null }));
+            Show(Applet.CallChildApplet(moniker, null));
         IToDoList list = ContainedApplet(moniker) as IToDoList;
         MenuCommandCollection menu = new MenuCommandCollection();
         if (list != null)

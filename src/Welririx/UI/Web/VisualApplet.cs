@@ -355,6 +355,8 @@ namespace Welririx.UI.Web
             Result result = child.Invoke("InitView", args ?? new object[0]);
             if (result.HasFailed)
                 child.Leave();
+            else
+                child.SaveStateSettings();
             return result;
         }
 
