@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using Welririx.Core.Business;
 
 namespace Welririx.Core
 {

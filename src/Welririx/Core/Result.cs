@@ -31,11 +31,29 @@ namespace Welririx.Core
 
         private readonly List<Result> m_Items = new List<Result>();
 
-        public object Owner { get; private set; }
-        public long Code { get; private set; }
-        public string Description { get; private set; }
-        public Exception Exception { get; private set; }
+        private readonly long m_Code;
+        private readonly string m_Description;
         private ResultSeverity m_Severity;
+
+        public object Owner { get; private set; }
+        public Exception Exception { get; private set; }
+
+        /// <summary>The code of the worst message (of this result and all added to it).</summary>
+        public long Code
+        {
+            get { Result worst = Worst; return worst != null ? worst.m_Code : m_Code; }
+        }
+
+        /// <summary>The description of the worst message.</summary>
+        public string Description
+        {
+            get { Result worst = Worst; return worst != null ? worst.m_Description : m_Description; }
+        }
+
+        private Result Worst
+        {
+            get { return Messages.OrderByDescending(r => r.m_Severity).FirstOrDefault(); }
+        }
 
         public Result() { }
 
@@ -51,9 +69,9 @@ namespace Welririx.Core
         public Result(object owner, long code, ResultSeverity severity, string message, Exception exception)
         {
             Owner = owner;
-            Code = code;
+            m_Code = code;
             m_Severity = severity;
-            Description = message;
+            m_Description = message;
             Exception = exception;
         }
 
@@ -81,7 +99,7 @@ namespace Welririx.Core
 
         public bool IsNoDataFound
         {
-            get { return Messages.Any(r => r.Code == NoDataFound); }
+            get { return Messages.Any(r => r.m_Code == NoDataFound); }
         }
 
         /// <summary>This result and every result added to it that carries a message or a severity.</summary>
@@ -89,7 +107,7 @@ namespace Welririx.Core
         {
             get
             {
-                if (m_Severity != ResultSeverity.Success || Description != null)
+                if (m_Severity != ResultSeverity.Success || m_Description != null)
                     yield return this;
                 foreach (Result item in m_Items)
                     foreach (Result inner in item.Messages)
@@ -122,7 +140,7 @@ namespace Welririx.Core
 
         public override string ToString()
         {
-            return string.Join("; ", Messages.Where(r => r.Description != null).Select(r => r.Description));
+            return string.Join("; ", Messages.Where(r => r.m_Description != null).Select(r => r.m_Description));
         }
     }
 }

@@ -20,6 +20,11 @@ namespace Welririx.Core
             get { return s_Strings; }
         }
 
+        public static Data.SchemaLoader GetSchemaLoader(object provider)
+        {
+            return new Data.SchemaLoader(provider);
+        }
+
         public static DateTime GetDateNow()
         {
             return DateTime.Now;

@@ -5,17 +5,32 @@ using System.Data;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Welririx.Core.Data;
+using Welririx.Core.Data.Paging;
 
 namespace Welririx.Core.Business
 {
     /// <summary>
     /// The base of the component collections. Load reads the rows of the item's table that the
     /// caller's where selects, in the caller's order; the collection's own filter properties
-    /// (set before Load) add "column = value" conditions.
+    /// (set before Load) add "column = value" conditions. A load without a where or an order uses
+    /// the last where and the order that SetOrderBy set. With MaxRecords a load reads that many
+    /// rows; once auto paging is on, the rest follow a page at a time, each raising AfterPage.
     /// </summary>
-    public abstract class BusinessCollection : IComponentCollection
+    public abstract class BusinessCollection : IComponentCollection, IStateManager
     {
         private readonly Dictionary<string, object> m_Filters = new Dictionary<string, object>();
+        private DBOperativeCollection m_Where;
+        private DBOperativeCollection m_Order;
+        private string m_LastSql;
+        private List<Npgsql.NpgsqlParameter> m_LastParameters;
+        private bool m_MorePages;
+
+        /// <summary>The most rows a load reads; 0 is no limit.</summary>
+        public int MaxRecords { get; set; }
+
+        public bool AutoPage { get; set; }
+
+        public event EventHandler<PagerEventArgs> AfterPage;
 
         protected abstract Type ItemType { get; }
         protected abstract IList Items { get; }
@@ -62,38 +77,99 @@ namespace Welririx.Core.Business
             return Load(null, where, null);
         }
 
-        /// <summary>Load as the applets call it: the rows once each, replacing the items when clear is
-        /// set, else added after them; a component always reads all its fields, whatever the scope.</summary>
-        public Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool clear, Data.Mapping.MappingScope scope)
+        public Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool mapAll, MappingScope scope)
         {
-            List<object> kept = clear ? new List<object>() : Items.Cast<object>().ToList();
-            Result result = Load(select, where, order);
-            for (int i = 0; i < kept.Count; i++)
-                Items.Insert(i, kept[i]);
-            return result;
+            return Load(select, where, order);
+        }
+
+        public Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, CDBSchema schema)
+        {
+            return Load(select, where, order);
         }
 
         public virtual Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order)
         {
+            if (where != null)
+                m_Where = where;
             SqlQuery query = new SqlQuery(TableName);
             DBOperativeCollection all = new DBOperativeCollection();
             foreach (KeyValuePair<string, object> filter in m_Filters)
                 all.Add(new IDOperativeByCommonID(null, TableName + "." + filter.Key, ComparisonOperator.Equals, filter.Value));
-            if (where != null)
-                all.AddRange(where);
-            string sql = query.SelectAll(all, order);
-            DataTable table = query.Run(sql);
+            if (m_Where != null)
+                all.AddRange(m_Where);
+            m_LastSql = query.SelectAll(all, order ?? m_Order);
+            m_LastParameters = query.Parameters;
             Items.Clear();
-            HashSet<object> keys = new HashSet<object>();
+            int read = ReadPage(0);
+            return read == 0 ? new Result(this, Result.NoDataFound, ResultSeverity.Info, null) : Result.Success;
+        }
+
+        /// <summary>Adds the rows of one page (all rows without MaxRecords) to the items; the number read.</summary>
+        private int ReadPage(int offset)
+        {
+            string sql = m_LastSql + (MaxRecords > 0 ? " LIMIT " + (MaxRecords + 1) + " OFFSET " + offset : "");
+            DataTable table = Database.Query(sql, m_LastParameters);
+            m_MorePages = MaxRecords > 0 && table.Rows.Count > MaxRecords;
+            HashSet<object> keys = new HashSet<object>(Items.Cast<BusinessComponent>().Select(i => (object)i.PrimaryKey));
+            int read = 0;
             foreach (DataRow row in table.Rows)
             {
-                if (!keys.Add(row[TableName + "Key"]))
+                if (MaxRecords > 0 && read == MaxRecords)
+                    break;
+                read++;
+                if (!keys.Add(Convert.ToInt32(row[TableName + "Key"])))
                     continue;
                 BusinessComponent item = (BusinessComponent)Activator.CreateInstance(ItemType);
                 item.Fill(row);
                 Items.Add(item);
             }
-            return table.Rows.Count == 0 ? new Result(this, Result.NoDataFound, ResultSeverity.Info, null) : Result.Success;
+            return read;
+        }
+
+        /// <summary>Turns auto paging on and reads the pages that the last load left, each raising AfterPage.</summary>
+        public void EnableAutoPage()
+        {
+            AutoPage = true;
+            while (m_MorePages && m_LastSql != null)
+            {
+                ReadPage(Items.Count);
+                if (AfterPage != null)
+                    AfterPage(this, new PagerEventArgs(this));
+            }
+        }
+
+        public void DisableAutoPage()
+        {
+            AutoPage = false;
+        }
+
+        /// <summary>Sets the order of the loads that give none: columns of the item's table, each with its direction.</summary>
+        public Result SetOrderBy(string column, OrderByDirection direction)
+        {
+            m_Order = new DBOperativeCollection { new IDOperativeByCommonID(null, TableName + "." + column, direction) };
+            return Result.Success;
+        }
+
+        public Result SetOrderBy(string column1, OrderByDirection direction1, string column2, OrderByDirection direction2)
+        {
+            SetOrderBy(column1, direction1);
+            m_Order.Add(new IDOperativeByCommonID(null, TableName + "." + column2, direction2));
+            return Result.Success;
+        }
+
+        /// <summary>Takes the items of another collection in place of its own.</summary>
+        public Result CopyFrom(IEnumerable items)
+        {
+            Items.Clear();
+            foreach (object item in items)
+                Items.Add(item);
+            return Result.Success;
+        }
+
+        public void SetClean()
+        {
+            foreach (IStateManager item in Items)
+                item.SetClean();
         }
 
         public Result Clear()

@@ -15,7 +15,7 @@ namespace Welririx.Core.Business
     /// it on first use, and its key (as it is then) is written back by Update; a child collection
     /// loads the rows whose column points at this one.
     /// </summary>
-    public abstract class BusinessComponent : IComponent
+    public abstract class BusinessComponent : IComponent, IStateManager
     {
         private readonly Dictionary<string, object> m_Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, object> m_Loaded = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
@@ -70,6 +70,7 @@ namespace Welririx.Core.Business
         {
             m_Values[column] = IsNullDefault(value) ? null : value;
             m_Loaded.Remove(column);
+            IsDirty = true;
         }
 
         internal static bool IsNullDefault(object value)
@@ -123,6 +124,14 @@ namespace Welririx.Core.Business
             return children;
         }
 
+        /// <summary>Whether a value was set since the component was loaded or written.</summary>
+        public bool IsDirty { get; private set; }
+
+        public void SetClean()
+        {
+            IsDirty = false;
+        }
+
         /// <summary>Forgets the loaded components and children, so they load again on next use.</summary>
         public void SetDirty()
         {
@@ -135,6 +144,7 @@ namespace Welririx.Core.Business
             m_Loaded.Clear();
             foreach (DataColumn column in row.Table.Columns)
                 m_Values[column.ColumnName] = row[column] is DBNull ? null : row[column];
+            IsDirty = false;
         }
 
         #endregion
@@ -186,6 +196,7 @@ namespace Welririx.Core.Business
                 Database.Query("UPDATE " + TableName + " SET " + string.Join(", ", columns.Select((c, i) => c + " = @v" + i))
                     + " WHERE " + KeyColumn + " = @key", parameters);
             }
+            IsDirty = false;
             return Result.Success;
         }
 

@@ -15,7 +15,7 @@ namespace Welririx.Core.Business
 
         Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order);
 
-        Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool clear, Data.Mapping.MappingScope scope);
+        Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool mapAll, MappingScope scope);
 
         Result Clear();
     }

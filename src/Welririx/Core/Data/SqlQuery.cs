@@ -63,7 +63,7 @@ namespace Welririx.Core.Data
                     string target = DbSchema.ReferencedTable(table, step);
                     if (last)
                         return alias + "." + step;
-                    // A code held in a text column ("Account.BillingStatus.Code") is that column.
+                    // A code held as text in its own column: "Account.BillingStatus.Code".
                     if (target == null && i == steps.Length - 2 && steps[i + 1] == "Code")
                         return alias + "." + step;
                     if (target == null)

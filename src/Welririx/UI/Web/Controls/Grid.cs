@@ -10,8 +10,9 @@ using Welririx.Core;
 namespace Welririx.UI.Web.Controls
 {
     /// <summary>
-    /// A table of rows bound by the columns' IDs. Its model (GridState) is kept with the
-    /// applet's state; with MultiSelect the user ticks rows, and a zoom cell raises its rule.
+    /// A table of rows bound by the columns' IDs, shown in the order of SortColumn when it has one.
+    /// Its model (GridState) is kept with the applet's state; with MultiSelect the user ticks rows,
+    /// and a zoom cell raises its rule.
     /// </summary>
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
@@ -31,21 +32,6 @@ namespace Welririx.UI.Web.Controls
         public string KeyColumn { get; set; }
 
         public bool MultiSelect { get; set; }
-
-        /// <summary>The column whose values order the rows bound from components, ascending or not.</summary>
-        public string SortColumn { get; set; }
-        public bool SortAscending { get; set; } = true;
-
-        /// <summary>Whether the columns are known by their binds (the binds are then their IDs).</summary>
-        public bool UseBindForId { get; set; }
-
-        /// <summary>The name of the list of components that the grid shows.</summary>
-        public string Bind { get; set; }
-
-        /// <summary>Settings that a dashboard reads: minutes between refreshes, paging and sorting by the user.</summary>
-        public int RefreshRate { get; set; }
-        public bool CanPage { get; set; }
-        public bool CanSort { get; set; }
 
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
@@ -67,8 +53,6 @@ namespace Welririx.UI.Web.Controls
             m_State.Columns.Clear();
             m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = UseBindForId ? c.Bind : c.ID, Bind = c.Bind }));
             m_State.KeyColumn = KeyColumn;
-            m_State.SortColumn = SortColumn;
-            m_State.SortAscending = SortAscending;
         }
 
         public object Value
@@ -82,16 +66,39 @@ namespace Welririx.UI.Web.Controls
         }
 
         /// <summary>Binds the rows of a table whose columns are named by the grid columns' IDs.</summary>
-        public void AddData(DataTable data)
+        public Result AddData(DataTable data)
         {
-            State.AddData(data);
+            return State.AddData(data);
         }
 
-        /// <summary>Binds the components of a collection, each column showing its bind's value.</summary>
-        public Result AddData(Welririx.Core.Business.IComponentCollection components)
+        public Result AddData(DataTable data, bool clear)
         {
-            m_State = null;
+            return State.AddData(data, clear);
+        }
+
+        /// <summary>Binds the components of a collection by the columns' binds.</summary>
+        public Result AddData(System.Collections.IEnumerable components)
+        {
             return State.AddData(components);
+        }
+
+        public string SortColumn { get; set; }
+
+        /// <summary>Whether the columns are known by their binds (the binds are then their IDs).</summary>
+        public bool UseBindForId { get; set; }
+
+        /// <summary>The name of the list of components that the grid shows.</summary>
+        public string Bind { get; set; }
+
+        /// <summary>Settings that a dashboard reads: minutes between refreshes, paging and sorting by the user.</summary>
+        public int RefreshRate { get; set; }
+        public bool CanPage { get; set; }
+        public bool CanSort { get; set; }
+
+        public bool SortAscending
+        {
+            get { return !false.Equals(ViewState["SortAscending"]); }
+            set { ViewState["SortAscending"] = value; }
         }
 
         protected override void OnPreRender(EventArgs e)
@@ -109,7 +116,14 @@ namespace Welririx.UI.Web.Controls
                 writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Data;
-            for (int i = 0; i < data.Rows.Count; i++)
+            List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
+            if (!string.IsNullOrEmpty(SortColumn) && data.Columns.Contains(SortColumn))
+            {
+                order = order.OrderBy(r => data.Rows[r][SortColumn] as IComparable).ToList();
+                if (!SortAscending)
+                    order.Reverse();
+            }
+            foreach (int i in order)
             {
                 writer.Write("<tr>");
                 if (MultiSelect)

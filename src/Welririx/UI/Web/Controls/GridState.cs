@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Welririx.Core;
-using Welririx.Core.Business;
 
 namespace Welririx.UI.Web.Controls
 {
@@ -124,59 +123,74 @@ namespace Welririx.UI.Web.Controls
             return m_Selected.Contains(row);
         }
 
+        private System.Collections.IEnumerable m_Source;
+
         /// <summary>Replaces the rows with the table's; its columns are matched by the grid columns' IDs.</summary>
-        public void AddData(DataTable data)
+        public Result AddData(DataTable data)
         {
-            Data = data ?? new DataTable();
-            m_Selected.Clear();
+            return AddData(data, true);
         }
 
-        public string SortColumn { get; set; }
-        public bool SortAscending { get; set; } = true;
-
-        /// <summary>Replaces the rows with the components of a collection: a column's value is the
-        /// property path of its bind ("SuretyBond.Account.Number": the bond's account's number; a
-        /// component value is left to the column's source applet), in the order of the sort column
-        /// when there is one.</summary>
-        public Result AddData(IComponentCollection components)
+        /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
+        public Result AddData(DataTable data, bool clear)
         {
+            if (clear || data == null || Data.Columns.Count == 0)
+                Data = data ?? new DataTable();
+            else
+                Data.Merge(data, false, MissingSchemaAction.Add);
+            m_Selected.Clear();
+            return Result.Success;
+        }
+
+        /// <summary>Binds the components of a collection: each column shows the property its Bind names
+        /// ("Bill.BillType.BillType" is the bill's BillType's BillType).</summary>
+        public Result AddData(System.Collections.IEnumerable components)
+        {
+            return AddData(components, true, true);
+        }
+
+        public Result AddData(System.Collections.IEnumerable components, bool append, bool clear)
+        {
+            m_Source = components;
             DataTable table = new DataTable();
             foreach (GridColumnInfo column in Columns)
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
-                table.Rows.Add(Columns.Select(c => PathValue(component, c.Bind) ?? DBNull.Value).ToArray());
-            if (SortColumn != null && table.Columns.Contains(SortColumn))
-            {
-                IEnumerable<DataRow> rows = table.Rows.Cast<DataRow>().OrderBy(r => r[SortColumn] as IComparable, Comparer<IComparable>.Default);
-                DataTable sorted = table.Clone();
-                foreach (DataRow row in (SortAscending ? rows : rows.Reverse()).ToList())
-                    sorted.ImportRow(row);
-                table = sorted;
-            }
-            AddData(table);
-            return Result.Success;
+                table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
+            return AddData(table, clear || !append);
         }
 
-        private static object PathValue(object component, string bind)
+        private static object PropertyPath(object component, string bind)
         {
+            if (string.IsNullOrEmpty(bind))
+                return null;
+            string[] steps = bind.Split('.');
             object value = component;
-            foreach (string step in (bind ?? "").Split('.').Skip(1))
-                value = value == null ? null : value.GetType().GetProperty(step).GetValue(value);
-            return bind == null || value is IComponent || BusinessComponent.IsNullDefault(value) ? null : value;
-        }
-
-        /// <summary>Shows the rows afresh; with clearSelection no row stays selected.</summary>
-        public Result Refresh(bool clearSelection)
-        {
-            if (clearSelection)
-                m_Selected.Clear();
-            return Result.Success;
+            for (int i = 1; i < steps.Length && value != null; i++)
+            {
+                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
+                value = property != null ? property.GetValue(value) : null;
+            }
+            // An empty value (a NullDefault) shows as an empty cell.
+            return Core.Business.BusinessComponent.IsNullDefault(value) ? null : value;
         }
 
         /// <summary>Empties the rows and the selection.</summary>
         public void Refresh()
         {
             AddData((DataTable)null);
+        }
+
+        /// <summary>Binds again the collection the grid shows, loading it anew first when asked.</summary>
+        public Result Refresh(bool reload)
+        {
+            Result result = Result.Success;
+            Core.Business.IComponentCollection collection = m_Source as Core.Business.IComponentCollection;
+            if (reload && collection != null)
+                result += collection.Load();
+            if (m_Source != null)
+                result += AddData(m_Source);
+            return result;
         }
     }
 }

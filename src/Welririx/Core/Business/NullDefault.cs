@@ -1,6 +1,6 @@
 using System;
 
-namespace Welririx.Core
+namespace Welririx.Core.Business
 {
     /// <summary>The values that stand for "no value" in components and controls.</summary>
     public static class NullDefault

@@ -1,0 +1,9 @@
+using Welririx.Core.Business;
+
+namespace Welririx.Billing
+{
+    /// <summary>A document attached to an account.</summary>
+    public interface IAccountAttachment : IComponent
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Welririx.Core;
+using Welririx.Core.Business;
+using Welririx.Core.Data;
+
+namespace Welririx.Billing
+{
+    /// <summary>Those who are sent copies of an account's bills.</summary>
+    public interface ISendCopiesToCollection : IComponentCollection, IEnumerable<ISendCopiesTo>
+    {
+        Result SetOrderBy(string column1, OrderByDirection direction1, string column2, OrderByDirection direction2);
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Welririx.Core
+{
+    /// <summary>An exception that carries a failed Result.</summary>
+    public class ResultException : Exception
+    {
+        public Result Result { get; private set; }
+
+        public ResultException(Result result) : base(result.ToString())
+        {
+            Result = result;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Welririx.Core.Business;
+
+namespace Welririx.Resources
+{
+    /// <summary>An employee of the utility: the user who is assigned an account or acts on one.</summary>
+    public interface IEmployee : IComponent
+    {
+        string EmployeeID { get; set; }
+
+        string Name { get; set; }
+
+        IContact Contact { get; set; }
+    }
+}
