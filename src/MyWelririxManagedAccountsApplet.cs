@@ -5,7 +5,6 @@ using ADO = Welririx.Core.Data;
 using BCS = Welririx.Core.Business;
 using BC = Welririx.Billing;
 using UI = Welririx.UI.Web.Controls;
-using Welririx.Core.Data.Mapping;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.UI.Web;

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 namespace Welririx.Billing.Tests
@@ -16,6 +17,33 @@ namespace Welririx.Billing.Tests
         public void Dispose()
         {
             m_Site.Dispose();
+        }
+
+        private void Managed(string number, string status, object employee)
+        {
+            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, TestDb.Account(number, "x", status: status));
+        }
+
+        private string[] Listed()
+        {
+            return m_Site.Rows("grdManagedAccounts").Select(r => r[0]).ToArray();
+        }
+
+        [Fact]
+        public void ListsTheAssignedAccountsThatAreNotActiveOrPendingAndTheAssignedViewKeepsTheUsersOwn()
+        {
+            object admin = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('admin', 'Admin') RETURNING EmployeeKey");
+            object bob = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('bob', 'Bob') RETURNING EmployeeKey");
+            Managed("M2", "F", bob);
+            Managed("M1", "C", admin);
+            Managed("M3", "A", admin);
+            Managed("M4", "P", admin);
+
+            m_Site.Get("/");
+            Assert.Equal(new[] { "M1", "M2" }, Listed());
+
+            m_Site.Click("btEditPreferences").Click("btSavePreferences", "ddbViewSetting", "Assigned");
+            Assert.Equal(new[] { "M1" }, Listed());
         }
 
         [Fact]

@@ -30,6 +30,17 @@ namespace Welririx.Core.Security
             get { return new UserInfo(Name); }
         }
 
+        /// <summary>The user's employee record: the employee whose EmployeeID is the user's name.</summary>
+        public Welririx.Resources.IEmployee Employee
+        {
+            get
+            {
+                Welririx.Resources.EmployeeCollection employees = new Welririx.Resources.EmployeeCollection { EmployeeID = Name };
+                employees.Load();
+                return employees.Count > 0 ? employees[0] : new Welririx.Resources.Employee();
+            }
+        }
+
         /// <summary>The provider of the user's data.</summary>
         public Welririx.Core.Data.DataProvider GetProvider()
         {
