@@ -43,7 +43,7 @@ namespace Welririx.Core
                 throw new ArgumentException("No component " + moniker);
             object component = Activator.CreateInstance(type);
             if (component is IComponent && user != null)
-                ((IComponent)component).UserInfo = user as Security.UserInfo ?? ((Security.SignedInUser)user).UserInfo;
+                ((IComponent)component).UserInfo = Security.UserInfo.Of(user);
             return component;
         }
 

@@ -12,6 +12,12 @@ namespace Welririx.Core.Security
             UserName = userName;
         }
 
+        /// <summary>The UserInfo of a user handed to a component: a UserInfo, or the signed-in user's.</summary>
+        public static UserInfo Of(object user)
+        {
+            return user as UserInfo ?? ((SignedInUser)user).UserInfo;
+        }
+
         /// <summary>The provider of the database that holds the user's data.</summary>
         public DataProvider UsersDefaultProvider
         {

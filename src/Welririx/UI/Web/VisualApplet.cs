@@ -329,7 +329,7 @@ namespace Welririx.UI.Web
         {
             T component = ServerApplication.NewComponent<T>();
             if (component is IComponent)
-                ((IComponent)component).UserInfo = user as UserInfo ?? ((SignedInUser)user).UserInfo;
+                ((IComponent)component).UserInfo = UserInfo.Of(user);
             return component;
         }
 

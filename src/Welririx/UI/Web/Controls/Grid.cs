@@ -113,7 +113,7 @@ namespace Welririx.UI.Web.Controls
             List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
-                writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
+                writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Data;
             List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
@@ -158,7 +158,7 @@ namespace Welririx.UI.Web.Controls
             string[] parts = eventArgument.Split(':');
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
-            if (column == null || row >= State.Data.Rows.Count)
+            if (column == null || row >= State.Data.Rows.Count || (column.ZoomAccessID != 0 && !Welririx.Core.Security.SignedInUser.Current.HasAccess(column.ZoomAccessID)))
                 return;
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;

@@ -13,8 +13,6 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Fills the grid's rows again.</summary>
         Result UpdateToDoListGrid(string gridID, GridState gridState, IAccessUser user, StringDictionary parameters);
 
-        Result OnValidate();
-
         /// <summary>Adds the commands that act on the selected rows; each names a public method taking the grid's ID.</summary>
         Result PopulateToDoListActionCommands(MenuCommandCollection commands);
     }
