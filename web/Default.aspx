@@ -28,12 +28,12 @@
     void OnUtilAcctTab(object sender, EventArgs e)
     {
         const string moniker = "Welririx.BillingAccount.UtilAcctDMApplet";
-        if (ContainedApplet(moniker) == null)
+        if (HostedApplet(moniker) == null)
             Show(Applet.CallChildApplet(moniker, null));
         int key;
         int.TryParse(ebUtilAcctKey.Text, out key);
         var tab = (Welririx.UI.Web.Controls.Button)sender;
-        RaiseRule(ContainedApplet(moniker), "tpUtilAcct", tab.CommandArgument, new object[] { tab.CommandName, key });
+        RaiseRule(HostedApplet(moniker), "tpUtilAcct", tab.CommandArgument, new object[] { tab.CommandName, key });
     }
 
     // The dashboard: each to-do list in its grid, with its commands on the selected rows.
@@ -41,9 +41,9 @@
 
     void ShowToDoList(string moniker, Grid grid, DropDownBox commands, Welririx.UI.Web.Controls.Button run)
     {
-        if (ContainedApplet(moniker) == null)
+        if (HostedApplet(moniker) == null)
             Show(Applet.CallChildApplet(moniker, null));
-        IToDoList list = ContainedApplet(moniker) as IToDoList;
+        IToDoList list = HostedApplet(moniker) as IToDoList;
         MenuCommandCollection menu = new MenuCommandCollection();
         if (list != null)
         {
@@ -62,7 +62,7 @@
     {
         var run = (Welririx.UI.Web.Controls.Button)sender;
         string rule = (run == btBondCommand ? ddBondCommands : ddManagedAccountCommands).SelectedValue;
-        RaiseRule(ContainedApplet(run.CommandArgument), run.CommandName, rule, new object[] { run.CommandName });
+        RaiseRule(HostedApplet(run.CommandArgument), run.CommandName, rule, new object[] { run.CommandName });
     }
 
     // The dashboard: the preference editor of My Managed Accounts, whose choices it saves for the user.
@@ -70,20 +70,20 @@
 
     void OnEditPreferences(object sender, EventArgs e)
     {
-        if (ContainedApplet(m_EditManagedAccounts) == null)
+        if (HostedApplet(m_EditManagedAccounts) == null)
             Show(Applet.CallChildApplet(m_EditManagedAccounts, null,
                 new MyWelririxItemUserConfig { Title = "My Managed Accounts", RefreshRate = 5 }, new Dictionary<string, object>()));
     }
 
     void OnSavePreferences(object sender, EventArgs e)
     {
-        var editor = ContainedApplet(m_EditManagedAccounts) as IMyWelririxPreferenceApplet;
+        var editor = HostedApplet(m_EditManagedAccounts) as IMyWelririxPreferenceApplet;
         var prefs = new Dictionary<string, object>();
         if (editor != null)
             Show(editor.StorePreferences(prefs));
         foreach (var pref in prefs)
             Applet.CurrentUser.Preferences.Set(pref.Value, pref.Key);
-        IToDoList list = ContainedApplet(m_ManagedAccounts) as IToDoList;
+        IToDoList list = HostedApplet(m_ManagedAccounts) as IToDoList;
         if (list != null)
             Show(list.UpdateToDoListGrid(grdManagedAccounts.ID, grdManagedAccounts.State, Applet.CurrentUser, new StringDictionary()));
     }

@@ -55,9 +55,9 @@ namespace Welririx.UI.Web.Controls
             return Result.Success;
         }
 
-        /// <summary>The applet of a moniker contained in this page's applet (a child the page hosts), or
-        /// null; the page is then that applet's page too.</summary>
-        public VisualApplet ContainedApplet(string moniker)
+        /// <summary>The child of a moniker of this page's applet, which the page hosts (a plug-in of its
+        /// screen), or null; the page is then that applet's page too.</summary>
+        public VisualApplet HostedApplet(string moniker)
         {
             VisualApplet applet = Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
                 .FirstOrDefault(a => a != null && a.Moniker == moniker);
@@ -105,7 +105,6 @@ namespace Welririx.UI.Web.Controls
         {
             return AppletManager.Children(Applet.AppletID).Select(AppletManager.Get).OfType<ContainedVisualApplet>().Cast<VisualApplet>().ToList();
         }
-
 
         /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
         protected override void OnInit(EventArgs e)
