@@ -13,15 +13,39 @@
 
     // Below Lookup Account the page plays the product screens that host plug-ins. The dashboard
     // builds its to-do lists anew on every request, before the selections come back.
+    const string m_Bonds = "Welririx.Billing.ExpiringSuretyBondApplet";
+    const string m_ManagedAccounts = "Welririx.Billing.MyWelririxManagedAccountsApplet";
+
     protected override void OnInit(EventArgs e)
     {
         base.OnInit(e);
         phHost.Visible = Applet != null && Applet.Moniker == StartMoniker;
-        if (phHost.Visible)
-        {
-            ShowToDoList("Welririx.Billing.ExpiringSuretyBondApplet", grdBonds, ddBondCommands, btBondCommand);
-            ShowToDoList(m_ManagedAccounts, grdManagedAccounts, ddManagedAccountCommands, btManagedAccountCommand);
-        }
+        if (!phHost.Visible)
+            return;
+        IToDoList bonds = ShowToDoList(m_Bonds, grdBonds);
+        MenuCommandCollection menu = new MenuCommandCollection();
+        if (bonds != null)
+            Show(bonds.PopulateToDoListActionCommands(menu));
+        ddBondCommands.Items.Clear();
+        foreach (MenuCommand command in menu)
+            ddBondCommands.Items.Add(new DropDownItem(command.RuleId, command.Text, ""));
+        ShowToDoList(m_ManagedAccounts, grdManagedAccounts);
+    }
+
+    IToDoList ShowToDoList(string moniker, Grid grid)
+    {
+        if (HostedApplet(moniker) == null)
+            Show(Applet.CallChildApplet(moniker, null));
+        IToDoList list = HostedApplet(moniker) as IToDoList;
+        if (list != null)
+            Show(list.InitializeToDoListGrid(grid, Applet.CurrentUser, new StringDictionary()));
+        return list;
+    }
+
+    // A to-do list's command acts on the rows selected in its grid.
+    void OnBondCommand(object sender, EventArgs e)
+    {
+        RaiseRule(HostedApplet(m_Bonds), grdBonds.ID, ddBondCommands.SelectedValue, new object[] { grdBonds.ID });
     }
 
     // The maintenance screen: fills its utility accounts tab for the typed address or contact key.
@@ -34,35 +58,6 @@
         int.TryParse(ebUtilAcctKey.Text, out key);
         var tab = (Welririx.UI.Web.Controls.Button)sender;
         RaiseRule(HostedApplet(moniker), "tpUtilAcct", tab.CommandArgument, new object[] { tab.CommandName, key });
-    }
-
-    // The dashboard: each to-do list in its grid, with its commands on the selected rows.
-    const string m_ManagedAccounts = "Welririx.Billing.MyWelririxManagedAccountsApplet";
-
-    void ShowToDoList(string moniker, Grid grid, DropDownBox commands, Welririx.UI.Web.Controls.Button run)
-    {
-        if (HostedApplet(moniker) == null)
-            Show(Applet.CallChildApplet(moniker, null));
-        IToDoList list = HostedApplet(moniker) as IToDoList;
-        MenuCommandCollection menu = new MenuCommandCollection();
-        if (list != null)
-        {
-            Show(list.InitializeToDoListGrid(grid, Applet.CurrentUser, new StringDictionary()));
-            Show(list.PopulateToDoListActionCommands(menu));
-        }
-        commands.Items.Clear();
-        foreach (MenuCommand command in menu)
-            commands.Items.Add(new DropDownItem(command.RuleId, command.Text, ""));
-        commands.Visible = run.Visible = menu.Count > 0;
-        run.CommandArgument = moniker;
-        run.CommandName = grid.ID;
-    }
-
-    void OnToDoCommand(object sender, EventArgs e)
-    {
-        var run = (Welririx.UI.Web.Controls.Button)sender;
-        string rule = (run == btBondCommand ? ddBondCommands : ddManagedAccountCommands).SelectedValue;
-        RaiseRule(HostedApplet(run.CommandArgument), run.CommandName, rule, new object[] { run.CommandName });
     }
 
     // The dashboard: the preference editor of My Managed Accounts, whose choices it saves for the user.
@@ -99,11 +94,9 @@
             <h4>Expiring surety bonds</h4>
             <wx:Grid ID="grdBonds" runat="server" />
             <p><wx:DropDownBox ID="ddBondCommands" runat="server" />
-               <wx:Button ID="btBondCommand" runat="server" Text="Go" OnClick="OnToDoCommand" /></p>
+               <wx:Button ID="btBondCommand" runat="server" Text="Go" OnClick="OnBondCommand" /></p>
             <h4>My managed accounts</h4>
             <wx:Grid ID="grdManagedAccounts" runat="server" />
-            <p><wx:DropDownBox ID="ddManagedAccountCommands" runat="server" />
-               <wx:Button ID="btManagedAccountCommand" runat="server" Text="Go" OnClick="OnToDoCommand" /></p>
             <wx:Button ID="btEditPreferences" runat="server" Text="Managed accounts preferences" OnClick="OnEditPreferences" />
             <wx:UserControlContainer ID="UserControlContainer1" runat="server" />
             <wx:Button ID="btSavePreferences" runat="server" Text="Save preferences" OnClick="OnSavePreferences" />
