@@ -5,7 +5,7 @@ namespace Welririx.Billing {
     using Welririx.Core.Business;
     using Welririx.Core;
     using Welririx.Core.Data;
-    using Welririx.UI.Web;
+    using Welririx.Search;
 
     /// <summary>AccountNumberPopupApplet </summary>
     public class AccountNumberPopupApplet : SearchApplet {

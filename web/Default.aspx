@@ -37,6 +37,7 @@
         if (HostedApplet(moniker) == null)
             Show(Applet.CallChildApplet(moniker, null));
         IToDoList list = HostedApplet(moniker) as IToDoList;
+        grid.Columns.Clear();
         if (list != null)
             Show(list.InitializeToDoListGrid(grid, Applet.CurrentUser, new StringDictionary()));
         return list;

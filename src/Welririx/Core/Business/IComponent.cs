@@ -7,7 +7,7 @@ namespace Welririx.Core.Business
         int PrimaryKey { get; set; }
 
         /// <summary>The user the component works for.</summary>
-        Welririx.Core.Security.UserInfo UserInfo { get; set; }
+        Welririx.Core.Security.SignedInUser UserInfo { get; set; }
 
         /// <summary>Loads the row of the key.</summary>
         Result LoadByKey();
@@ -23,5 +23,11 @@ namespace Welririx.Core.Business
 
         /// <summary>Empties every value, the key too.</summary>
         Result Clear();
+
+        /// <summary>The value of a property path ("Address.Street").</summary>
+        object GetProperty(string path);
+
+        /// <summary>Loads the row that the condition selects.</summary>
+        Result Load<T>(System.Linq.Expressions.Expression<System.Func<T, bool>> condition);
     }
 }

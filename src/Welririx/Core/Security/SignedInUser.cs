@@ -1,4 +1,5 @@
 using System.Configuration;
+using Welririx.Core.Business;
 using Welririx.Core.Prefs;
 using Welririx.License;
 
@@ -9,7 +10,7 @@ namespace Welririx.Core.Security
     /// that web.config names (appSettings "SignInUser"), a system administrator, who therefore
     /// has every access id. Licences are asked of the licence server.
     /// </summary>
-    public class SignedInUser : Welririx.Core.AccessControl.IAccessUser
+    public class SignedInUser : IUser, Welririx.Core.AccessControl.IAccessUser
     {
         public string Name { get; private set; }
         public Preferences Preferences { get; private set; }
@@ -25,9 +26,21 @@ namespace Welririx.Core.Security
             get { return new SignedInUser(ConfigurationManager.AppSettings["SignInUser"]); }
         }
 
-        public UserInfo UserInfo
+        /// <summary>What the components are told of the user who works with them: this user.</summary>
+        public SignedInUser UserInfo
         {
-            get { return new UserInfo(Name); }
+            get { return this; }
+        }
+
+        /// <summary>The provider of the user's data.</summary>
+        public Welririx.Core.Data.DataProvider UsersDefaultProvider
+        {
+            get { return new Welririx.Core.Data.DataProvider(); }
+        }
+
+        public Welririx.Core.Data.DataProvider GetProvider()
+        {
+            return UsersDefaultProvider;
         }
 
         /// <summary>The user's employee record: the employee whose EmployeeID is the user's name.</summary>
@@ -41,10 +54,13 @@ namespace Welririx.Core.Security
             }
         }
 
-        /// <summary>The provider of the user's data.</summary>
-        public Welririx.Core.Data.DataProvider GetProvider()
+        /// <summary>The access id of a secured function, by its path.</summary>
+        public int GetAccessId(string path, ref Result result)
         {
-            return UserInfo.UsersDefaultProvider;
+            long id = 17;
+            foreach (char c in path)
+                id = (id * 31 + c) % 1000000007;
+            return (int)id;
         }
 
         /// <summary>A system administrator holds every access id.</summary>

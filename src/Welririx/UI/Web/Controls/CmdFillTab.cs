@@ -1,45 +1,51 @@
 using System.Linq;
+using System.Web.UI;
 using Welririx.Core;
-using Welririx.UI.Web.Events;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>Fills a page of a tab pane with a user control and makes it the current page.</summary>
-    public class CmdFillTab : Command
+    /// <summary>What fills a tab page: the tab pane, the page, and the user control loaded into it.
+    /// Once the tab is filled it stands for the tab page's content (DisableAllControls takes it).
+    /// Added to a page as a command, it makes its tab page the current one.</summary>
+    public class CmdFillTab : Control
     {
         public string TabPaneID { get; private set; }
-        public string Tab { get; private set; }
+        public string TabPageID { get; private set; }
         public string Url { get; private set; }
         public bool Grow { get; private set; }
         public string Title { get; private set; }
 
-        public CmdFillTab(string tabPaneID, string tab, string url) : this(tabPaneID, tab, url, false, "") { }
+        /// <summary>The tab page that was filled, when it is on the current page.</summary>
+        internal Control Content { get; set; }
 
-        public CmdFillTab(string tabPaneID, string tab, string url, bool grow, string title)
+        public CmdFillTab(string tabPaneID, string tabPageID, string url) : this(tabPaneID, tabPageID, url, false, "") { }
+
+        public CmdFillTab(string tabPaneID, string tabPageID, string url, bool grow, string title)
         {
             TabPaneID = tabPaneID;
-            Tab = tab;
+            TabPageID = tabPageID;
             Url = url;
             Grow = grow;
             Title = title;
         }
 
-        /// <summary>Loads the user control into the tab now, so that its controls can be found.</summary>
-        public Result PreloadChildControls()
+        /// <summary>The tab page of the current request's view, or null.</summary>
+        internal TabPage FindTabPage()
         {
             Page page = VisualApplet.CurrentPage;
             TabPane pane = page != null ? page.FindViewControl(TabPaneID) as TabPane : null;
-            TabPage tab = pane != null ? pane.Pages.FirstOrDefault(p => p.ID == Tab) : null;
-            if (tab == null)
-                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("ControlNotFound", TabPaneID + "/" + Tab));
-            tab.LoadUserControl(Url);
-            pane.Current = tab;
-            return Result.Success;
+            return pane != null ? pane.Pages.FirstOrDefault(p => p.ID == TabPageID) : null;
         }
 
-        public override string ToScript()
+        /// <summary>Loads the user control into the tab page now, so that its controls can be found.</summary>
+        public Result PreloadChildControls()
         {
-            return new CmdSetCurrentTab(TabPaneID, Tab).ToScript();
+            TabPage tab = FindTabPage();
+            if (tab == null)
+                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("ControlNotFound", TabPaneID + "/" + TabPageID));
+            tab.LoadUserControl(Url);
+            Content = tab;
+            return Result.Success;
         }
     }
 }
