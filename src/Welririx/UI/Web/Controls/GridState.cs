@@ -187,8 +187,7 @@ namespace Welririx.UI.Web.Controls
                 System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
                 value = property != null ? property.GetValue(value) : null;
             }
-            // An empty value (a NullDefault) shows as an empty cell.
-            return Core.Business.BusinessComponent.IsNullDefault(value) ? null : value;
+            return value;
         }
 
         /// <summary>Empties the rows and the selection.</summary>
