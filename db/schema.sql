@@ -731,6 +731,37 @@ CREATE TABLE BillTypeMessagesSetup (
     IsPrinted boolean DEFAULT false
 );
 
+-- The balances of the accounts of an address or a contact, read by the utility accounts tabs.
+CREATE TABLE ADDRBLNG (
+    ACCTTYPE text,
+    ADDRKEY int,
+    CONTACTKEY int,
+    CURRENTBAL numeric(12,2),
+    DELINQBAL numeric(12,2),
+    PENALTYBAL numeric(12,2),
+    ADJUSTBAL numeric(12,2),
+    OVERPAYBAL numeric(12,2),
+    DEPOSITBAL numeric(12,2),
+    ACTIVETOT numeric(12,2),
+    DEPPAIDBAL numeric(12,2),
+    INTPAIDBAL numeric(12,2),
+    DEPOSITTOT numeric(12,2),
+    DISPUTEBAL numeric(12,2),
+    VARIANCEBAL numeric(12,2),
+    ARRANGEBAL numeric(12,2),
+    COLLECTBAL numeric(12,2),
+    LIENBAL numeric(12,2),
+    BANKRUPTBAL numeric(12,2),
+    PENDINGTOT numeric(12,2),
+    AGING1 numeric(12,2),
+    AGING2 numeric(12,2),
+    AGING3 numeric(12,2),
+    AGING4 numeric(12,2),
+    AGING5 numeric(12,2),
+    AGINGTOT numeric(12,2),
+    ACCTBAL numeric(12,2)
+);
+
 -- Section: services, meters, readings, service requests, work orders and the rest.
 
 CREATE TABLE Asset (
@@ -847,6 +878,14 @@ CREATE TABLE Application (
     Code text,
     AppliedDateTime timestamp,
     ClosedDateTime timestamp
+);
+
+-- The responsibility codes of employees, read by My Managed Accounts' own SQL as Resources.EMPRESP.
+DROP SCHEMA IF EXISTS resources CASCADE;
+CREATE SCHEMA resources;
+CREATE TABLE resources.EMPRESP (
+    EMPID text,
+    RESP text
 );
 
 CREATE TABLE UserPreference (

@@ -57,6 +57,9 @@ namespace Welririx.Core
 
         public Result() { }
 
+        public Result(long code, ResultSeverity severity, string message)
+            : this(null, code, severity, message, null) { }
+
         public Result(object owner, long code, ResultSeverity severity, string message)
             : this(owner, code, severity, message, null) { }
 

@@ -62,15 +62,24 @@ namespace Welririx.Core
             Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(moniker, false)).FirstOrDefault(t => t != null);
             if (type == null)
                 throw new ArgumentException("No component " + moniker);
-            return Activator.CreateInstance(type);
+            object component = Activator.CreateInstance(type);
+            if (component is IComponent)
+                ((IComponent)component).UserInfo = user as Security.SignedInUser;
+            return component;
         }
 
         /// <summary>A new component of the class that implements the interface (IAccount: Account).</summary>
         public static T NewComponent<T>()
         {
-            Type type = typeof(T).Assembly.GetTypes().First(t => !t.IsAbstract && typeof(T).IsAssignableFrom(t)
-                && (t.Name == typeof(T).Name.Substring(1) || !typeof(T).IsInterface));
-            return (T)Activator.CreateInstance(type);
+            return (T)NewComponent(typeof(T));
+        }
+
+        /// <summary>A new component of the class that implements the interface type.</summary>
+        public static object NewComponent(Type type)
+        {
+            Type component = type.Assembly.GetTypes().First(t => !t.IsAbstract && type.IsAssignableFrom(t)
+                && (t.Name == type.Name.Substring(1) || !type.IsInterface));
+            return Activator.CreateInstance(component);
         }
     }
 }

@@ -183,6 +183,8 @@ namespace Welririx.Core.Business
             return Result.Success;
         }
 
+        public Security.SignedInUser UserInfo { get; set; }
+
         /// <summary>A collection has no key of its own.</summary>
         int IComponent.PrimaryKey
         {

@@ -31,6 +31,8 @@ namespace Welririx.Core.Business
             get { return TableName + "Key"; }
         }
 
+        public Welririx.Core.Security.SignedInUser UserInfo { get; set; }
+
         public int PrimaryKey
         {
             get { return Get<int>(KeyColumn); }

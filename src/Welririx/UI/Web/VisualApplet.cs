@@ -75,12 +75,12 @@ namespace Welririx.UI.Web
         }
 
         /// <summary>The page that shows this applet, when the current request is for its view.</summary>
-        public Controls.Page Page
+        public virtual Controls.Page Page
         {
             get
             {
                 Controls.Page page = CurrentPage;
-                return page != null && page.Applet == this ? page : null;
+                return page != null && page.Shows(this) ? page : null;
             }
         }
 
@@ -162,6 +162,13 @@ namespace Welririx.UI.Web
                 result += parent.InvokeRule(method, args);
             }
             return result;
+        }
+
+        /// <summary>Whether the view of a contained applet has had its first show.</summary>
+        internal bool Shown
+        {
+            get { return true.Equals(GetStateValue("Welririx.Shown")); }
+            set { SaveStateValue("Welririx.Shown", value); }
         }
 
         private void AddCommandToCurrentPage(Command command)
@@ -291,6 +298,11 @@ namespace Welririx.UI.Web
             return m_Record.State.TryGetValue(name, out value) ? value : null;
         }
 
+        public T GetStateValue<T>(string name)
+        {
+            return (T)GetStateValue(name);
+        }
+
         public void ClearStateValue(string name)
         {
             m_Record.State.Remove(name);
@@ -352,6 +364,15 @@ namespace Welririx.UI.Web
             return ServerApplication.NewComponent<T>();
         }
 
+        /// <summary>A new component of the interface's class, working for the user.</summary>
+        public T NewComponent<T>(object user)
+        {
+            T component = ServerApplication.NewComponent<T>();
+            if (component is IComponent)
+                ((IComponent)component).UserInfo = user as SignedInUser;
+            return component;
+        }
+
         #endregion
 
         #region Child applets and rules
@@ -374,6 +395,8 @@ namespace Welririx.UI.Web
             Result result = child.Invoke("InitView", args ?? new object[0]);
             if (result.HasFailed)
                 child.Leave();
+            else
+                child.SaveStateSettings();
             return result;
         }
 

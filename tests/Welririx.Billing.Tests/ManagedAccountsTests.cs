@@ -1,0 +1,62 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Welririx.Billing.Tests
+{
+    /// <summary>Job 39: My Managed Accounts and its preference editor, hosted by the start page as the dashboard.</summary>
+    public class ManagedAccountsTests : IDisposable
+    {
+        private readonly Site m_Site = new Site();
+
+        public ManagedAccountsTests()
+        {
+            TestDb.Clear();
+        }
+
+        public void Dispose()
+        {
+            m_Site.Dispose();
+        }
+
+        private void Managed(string number, string status, object employee)
+        {
+            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, TestDb.Account(number, "x", status: status));
+        }
+
+        private string[] Listed()
+        {
+            return m_Site.Rows("grdManagedAccounts").Select(r => r[0]).ToArray();
+        }
+
+        [Fact]
+        public void ListsTheAssignedAccountsThatAreNotActiveOrPendingAndTheAssignedViewKeepsTheUsersOwn()
+        {
+            object admin = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('admin', 'Admin') RETURNING EmployeeKey");
+            object bob = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('bob', 'Bob') RETURNING EmployeeKey");
+            Managed("M2", "F", bob);
+            Managed("M1", "C", admin);
+            Managed("M3", "A", admin);
+            Managed("M4", "P", admin);
+
+            m_Site.Get("/");
+            Assert.Equal(new[] { "M1", "M2" }, Listed());
+
+            m_Site.Click("btEditPreferences").Click("btSavePreferences", "ddbViewSetting", "Assigned");
+            Assert.Equal(new[] { "M1" }, Listed());
+        }
+
+        [Fact]
+        public void ThePreferenceEditorSavesTheChosenViewForTheUser()
+        {
+            m_Site.Get("/").Click("btEditPreferences");
+            Assert.Equal("My Managed Accounts", m_Site.Value("eb_DashboardTitle"));
+
+            m_Site.Click("btSavePreferences", "ddbViewSetting", "Assigned");
+            Assert.Equal("Assigned", TestDb.Exec("SELECT Value FROM UserPreference WHERE Name = 'MyWelririxManagedAccountsViewSettings'"));
+
+            m_Site.Get("/").Click("btEditPreferences");
+            Assert.Contains("<option value=\"Assigned\" selected=\"selected\">", m_Site.Html);
+        }
+    }
+}
