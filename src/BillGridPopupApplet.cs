@@ -3,13 +3,10 @@ namespace Welririx.Billing {
     using System.Data;
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
     using Welririx.Core;
-    using Welririx.Core.Format;
     using Welririx.Core.Data;
-    using Welririx.Core.Logging;
-    using Welririx.Diagnostics;
+    using Welririx.UI.Web;
 
     /// <summary>BillGridPopupApplet </summary>
     public class BillGridPopupApplet : ChildVisualApplet {

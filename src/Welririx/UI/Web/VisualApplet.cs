@@ -325,7 +325,12 @@ namespace Welririx.UI.Web
         {
             VisualApplet child = AppletManager.Create(moniker, this);
             if (child == null)
-                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", moniker));
+            {
+                Result missing = new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", moniker));
+                if (CurrentPage != null)
+                    CurrentPage.Show(missing);
+                return missing;
+            }
             if (closeDelegate != null)
             {
                 child.m_Record.CloseMethod = closeDelegate.Method.Name;
@@ -654,6 +659,9 @@ namespace Welririx.UI.Web
 
         /// <summary>Keys at or below this are no entity's key.</summary>
         public const int MinimumEntityKeyValue = 0;
+
+        public const string BillInfoViewerAppletMoniker = "Welririx.Billing.BillInfoViewerApplet";
+        public const string ManageBillTypeAppletMoniker = "Welririx.Billing.ManageBillTypeApplet";
 
         #endregion
     }

@@ -33,6 +33,9 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>The CompList ID of the collection the grid lists.</summary>
+        public string Bind { get; set; }
+
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
         {
@@ -120,7 +123,7 @@ namespace Welririx.UI.Web.Controls
                 foreach (GridColumn column in shown)
                 {
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
-                    string text = value is DateTime ? ((DateTime)value).ToString(column.Format ?? "d") : Converter.CastToString(value);
+                    string text = value is DateTime ? ((DateTime)value == DateTime.MinValue ? "" : ((DateTime)value).ToString(column.Format ?? "d")) : Converter.CastToString(value);
                     if (value is decimal && column.Format != null)
                         text = ((decimal)value).ToString(column.Format);
                     text = HttpUtility.HtmlEncode(text);

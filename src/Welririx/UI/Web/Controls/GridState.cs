@@ -160,7 +160,7 @@ namespace Welririx.UI.Web.Controls
             return AddData(table, clear || !append);
         }
 
-        private static object PropertyPath(object component, string bind)
+        internal static object PropertyPath(object component, string bind)
         {
             if (string.IsNullOrEmpty(bind))
                 return null;

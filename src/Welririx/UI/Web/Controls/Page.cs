@@ -149,7 +149,10 @@ namespace Welririx.UI.Web.Controls
                 return;
             Show(Applet.RunRetrieveState());
             if (!IsPostBack)
+            {
                 Show(Applet.RunFirstShow());
+                ShowBoundComponents();
+            }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -169,6 +172,26 @@ namespace Welririx.UI.Web.Controls
             {
                 string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
                 RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
+            }
+        }
+
+        /// <summary>
+        /// On the first show, a grid whose Bind names a collection of the applet's CompList lists it,
+        /// and a field whose Bind starts with a component's CompList ID shows that property.
+        /// </summary>
+        private void ShowBoundComponents()
+        {
+            foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
+            {
+                System.Collections.IEnumerable collection = Applet.CompList.GetByID(grid.Bind) as System.Collections.IEnumerable;
+                if (collection != null)
+                    Show(grid.AddData(collection));
+            }
+            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+            {
+                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                if (component != null && !(component is System.Collections.IEnumerable))
+                    field.Value = GridState.PropertyPath(component, field.Bind);
             }
         }
 
@@ -202,7 +225,7 @@ namespace Welririx.UI.Web.Controls
         public void Show(Result result)
         {
             foreach (Result message in result.Messages)
-                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning)
+                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning && !m_Messages.Contains(message.Description))
                     m_Messages.Add(message.Description);
         }
 
