@@ -1,8 +1,6 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Data;
-using Welririx.Core.Exceptions;
-using Welririx.Core.ServerApplication;
 using Welririx.AssetManagement.Water;
 
 using Welririx.Core.Business;

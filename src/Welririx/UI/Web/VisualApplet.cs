@@ -440,9 +440,10 @@ namespace Welririx.UI.Web
         internal void KeepValues(IEnumerable<IValueControl> controls)
         {
             Dictionary<string, object> values = KeptValues;
+            List<KeyValuePair<string, object>> current = controls.Select(c => new KeyValuePair<string, object>(((System.Web.UI.Control)c).ID, c.Value)).ToList();
             values.Clear();
-            foreach (IValueControl control in controls)
-                values[((System.Web.UI.Control)control).ID] = control.Value;
+            foreach (KeyValuePair<string, object> value in current)
+                values[value.Key] = value.Value;
         }
 
         public object GetControlValue(string id)
