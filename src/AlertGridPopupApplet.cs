@@ -6,14 +6,10 @@ using Welririx.UI.Web;
 using Welririx.Resources;
 using Welririx.License;
 using Welririx.UI.Web.Controls;
-using Welririx.Exceptions;
 using Welririx.Core.Business;
 using System.Security;
 using System.Security.Permissions;
 using Welririx.UI.Web.Events;
-using ServerControls;
-using Welririx.Functions;
-using BillingCommonApplet;
 namespace Welririx.Billing
 {
     /// <summary>
