@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Exceptions;
-using Welririx.Core.ServerApplication;
-using Welririx.Core.Utilities;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.AssetManagement;
@@ -91,7 +88,7 @@ namespace Welririx.Billing
             if (l_Result.IsSuccess)
             {
                 // Retrieve the historical location assets for this account
-                ILocationHistoryCollection l_oLocHistories = (ILocationHistoryCollection)Welririx.Core.ServerApplication.ServerApplication.NewComponent("Welririx.AssetManagement.LocationHistoryCollection", this.CurrentUser);
+                ILocationHistoryCollection l_oLocHistories = (ILocationHistoryCollection)Welririx.Core.ServerApplication.NewComponent("Welririx.AssetManagement.LocationHistoryCollection", this.CurrentUser);
                 // If the history collection cannot be created, the result is replaced rather than
                 // added to, so earlier entries are dropped and the window is not opened.
                 if (l_oLocHistories != null)

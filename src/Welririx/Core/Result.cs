@@ -57,6 +57,12 @@ namespace Welririx.Core
 
         public Result() { }
 
+        public Result(long code, ResultSeverity severity, string message)
+            : this(null, code, severity, message, null) { }
+
+        public Result(long code, ResultSeverity severity, string message, Exception exception)
+            : this(null, code, severity, message, exception) { }
+
         public Result(object owner, long code, ResultSeverity severity, string message)
             : this(owner, code, severity, message, null) { }
 
