@@ -1,6 +1,7 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Data;
+using Welririx.Core.Exceptions;
 using Welririx.AssetManagement.Water;
 
 using Welririx.Core.Business;

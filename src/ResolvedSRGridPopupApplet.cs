@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Welririx.Core;
 using Welririx.Core.Business;
+using Welririx.Core.Exceptions;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.AssetManagement;

@@ -3,11 +3,7 @@ using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Mapping;
 using Welririx.Core.Exceptions;
-using Welririx.Core.Utilities;
-using Welririx.Core.ServerApplication;
-using Welririx.UI.Web.Shared.GridManagement;
 
 namespace Welririx.Billing {
 	/// <summary>

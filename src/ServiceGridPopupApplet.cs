@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.Core.Exceptions;
-using Welririx.Core.ServerApplication;
 using Welririx.AssetManagement;
 using Welririx.AssetManagement.Water;
 using Welririx.AssetManagement.Sewer;
@@ -12,7 +11,6 @@ using Welririx.Core.Business;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Core.Data.Mapping;
 
 namespace Welririx.Billing
 {

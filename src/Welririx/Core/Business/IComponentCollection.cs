@@ -15,6 +15,8 @@ namespace Welririx.Core.Business
 
         Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order);
 
+        Result Load(DBOperativeCollection select, DBOperativeCollection where, DBOperativeCollection order, bool distinct, bool mapAll, MappingScope scope);
+
         Result Clear();
     }
 }

@@ -12,7 +12,7 @@ namespace Welririx.UI.Web.Controls
     /// <summary>
     /// A table of rows bound by the columns' IDs, shown in the order of SortColumn when it has one.
     /// Its model (GridState) is kept with the applet's state; with MultiSelect the user ticks rows,
-    /// and a zoom cell raises its rule.
+    /// and a zoom cell raises its rule (without MultiSelect, its row becomes the selected one).
     /// </summary>
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
@@ -152,6 +152,8 @@ namespace Welririx.UI.Web.Controls
             int row = int.Parse(parts[1]);
             if (column == null || row >= State.Data.Rows.Count)
                 return;
+            if (!MultiSelect)
+                State.Select(new[] { row });
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;
             Page page = (Page)Page;
