@@ -2,11 +2,9 @@ namespace Welririx.Billing {
     using System.Data;
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
     using Welririx.Core;
-    using Welririx.Core.Format;
-    using Welririx.Diagnostics;
+    using Welririx.UI.Web;
 
     /// <summary>AllBalancesPopupApplet</summary>
     public class AllBalancesPopupApplet : ChildVisualApplet {

@@ -74,9 +74,9 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(data);
         }
 
-        public Result AddData(DataTable data, bool clear)
+        public Result AddData(DataTable data, bool append)
         {
-            return State.AddData(data, clear);
+            return State.AddData(data, append);
         }
 
         /// <summary>Binds the components of a collection by the columns' binds.</summary>

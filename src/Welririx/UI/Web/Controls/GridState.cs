@@ -128,13 +128,13 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Replaces the rows with the table's; its columns are matched by the grid columns' IDs.</summary>
         public Result AddData(DataTable data)
         {
-            return AddData(data, true);
+            return AddData(data, false);
         }
 
-        /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
-        public Result AddData(DataTable data, bool clear)
+        /// <summary>Binds a table's rows; with append they are added after the rows already there.</summary>
+        public Result AddData(DataTable data, bool append)
         {
-            if (clear || data == null || Data.Columns.Count == 0)
+            if (!append || data == null || Data.Columns.Count == 0)
                 Data = data ?? new DataTable();
             else
                 Data.Merge(data, false, MissingSchemaAction.Add);
@@ -157,7 +157,7 @@ namespace Welririx.UI.Web.Controls
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
                 table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
-            return AddData(table, clear || !append);
+            return AddData(table, append && !clear);
         }
 
         internal static object PropertyPath(object component, string bind)

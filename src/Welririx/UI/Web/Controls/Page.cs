@@ -152,6 +152,7 @@ namespace Welririx.UI.Web.Controls
             {
                 Show(Applet.RunFirstShow());
                 ShowBoundComponents();
+                FillCurrentTabs();
             }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
@@ -192,6 +193,17 @@ namespace Welririx.UI.Web.Controls
                 object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
                 if (component != null && !(component is System.Collections.IEnumerable))
                     field.Value = GridState.PropertyPath(component, field.Bind);
+            }
+        }
+
+        /// <summary>On the first show, the current page of a tab pane that nothing filled raises its rule.</summary>
+        private void FillCurrentTabs()
+        {
+            foreach (TabPane pane in ViewControls().OfType<TabPane>().ToList())
+            {
+                TabPage current = pane.Current;
+                if (current != null && !string.IsNullOrEmpty(current.RuleId) && current.Controls.Count == 0)
+                    RaiseRule(pane.ID, current.RuleId, new object[] { current.ID });
             }
         }
 
