@@ -2,7 +2,6 @@ using System;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
-using Welririx.Core.Utilities;
 using Welririx.Core.Data;
 
 namespace Welririx.Billing

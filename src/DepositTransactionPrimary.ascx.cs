@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
-using Welririx.Core.Utilities;
 using Welririx.Core.Data;
 
 namespace Welririx.Billing

@@ -8,14 +8,11 @@ namespace Welririx.Billing
     using Welririx.Core.Business;
     using Welririx.Core.Data;
     using Welririx.Core.Data.Paging;
-    using Welririx.Core.Factory;
     using Welririx.UI.Web;
     using Welririx.UI.Web.Events;
 
     using Welririx.UI.Web.Controls;
     using Welririx.Property;
-    using System.Web.UI;
-    using Welririx.Core.ServerApplication.SysConfig;
     #endregion
 
     /// <summary>

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using Welririx.Core.Business;
+using Welririx.Core.Data.Paging;
 
 namespace Welririx.Billing
 {
@@ -9,5 +11,11 @@ namespace Welririx.Billing
         IAccountTransaction this[int index] { get; }
 
         int Account { get; set; }
+
+        int MaxRecords { get; set; }
+
+        event EventHandler<PagerEventArgs> AfterPage;
+
+        void EnableAutoPage();
     }
 }

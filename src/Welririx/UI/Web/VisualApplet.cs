@@ -352,7 +352,7 @@ namespace Welririx.UI.Web
         {
             MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
-            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1))
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 && args.Length > 0 ? 1 : 0))
             {
                 object[] call = Arguments(method.GetParameters(), args);
                 if (call == null)
@@ -363,9 +363,12 @@ namespace Welririx.UI.Web
             return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("RuleNotFound", name, Moniker));
         }
 
-        /// <summary>The arguments converted to a method's parameters, or null when they don't fit.</summary>
+        /// <summary>The arguments converted to a method's parameters, or null when they don't fit; a
+        /// method without parameters takes none of them.</summary>
         private static object[] Arguments(ParameterInfo[] parameters, object[] args)
         {
+            if (parameters.Length == 0)
+                return new object[0];
             if (parameters.Length == 1 && parameters[0].ParameterType == typeof(object[]))
                 return new object[] { args };
             if (parameters.Length != args.Length)
@@ -493,6 +496,11 @@ namespace Welririx.UI.Web
             if (value == null || value is T)
                 return (T)value;
             return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public object GetControlValContaining(string part)
+        {
+            return GetControlValueContaining(part);
         }
 
         public T GetControlValContaining<T>(string part)

@@ -207,13 +207,18 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>Loads a user control into the container of an ID or client ID.</summary>
+        /// <summary>Loads a user control into the container of an ID or client ID; its controls come
+        /// back with the swap on the requests that follow, not as run-time controls.</summary>
         internal void LoadSwap(string containerID, string url)
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
             if (container != null)
+            {
                 container.LoadUserControl(url);
+                if (m_MarkupControls != null)
+                    m_MarkupControls.UnionWith(AllControls(container));
+            }
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>

@@ -1,0 +1,10 @@
+<%@ Control Language="C#" Inherits="Welririx.Billing.TransactionSummary" %>
+<wx:GroupArea ID="gaTransactionGrid" runat="server">
+    <wx:Grid ID="gdTransactionsSum" runat="server" KeyColumn="gcIndex">
+        <wx:GridColumn ID="gcIndex" HideAlways="true" />
+        <wx:GridColumn ID="gcTransactionType" Caption="Type" />
+        <wx:GridColumn ID="gcTransactionDate" Caption="Date" />
+        <wx:GridColumn ID="gcGroupAmount" Caption="Amount" Format="0.00" />
+        <wx:GridColumn ID="gcBalAmount" Caption="Balance" Format="0.00" />
+    </wx:Grid>
+</wx:GroupArea>
