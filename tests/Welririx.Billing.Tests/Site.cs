@@ -58,13 +58,29 @@ namespace Welririx.Billing.Tests
                 throw new InvalidOperationException(response.StatusCode + " " + Url + "\n" + Html);
         }
 
-        /// <summary>The full name of the form field or postback target whose name ends with $id.</summary>
+        /// <summary>The full name of the form field or postback target whose name is id or ends with $id.</summary>
         public string Name(string id)
         {
-            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + Regex.Escape(id) + ")[\"']");
+            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')((?:[^\"']*\\$)?" + Regex.Escape(id) + ")[\"']");
             if (!match.Success)
                 throw new InvalidOperationException("No field " + id + " on " + Url);
             return match.Groups[1].Value;
+        }
+
+        /// <summary>Opens the window that the page opens (its window.open command).</summary>
+        public Site OpenWindow()
+        {
+            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
+            if (!open.Success)
+                throw new InvalidOperationException("No window opened by " + Url + "\n" + Messages);
+            return Get(Regex.Unescape(open.Groups[1].Value));
+        }
+
+        /// <summary>The value of the text box whose name ends with $id.</summary>
+        public string Value(string id)
+        {
+            string input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>").Value;
+            return HttpUtility.HtmlDecode(Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value);
         }
 
         /// <summary>The rows of a grid (its cells' text, without the selection column).</summary>

@@ -18,9 +18,9 @@
             <wx:GridColumn ID="gcBillDate" Caption="Bill Date" />
             <wx:GridColumn ID="gcDueDate" Caption="Due Date" />
             <wx:GridColumn ID="gcPaidDate" Caption="Paid Date" />
-            <wx:GridColumn ID="gcPrincipal" Caption="Principal" Format="0.00" />
-            <wx:GridColumn ID="gcPenalty" Caption="Penalty" Format="0.00" />
-            <wx:GridColumn ID="gcBillAmount" Caption="Bill Amount" Format="0.00" />
+            <wx:GridColumn ID="gcPrincipal" Caption="Principal" />
+            <wx:GridColumn ID="gcPenalty" Caption="Penalty" />
+            <wx:GridColumn ID="gcBillAmount" Caption="Bill Amount" />
             <wx:GridColumn ID="gcBillNotes" Caption="Notes" />
             <wx:GridColumn ID="gcAccountKey" HideAlways="true" />
             <wx:GridColumn ID="gcBillTypeKey" HideAlways="true" />

@@ -5,6 +5,6 @@
         <wx:GridColumn ID="gcDepositTransactionNumber" Bind="DepositTransaction.DepositTransactionNumber" Caption="No" ZoomRule="OnClickDepositTransactionNumber" />
         <wx:GridColumn ID="gcTransactionDate" Bind="DepositTransaction.TransactionDateTime" Caption="Date" />
         <wx:GridColumn ID="gcTransactionType" Bind="DepositTransaction.TransactionTypeInString" Caption="Type" />
-        <wx:GridColumn ID="gcTransactionAmount" Bind="DepositTransaction.TransactionAmount" Caption="Amount" Format="0.00" />
+        <wx:GridColumn ID="gcTransactionAmount" Bind="DepositTransaction.TransactionAmount" Caption="Amount" />
     </wx:Grid>
 </wx:GroupArea>

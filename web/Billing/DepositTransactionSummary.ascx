@@ -4,7 +4,7 @@
         <wx:GridColumn ID="gcIndex" HideAlways="true" />
         <wx:GridColumn ID="gcTransactionType" Caption="Type" />
         <wx:GridColumn ID="gcTransactionDate" Caption="Date" />
-        <wx:GridColumn ID="gcGroupAmount" Caption="Amount" Format="0.00" />
-        <wx:GridColumn ID="gcBalAmount" Caption="Balance" Format="0.00" />
+        <wx:GridColumn ID="gcGroupAmount" Caption="Amount" />
+        <wx:GridColumn ID="gcBalAmount" Caption="Balance" />
     </wx:Grid>
 </wx:GroupArea>

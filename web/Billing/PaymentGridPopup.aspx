@@ -16,7 +16,7 @@
             <wx:Grid ID="grdSearch" runat="server" Bind="PaymentCollection" KeyColumn="gcPaymentKey">
                 <wx:GridColumn ID="gcPaymentKey" Bind="Payment.PaymentKey" HideAlways="true" />
                 <wx:GridColumn ID="gcReceivedDate" Bind="Payment.ReceivedDateTime" Caption="Received" />
-                <wx:GridColumn ID="gcAmount" Bind="Payment.Amount" Caption="Amount" Format="0.00" />
+                <wx:GridColumn ID="gcAmount" Bind="Payment.Amount" Caption="Amount" />
                 <wx:GridColumn ID="gcStatus" Bind="Payment.Status" Caption="Status" />
                 <wx:GridColumn ID="gcPosted" Bind="Payment.IsPosted" Caption="Posted" />
             </wx:Grid>

@@ -4,6 +4,6 @@
         <wx:GridColumn ID="gcTransactionNumber" Bind="AccountTransaction.TransactionNumber" Caption="No" />
         <wx:GridColumn ID="gcTransactionDate" Bind="AccountTransaction.TransactionDateTime" Caption="Date" />
         <wx:GridColumn ID="gcTransactionType" Bind="AccountTransaction.TransactionTypeInString" Caption="Type" />
-        <wx:GridColumn ID="gcAmount" Bind="AccountTransaction.Amount" Caption="Amount" Format="0.00" />
+        <wx:GridColumn ID="gcAmount" Bind="AccountTransaction.Amount" Caption="Amount" />
     </wx:Grid>
 </wx:GroupArea>
