@@ -1,7 +1,5 @@
-using System;
 using System.Collections.Generic;
 using Welririx.Core.Business;
-using Welririx.Core.Data.Paging;
 
 namespace Welririx.Billing
 {
@@ -11,11 +9,5 @@ namespace Welririx.Billing
         IAccountTransaction this[int index] { get; }
 
         int Account { get; set; }
-
-        int MaxRecords { get; set; }
-
-        event EventHandler<PagerEventArgs> AfterPage;
-
-        void EnableAutoPage();
     }
 }

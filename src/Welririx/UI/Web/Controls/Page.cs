@@ -37,6 +37,13 @@ namespace Welririx.UI.Web.Controls
 
         public VisualApplet Applet { get; private set; }
 
+        private readonly ScriptManager m_ScriptMgr = new ScriptManager();
+
+        public ScriptManager ScriptMgr
+        {
+            get { return m_ScriptMgr; }
+        }
+
         /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
         protected string StartMoniker { get; set; }
 
@@ -152,7 +159,6 @@ namespace Welririx.UI.Web.Controls
             {
                 Show(Applet.RunFirstShow());
                 ShowBoundComponents();
-                FillCurrentTabs();
             }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
@@ -196,28 +202,31 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>On the first show, the current page of a tab pane that nothing filled raises its rule.</summary>
-        private void FillCurrentTabs()
-        {
-            foreach (TabPane pane in ViewControls().OfType<TabPane>().ToList())
-            {
-                TabPage current = pane.Current;
-                if (current != null && !string.IsNullOrEmpty(current.RuleId) && current.Controls.Count == 0)
-                    RaiseRule(pane.ID, current.RuleId, new object[] { current.ID });
-            }
-        }
-
-        /// <summary>Loads a user control into the container of an ID or client ID; its controls come
-        /// back with the swap on the requests that follow, not as run-time controls.</summary>
-        internal void LoadSwap(string containerID, string url)
+        /// <summary>Loads a user control into the container of an ID or client ID; the container's
+        /// client ID, or null when the view has no such container. The control's controls come back
+        /// with the swap on the requests that follow, not as run-time controls.</summary>
+        internal string LoadSwap(string containerID, string url)
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
-            if (container != null)
+            if (container == null)
+                return null;
+            container.LoadUserControl(url);
+            if (m_MarkupControls != null)
+                m_MarkupControls.UnionWith(AllControls(container));
+            return container.ClientID;
+        }
+
+        /// <summary>After the rules: a tab pane whose current page is still empty has its page's rule fill it.</summary>
+        protected override void OnLoadComplete(EventArgs e)
+        {
+            base.OnLoadComplete(e);
+            foreach (TabPane pane in ViewControls().OfType<TabPane>().ToList())
             {
-                container.LoadUserControl(url);
-                if (m_MarkupControls != null)
-                    m_MarkupControls.UnionWith(AllControls(container));
+                TabPage current = pane.Current;
+                if (current != null && current.Visible && pane.Visible && !string.IsNullOrEmpty(current.RuleId)
+                    && current.Controls.OfType<Control>().All(c => c is LiteralControl))
+                    RaiseRule(pane.ID, current.RuleId, new object[] { current.ID });
             }
         }
 
@@ -307,6 +316,11 @@ namespace Welririx.UI.Web.Controls
             if (script.Length > 0)
                 ClientScript.RegisterStartupScript(typeof(Page), "commands", script.ToString(), true);
             ClientScript.RegisterClientScriptInclude("welririx", ResolveUrl("~/Scripts/welririx.js"));
+            foreach (ScriptFileReference include in ScriptMgr.Includes)
+                if (include.Path.EndsWith(".css") && Header != null)
+                    Header.Controls.Add(new LiteralControl("<link rel=\"stylesheet\" href=\"" + HttpUtility.HtmlAttributeEncode(ResolveUrl(include.Path)) + "\" />"));
+                else if (!include.Path.EndsWith(".css"))
+                    ClientScript.RegisterClientScriptInclude(include.Path, ResolveUrl(include.Path));
             ClientScript.GetPostBackEventReference(this, "");
             if (m_Messages.Count > 0 && Form != null)
                 Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"
