@@ -55,6 +55,15 @@ namespace Welririx.Billing.Tests
             return Get(open.Groups[1].Value);
         }
 
+        /// <summary>Goes back to a window seen before, by its address and page: the window that opened a
+        /// popup stays open beside it.</summary>
+        public Site Back(string url, string html)
+        {
+            Url = url;
+            Html = html;
+            return this;
+        }
+
         /// <summary>Runs an applet rule as the page's script does (a tab, a menu command, a message box's answer).</summary>
         public Site Rule(string rule, string argument = "", string source = "")
         {
@@ -73,10 +82,10 @@ namespace Welririx.Billing.Tests
                 throw new InvalidOperationException(response.StatusCode + " " + Url + "\n" + Html);
         }
 
-        /// <summary>The full name of the form field or postback target whose name ends with $id.</summary>
+        /// <summary>The full name of the form field or postback target whose name is id or ends with $id.</summary>
         public string Name(string id)
         {
-            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + Regex.Escape(id) + ")[\"']");
+            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')((?:[^\"']*\\$)?" + Regex.Escape(id) + ")[\"']");
             if (!match.Success)
                 throw new InvalidOperationException("No field " + id + " on " + Url);
             return match.Groups[1].Value;

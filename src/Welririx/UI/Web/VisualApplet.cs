@@ -139,7 +139,11 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>Closes this applet's window and hands the arguments to the parent's close delegate.</summary>
+        /// <summary>
+        /// Closes this applet's window and hands the arguments to the parent's close delegate: now
+        /// when the parent's page is the current one, else on the request of the parent's page that
+        /// the closing window posts back.
+        /// </summary>
         public Result CloseModalView(params object[] args)
         {
             Result result = Result.Success;
@@ -150,8 +154,38 @@ namespace Welririx.UI.Web
             Leave();
             if (parent != null && method != null)
             {
-                parent.m_VContext.SourceID = source;
-                result += parent.InvokeRule(method, args);
+                if (parent.Page != null)
+                {
+                    parent.m_VContext.SourceID = source;
+                    result += parent.InvokeRule(method, args);
+                }
+                else
+                    parent.PendingCloses.Add(new object[] { method, source, args });
+            }
+            return result;
+        }
+
+        private List<object[]> PendingCloses
+        {
+            get
+            {
+                List<object[]> list = GetStateValue("Welririx.PendingCloses") as List<object[]>;
+                if (list == null)
+                    SaveStateValue("Welririx.PendingCloses", list = new List<object[]>());
+                return list;
+            }
+        }
+
+        /// <summary>Calls the close delegates of the children that closed since this applet's page last showed.</summary>
+        internal Result RunPendingCloses()
+        {
+            Result result = Result.Success;
+            List<object[]> closes = PendingCloses.ToList();
+            PendingCloses.Clear();
+            foreach (object[] close in closes)
+            {
+                m_VContext.SourceID = (string)close[1];
+                result += InvokeRule((string)close[0], (object[])close[2]);
             }
             return result;
         }

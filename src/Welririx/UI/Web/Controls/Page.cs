@@ -174,6 +174,7 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            Show(Applet.RunPendingCloses());
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
