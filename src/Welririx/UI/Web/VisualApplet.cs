@@ -427,7 +427,7 @@ namespace Welririx.UI.Web
             foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 && args.Length > 0 ? 1 : 0))
             {
                 object[] call = Arguments(method.GetParameters(), args);
-                if (call == null)
+                if (call == null || (call.Length < args.Length && method.DeclaringType.Namespace == typeof(VisualApplet).Namespace))
                     continue;
                 object returned = method.Invoke(this, call);
                 return returned as Result ?? Result.Success;
@@ -435,8 +435,8 @@ namespace Welririx.UI.Web
             return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("RuleNotFound", name, Moniker));
         }
 
-        /// <summary>The arguments converted to a method's parameters, or null when they don't fit; a
-        /// method without parameters takes none of them.</summary>
+        /// <summary>The arguments converted to a method's parameters, or null when they don't fit; an
+        /// applet's method without parameters takes none of them.</summary>
         private static object[] Arguments(ParameterInfo[] parameters, object[] args)
         {
             if (parameters.Length == 0)
