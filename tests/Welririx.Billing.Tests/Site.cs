@@ -55,6 +55,15 @@ namespace Welririx.Billing.Tests
             return Get(open.Groups[1].Value);
         }
 
+        /// <summary>Goes back to a window seen before, by its address and page: the window that opened a
+        /// popup stays open beside it.</summary>
+        public Site Back(string url, string html)
+        {
+            Url = url;
+            Html = html;
+            return this;
+        }
+
         /// <summary>Runs an applet rule as the page's script does (a tab, a menu command, a message box's answer).</summary>
         public Site Rule(string rule, string argument = "", string source = "")
         {
