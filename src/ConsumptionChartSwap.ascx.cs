@@ -7,15 +7,8 @@ using Welririx.Core;
 using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Parameter;
-using Welririx.Core.Data.Mapping;
 using Welririx.UI.Web.Controls;
-using Welririx.Solutions.UtilityBilling.AccountApplet;
-using Welririx.Solutions.UtilityBilling.ConsumptionHistoryApplet;
 using Welririx.Resources;
-using CA = Welririx.Solutions.UtilityBilling;
-using Welririx.Core.Collections;
-using Welririx.Core.Resources;
 
 namespace Welririx.Billing
 {

@@ -9,7 +9,6 @@ using Welririx.UI.Web.Controls;
 using Welririx.Core;
 using Welririx.UI.Web;
 
-using Welririx.Utility.Config;
 
 namespace Welririx.Billing
 {

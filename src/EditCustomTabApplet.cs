@@ -1,10 +1,6 @@
 using System;
 using ACM = Welririx.Core.AccessControl;
 using BCS = Welririx.Core.Business;
-using CACM = Welririx.Core.AccessControl.Membership;
-using DACM = Welririx.DataAccess.AccessControl.Membership;
-using HCDP = Welririx.Core.Data.Parameter;
-using HCM = Welririx.Core.Messages;
 using HCS = Welririx.Core.ServerApplication;
 using UI = Welririx.UI.Web.Controls;
 using Welririx.Core;

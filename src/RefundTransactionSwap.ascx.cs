@@ -9,7 +9,6 @@ using Welririx.Billing;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using TM = Welririx.Common.Interfaces.TransactionModel; 
 using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.Core.Business;
