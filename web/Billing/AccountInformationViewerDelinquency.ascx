@@ -1,6 +1,6 @@
 <%@ Control Language="C#" Inherits="System.Web.UI.UserControl" %>
 <wx:GroupBox ID="gbAccountDelinquency" runat="server" GroupBoxTitle="Delinquency" HasHeader="true">
-<wx:Grid ID="gdAccountDelinquency" runat="server" KeyColumn="gcAcctDelinqKey">
+<wx:Grid ID="gdAccountDelinquency" runat="server" MultiSelect="true" KeyColumn="gcAcctDelinqKey">
     <wx:GridColumn ID="gcAcctDelinqKey" HideAlways="true" />
     <wx:GridColumn ID="gcBillType" Caption="Bill Type" ZoomRule="OnClickDelinquency" ZoomColumn="gcAcctDelinqKey" />
     <wx:GridColumn ID="gcLevel" Caption="Level" />
@@ -18,7 +18,7 @@
 </wx:Grid>
 </wx:GroupBox>
 <wx:GroupBox ID="gbCollection" runat="server" GroupBoxTitle="Collections" HasHeader="true">
-<wx:Grid ID="gdAccountCollection" runat="server" KeyColumn="gcAccountDeliquencyKey">
+<wx:Grid ID="gdAccountCollection" runat="server" MultiSelect="true" KeyColumn="gcAccountDeliquencyKey">
     <wx:GridColumn ID="gcAccountDeliquencyKey" HideAlways="true" />
     <wx:GridColumn ID="gcCollectionsKey" HideAlways="true" />
     <wx:GridColumn ID="gcCollectionCurrentLevel" Caption="Level" ZoomRule="OnClickDelinquency" ZoomColumn="gcAccountDeliquencyKey" />
@@ -55,7 +55,7 @@
 </wx:Grid>
 </wx:GroupBox>
 <wx:GroupBox ID="gbLien" runat="server" GroupBoxTitle="Lien" HasHeader="true">
-<wx:Grid ID="gdAccountLien" runat="server" KeyColumn="gcLienAccountDeliquencyKey">
+<wx:Grid ID="gdAccountLien" runat="server" MultiSelect="true" KeyColumn="gcLienAccountDeliquencyKey">
     <wx:GridColumn ID="gcLienAccountDeliquencyKey" HideAlways="true" />
     <wx:GridColumn ID="gcLienKey" HideAlways="true" />
     <wx:GridColumn ID="gcLienCurrentLevel" Caption="Level" ZoomRule="OnClickDelinquency" ZoomColumn="gcLienAccountDeliquencyKey" />

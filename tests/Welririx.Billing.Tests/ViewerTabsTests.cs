@@ -1,0 +1,102 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace Welririx.Billing.Tests
+{
+    /// <summary>Jobs 7 to 12: the tabs of the Account Information Viewer, opened from Lookup Account.</summary>
+    public class ViewerTabsTests : IDisposable
+    {
+        private readonly Site m_Site = new Site();
+
+        public ViewerTabsTests()
+        {
+            TestDb.Clear();
+        }
+
+        public void Dispose()
+        {
+            m_Site.Dispose();
+        }
+
+        private void OpenTab(string customer, string tab)
+        {
+            m_Site.Get("/").Click("btSearch", "ebCustomer", customer);
+            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.Rule("Rule_swp" + tab, "tb" + tab, "tpAccountInfo");
+        }
+
+        [Fact]
+        public void ProfileTabShowsTheAccountFields()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET LegacyAccountNumber = 'L-77', BillPrintException = 'HOLD', AccountGroup = 'North' WHERE AccountKey = @p0", account);
+
+            OpenTab("smith", "Profile");
+
+            Assert.Equal("", m_Site.Messages);
+            Assert.Contains("L-77", m_Site.Html);
+            Assert.Contains("North", m_Site.Html);
+        }
+
+        [Fact]
+        public void MaintenanceTabTogglesSendBillsAndSavesIt()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            OpenTab("smith", "Maintenance");
+            Assert.Contains(">Do not send bills<", m_Site.Html);
+
+            m_Site.Rule("OnClickToggleSendBillsFlag");
+
+            Assert.Equal("Y", TestDb.Exec("SELECT DoNotSendBills FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Rule("Rule_swpMaintenance", "tbMaintenance", "tpAccountInfo");
+            Assert.Contains(">Send bills<", m_Site.Html);
+        }
+
+        [Fact]
+        public void MaintenanceTabUnlinksTheTransferredToAccountOnYes()
+        {
+            int to = TestDb.Account("2002", "Jane Doe");
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET TransferredTo = @p0 WHERE AccountKey = @p1", to, account);
+            OpenTab("smith", "Maintenance");
+
+            m_Site.Rule("OnClickUnlinkTransferredToAccount");
+            Assert.Contains("2002", m_Site.Html);
+            m_Site.Rule("OnConfirmUnlinkTransferredAccounts", "Yes");
+
+            Assert.Equal(DBNull.Value, TestDb.Exec("SELECT TransferredTo FROM Account WHERE AccountKey = @p0", account));
+        }
+
+        [Fact]
+        public void DelinquencyTabIncrementsTheChosenDelinquency()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "D");
+            object first = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('NOTICE', 1, 10) RETURNING DelinquencyMilestoneKey");
+            object second = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('SHUTOFF', 2, 5) RETURNING DelinquencyMilestoneKey");
+            object billType = TestDb.Exec("INSERT INTO BillType (BillType) VALUES ('Water') RETURNING BillTypeKey");
+            object delinquency = TestDb.Exec("INSERT INTO AccountDelinquency (Account, BillType, Milestone, DelinquencyEntryDate, DelinquencyEntryAmount) " +
+                "VALUES (@p0, @p1, @p2, '2026-11-01', 80) RETURNING AccountDelinquencyKey", account, billType, first);
+            OpenTab("smith", "Delinquency");
+            Assert.Contains("NOTICE", m_Site.Html);
+
+            m_Site.Post("wxrule", "OnClickIncrementDelinquencyAction||action_Delinquency", "gdAccountDelinquency$sel", "0");
+
+            Assert.Equal(second, TestDb.Exec("SELECT Milestone FROM AccountDelinquency WHERE AccountDelinquencyKey = @p0", delinquency));
+        }
+
+        [Fact]
+        public void DelinquencyActionWithoutAChosenRowIsRefused()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "D");
+            object first = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('NOTICE', 1, 10) RETURNING DelinquencyMilestoneKey");
+            TestDb.Exec("INSERT INTO AccountDelinquency (Account, Milestone, DelinquencyEntryDate) VALUES (@p0, @p1, '2026-11-01')", account, first);
+            OpenTab("smith", "Delinquency");
+
+            m_Site.Rule("OnClickHoldDelinquencyAction", "", "action_Delinquency");
+
+            Assert.Contains("Select an item first.", m_Site.Html);
+            Assert.Equal(false, TestDb.Exec("SELECT IsInHold FROM AccountDelinquency"));
+        }
+    }
+}
