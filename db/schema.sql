@@ -897,6 +897,14 @@ CREATE TABLE UserPreference (
     PRIMARY KEY (UserName, Application, Family, Name)
 );
 
+CREATE TABLE AgencyPageExtension (
+    AgencyPageExtensionKey serial PRIMARY KEY,
+    Page text,
+    TabControl text,
+    Caption text,
+    Bind text
+);
+
 -- Keys start at 2: the code takes a key of 1 or less for "no record".
 DO $$ DECLARE s text; BEGIN
     FOR s IN SELECT sequence_name FROM information_schema.sequences WHERE sequence_schema = 'welririx' LOOP

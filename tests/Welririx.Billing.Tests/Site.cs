@@ -91,10 +91,10 @@ namespace Welririx.Billing.Tests
             return match.Groups[1].Value;
         }
 
-        /// <summary>The value of the text box whose name ends with $id.</summary>
+        /// <summary>The value of the text box whose name is id or ends with $id.</summary>
         public string Value(string id)
         {
-            string input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>").Value;
+            string input = Regex.Match(Html, "<input[^>]*name=\"(?:[^\"]*\\$)?" + Regex.Escape(id) + "\"[^>]*>").Value;
             return HttpUtility.HtmlDecode(Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value);
         }
 

@@ -98,5 +98,31 @@ namespace Welririx.Billing.Tests
             Assert.Contains("Select an item first.", m_Site.Html);
             Assert.Equal(false, TestDb.Exec("SELECT IsInHold FROM AccountDelinquency"));
         }
+            [Fact]
+        public void CustomTabShowsTheAccountReadOnlyAndEditCustomTabSavesItAndItsAddedFields()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET Occupant = 'Tenant A' WHERE AccountKey = @p0", account);
+            TestDb.Exec("INSERT INTO AgencyPageExtension (Page, TabControl, Caption, Bind) " +
+                "VALUES ('~/Billing/EditCustomTab.aspx', 'gaRecordBankruptcy', 'Group', 'ViewAccount.AccountGroup.Code')");
+            OpenTab("smith", "Custom");
+            Assert.Equal("Tenant A", m_Site.Value("ebOccupant"));
+            Assert.Matches("<input[^>]*ebOccupant\"[^>]*disabled", m_Site.Html);
+
+            m_Site.Rule("OnClickEditCustomTab");
+            string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
+            m_Site.OpenWindow();
+            Assert.Contains("EditCustomTab.aspx", m_Site.Url);
+            Assert.Equal("1001", m_Site.Value("ebAccountNo"));
+            Assert.Contains(">Group</label>", m_Site.Html);
+            m_Site.Click("btSave", "ebOccupant", "Tenant B", "ebExtension0", "North");
+            Assert.Contains("window.close()", m_Site.Html);
+
+            Assert.Equal("Tenant B", TestDb.Exec("SELECT Occupant FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal("North", TestDb.Exec("SELECT AccountGroup FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal("1001", TestDb.Exec("SELECT Number FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Back(viewerUrl, viewerHtml).Post();
+            Assert.Equal("Tenant B", m_Site.Value("ebOccupant"));
+        }
     }
 }

@@ -154,8 +154,15 @@ namespace Welririx.UI.Web
         /// </summary>
         public Result CloseModalView(params object[] args)
         {
+            return CloseModalView(true, args);
+        }
+
+        /// <summary>As CloseModalView(args), the window closing only when asked.</summary>
+        public Result CloseModalView(bool closeWindow, params object[] args)
+        {
             Result result = Result.Success;
-            AddCommandToCurrentPage(new CmdCloseWindow());
+            if (closeWindow)
+                AddCommandToCurrentPage(new CmdCloseWindow());
             VisualApplet parent = AppletManager.Get(m_Record.ParentID);
             string method = m_Record.CloseMethod;
             string source = m_Record.CloseSourceID;
@@ -755,6 +762,29 @@ namespace Welririx.UI.Web
             Result result = FillTab(tabPaneID, fill.TabPageID, fill.Url);
             fill.Content = FindControl(fill.TabPageID);
             return result;
+        }
+
+        /// <summary>The fields that the agency added to this applet's page, and the control that holds them.</summary>
+        protected Result GetAgencyPageExtension(out AgencyPageExtensionColl extensions, out string tabControl)
+        {
+            extensions = new AgencyPageExtensionColl { Page = PageUrl, UserInfo = CurrentUser };
+            tabControl = NullDefault.StringDefault;
+            Result result = extensions.Load();
+            if (extensions.Count > 0)
+                tabControl = extensions[0].TabControl;
+            return result;
+        }
+
+        /// <summary>Puts a box bound to each added field, with its caption, into the control.</summary>
+        protected Result AddPageExtensionCollection(string tabControl, AgencyPageExtensionColl extensions)
+        {
+            System.Web.UI.Control parent = FindControl(tabControl);
+            if (parent == null)
+                return new Result(this, 0, ResultSeverity.Error, tabControl + " not found on the page");
+            int index = 0;
+            foreach (AgencyPageExtension extension in extensions)
+                parent.Controls.Add(new EditBox { ID = "ebExtension" + index++, Bind = extension.Bind, LabelText = extension.Caption });
+            return Result.Success;
         }
 
         /// <summary>Makes every input of a part of the view read-only.</summary>
