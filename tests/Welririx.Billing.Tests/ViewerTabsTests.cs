@@ -124,5 +124,38 @@ namespace Welririx.Billing.Tests
             m_Site.Back(viewerUrl, viewerHtml).Post();
             Assert.Equal("Tenant B", m_Site.Value("ebOccupant"));
         }
+            [Fact]
+        public void TransactionsTabShowsTheChargesTransactionsAndTradeWasteAndStaysAfterAPostback()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            object setup = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('RECON', 'Reconnection fee') RETURNING LineItemSetupKey");
+            TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, 35, 1, 'clerk', '2026-11-20')", account, setup);
+            TestDb.Exec("INSERT INTO AccountTradeWaste (Account) VALUES (@p0)", account);
+            OpenTab("smith", "Transactions");
+
+            Assert.Contains("RECON", m_Site.Html);
+            Assert.Contains(">View all transactions<", m_Site.Html);
+            Assert.Contains(">View all deposit transactions<", m_Site.Html);
+            Assert.Contains(">View all trade wastes<", m_Site.Html);
+            m_Site.Post();
+            Assert.Contains(">View all transactions<", m_Site.Html);
+            Assert.Contains(">View all trade wastes<", m_Site.Html);
+        }
+
+        [Fact]
+        public void TransactionsTabExpandsTheOneOffAndDepositChargeDetails()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            object setup = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('RECON', 'Reconnection fee') RETURNING LineItemSetupKey");
+            object deposit = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('DEP', 'Security deposit') RETURNING LineItemSetupKey");
+            TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, 35, 1, 'clerk', '2026-11-20')", account, setup);
+            TestDb.Exec("INSERT INTO DepositCharge (Account, LineItemSetup, Amount, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, 150, 'clerk', '2026-11-21')", account, deposit);
+            OpenTab("smith", "Transactions");
+
+            m_Site.Rule("OnClickShowHideOneoffChargesGrid");
+            Assert.Equal(new[] { "RECON", "Reconnection fee", "clerk", "11/20/2026" }, m_Site.Rows("uccDetailOneoffCharge__ctl0_grdServiceCharge").Single().Take(4).ToArray());
+            m_Site.Rule("OnClickShowHideDepositChargesGrid");
+            Assert.Equal(new[] { "DEP", "Security deposit", "clerk", "11/21/2026" }, m_Site.Rows("grdDepositCharge").Single().Take(4).ToArray());
+        }
     }
 }

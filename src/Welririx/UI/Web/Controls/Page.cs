@@ -128,10 +128,12 @@ namespace Welririx.UI.Web.Controls
             base.OnInit(e);
             if (Form != null)
                 Form.Controls.AddAt(0, m_MessageBox);
+            List<KeyValuePair<string, string>> waiting = new List<KeyValuePair<string, string>>();
             if (Applet != null)
                 foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
                     foreach (KeyValuePair<string, string> swap in applet.Swaps)
-                        LoadSwap(swap.Key, swap.Value);
+                        if (LoadSwap(swap.Key, swap.Value) == null)
+                            waiting.Add(swap);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
             List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
@@ -145,6 +147,10 @@ namespace Welririx.UI.Web.Controls
                 foreach (KeyValuePair<string, object> property in entry.Properties)
                     entry.Type.GetProperty(property.Key).SetValue(control, property.Value);
                 parent.Controls.AddAt(Math.Min(entry.Index, parent.Controls.Count), control);
+                // A swap into a container added at run time loads once the container is back.
+                foreach (KeyValuePair<string, string> swap in waiting.ToList())
+                    if (LoadSwap(swap.Key, swap.Value) != null)
+                        waiting.Remove(swap);
             }
         }
 

@@ -5,10 +5,14 @@ using System.Web.UI;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>Tabs over pages: the current page shows; picking another raises its rule.</summary>
+    /// <summary>Tabs over pages: the current page shows; picking another raises its rule. The current
+    /// page's ID is the pane's value, kept with the applet's state as the values of the other controls.</summary>
     [ParseChildren(false), PersistChildren(true)]
-    public class TabPane : System.Web.UI.WebControls.WebControl
+    public class TabPane : System.Web.UI.WebControls.WebControl, IValueControl
     {
+        private string m_Current;
+        private bool m_Read;
+
         public TabPane() : base(HtmlTextWriterTag.Div) { }
 
         public List<TabPage> Pages
@@ -18,8 +22,27 @@ namespace Welririx.UI.Web.Controls
 
         public TabPage Current
         {
-            get { return Pages.FirstOrDefault(p => p.ID == (string)ViewState["Current"]) ?? Pages.FirstOrDefault(); }
-            set { ViewState["Current"] = value != null ? value.ID : null; }
+            get { return Pages.FirstOrDefault(p => p.ID == (string)Value) ?? Pages.FirstOrDefault(); }
+            set { Value = value != null ? value.ID : null; }
+        }
+
+        public object Value
+        {
+            get
+            {
+                Page page = Page as Page;
+                if (!m_Read && page != null)
+                {
+                    m_Current = page.KeptValue(ID) as string;
+                    m_Read = true;
+                }
+                return m_Current;
+            }
+            set
+            {
+                m_Current = value as string;
+                m_Read = true;
+            }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
