@@ -75,6 +75,34 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void BalancesSumTheUnpaidBillsNotYetDueAndPastDue()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            object billType = TestDb.Exec("INSERT INTO BillType (BillType) VALUES ('Water') RETURNING BillTypeKey");
+            string bill = "INSERT INTO Bill (Account, BillType, BillDate, DueDate, BillAmount, Principal, PRPayment) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, @p5)";
+            TestDb.Exec(bill, account, billType, DateTime.Today.AddDays(-60), DateTime.Today.AddDays(-30), 100m, -70m);
+            TestDb.Exec(bill, account, billType, DateTime.Today, DateTime.Today.AddDays(30), 20m, 0m);
+
+            OpenViewer("john");
+
+            Assert.Matches("ebCurrentBalance\"[^>]*>\\$20\\.00<", m_Site.Html);
+            Assert.Matches("ebDelinqBalance\"[^>]*>\\$30\\.00<", m_Site.Html);
+            Assert.Matches("ebTotalBalance\"[^>]*>\\$50\\.00<", m_Site.Html);
+        }
+
+        [Fact]
+        public void AClosedAccountSaysWhenItClosed()
+        {
+            TestDb.Exec("UPDATE Account SET Occupant = 'Owner', CloseDate = '2026-06-30' WHERE AccountKey = @p0", TestDb.Account("1001", "John Smith", status: "C"));
+            TestDb.Exec("UPDATE Account SET Occupant = 'Owner', CloseDate = '2026-06-30' WHERE AccountKey = @p0", TestDb.Account("2001", "Bob Jones", status: "A"));
+
+            OpenViewer("john");
+            Assert.Contains("Account closed 06/30/2026", m_Site.Html);
+            OpenViewer("bob");
+            Assert.DoesNotContain("Account closed", m_Site.Html);
+        }
+
+        [Fact]
         public void ALinkOfTheSummaryCallsItsRuleUpToAnAppletThatIsNotInThisProgram()
         {
             TestDb.Account("1001", "John Smith");

@@ -276,6 +276,23 @@ namespace Welririx.Billing
 
         public IBillCollection Bills { get { return Children<BillCollection>("Account"); } }
 
+        /// <summary>What is unpaid of the bills not yet due (the viewer's header shows it).</summary>
+        public decimal CurrentBalance
+        {
+            get { return Bills.Where(b => b.DueDate >= DateTime.Today).Sum(b => b.CurrentUnpaidAmount(false)); }
+        }
+
+        /// <summary>What is unpaid of the bills past their due date.</summary>
+        public decimal DelinquentBalance
+        {
+            get { return Bills.Where(b => b.DueDate < DateTime.Today).Sum(b => b.CurrentUnpaidAmount(false)); }
+        }
+
+        public decimal TotalBalance
+        {
+            get { return CurrentBalance + DelinquentBalance; }
+        }
+
         public IBudgetBillingPlanCollection BudgetBillingPlans { get { return Children<BudgetBillingPlanCollection>("Account"); } }
 
         public ISuretyBondCollection SuretyBonds { get { return Children<SuretyBondCollection>("Account"); } }

@@ -23,6 +23,9 @@ namespace Welririx.UI.Web.Controls
         public bool SetInnerHtml { get; set; }
         public bool AllowInternalLineBreak { get; set; }
 
+        /// <summary>The component property the label shows ("CompID.Property").</summary>
+        public string Bind { get; set; }
+
         public object Value
         {
             get { return Text; }

@@ -294,12 +294,13 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The controls show the values of the components they are bound to.</summary>
         private void BindFromComponents()
         {
-            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind) && f.Bind.Contains(".")))
+            foreach (IValueControl field in ViewControls().OfType<IValueControl>())
             {
-                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
-                object value = component != null ? Core.Business.PropertyPath.Get(component, field.Bind) : null;
+                string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
+                object component = bind != null && bind.Contains(".") ? Applet.CompList.GetByID(bind.Split('.')[0]) : null;
+                object value = component != null ? Core.Business.PropertyPath.Get(component, bind) : null;
                 if (value != null && (value is string || value.GetType().IsValueType))
-                    field.Value = value;
+                    field.Value = value is decimal ? "$" + ((decimal)value).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : value;
             }
         }
 
