@@ -59,11 +59,6 @@ namespace Welririx.Core.Data
             return s_Columns[table].Keys;
         }
 
-        public static IEnumerable<string> Tables
-        {
-            get { Load(); return s_Columns.Keys; }
-        }
-
         /// <summary>The table that a column's foreign key points at, or null.</summary>
         public static string ReferencedTable(string table, string column)
         {

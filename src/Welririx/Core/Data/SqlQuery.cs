@@ -29,8 +29,6 @@ namespace Welririx.Core.Data
             m_AliasTables["t0"] = rootTable;
         }
 
-        public string RootTable { get { return m_Root; } }
-
         public List<NpgsqlParameter> Parameters { get { return m_Parameters; } }
 
         /// <summary>A component's key in place of the component; other values as they are.</summary>

@@ -253,11 +253,6 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        internal Result RunInitialLoad(string id)
-        {
-            return InitialLoad(id);
-        }
-
         /// <summary>Goes on with a rule after a child applet that validates for this one has answered.</summary>
         protected virtual Result CheckContinue()
         {
