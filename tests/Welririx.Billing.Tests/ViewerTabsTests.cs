@@ -157,5 +157,36 @@ namespace Welririx.Billing.Tests
             m_Site.Rule("OnClickShowHideDepositChargesGrid");
             Assert.Equal(new[] { "DEP", "Security deposit", "clerk", "11/21/2026" }, m_Site.Rows("grdDepositCharge").Single().Take(4).ToArray());
         }
+
+        [Fact]
+        public void ProfileReviewOpensTheAccountFieldsAndTheSecondClickSavesThem()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            OpenTab("smith", "Profile");
+
+            m_Site.Rule("OnClickReviewProfileAccount");
+            Assert.Contains("Save", m_Site.Html);
+            m_Site.Post("wxrule", "OnClickReviewProfileAccount", "ebLegacyAccountNumber", "L-88");
+
+            Assert.Equal("L-88", TestDb.Exec("SELECT LegacyAccountNumber FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal("1001", TestDb.Exec("SELECT Number FROM Account WHERE AccountKey = @p0", account));
+        }
+
+        [Fact]
+        public void DelinquencyExemptionIsRemovedAtOnceAndCollectionsExemptionToggles()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET IsDelinquencyExempt = true, DelinquencyExempt = 'HARDSHIP' WHERE AccountKey = @p0", account);
+            OpenTab("smith", "Maintenance");
+
+            m_Site.Rule("OnClickToggleDelinquencyExemptState");
+            Assert.Equal(false, TestDb.Exec("SELECT IsDelinquencyExempt FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal(DBNull.Value, TestDb.Exec("SELECT DelinquencyExempt FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Rule("OnClickToggleDelinquencyExemptState");
+            Assert.Contains("Welririx.Billing.SetDelinquencyExemptApplet is not available", m_Site.Messages);
+
+            m_Site.Rule("OnClickToggleCollectionsExemptState");
+            Assert.Equal(true, TestDb.Exec("SELECT IsExemptFromCollections FROM Account WHERE AccountKey = @p0", account));
+        }
     }
 }

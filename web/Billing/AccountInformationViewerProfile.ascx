@@ -1,4 +1,5 @@
 <%@ Control Language="C#" Inherits="Welririx.Billing.AccountInformationViewerProfile" %>
+<wx:UserControlContainer ID="uccProfileMain" runat="server">
 <wx:GroupArea ID="gaAccount" runat="server" Title="Account">
 <table>
 <tr><td>Status</td><td><wx:EditBox ID="ebAccountStatus" runat="server" /></td></tr>
@@ -10,6 +11,6 @@
 </table>
 <wx:TextTemplate ID="ttReviewAllAccountDetailsLink" runat="server" Template=" {0}"><wx:Label ID="ttReviewAllAccountDetailsLink_0" runat="server" Text="Review all account details" ClickRuleId="OnClickReviewProfileAccount" /></wx:TextTemplate>
 </wx:GroupArea>
-<wx:UserControlContainer ID="uccProfileMain" runat="server" />
+</wx:UserControlContainer>
 <%-- Filled at run time by Rule_swpProfile: account, contacts, account values, attachments. --%>
 <wx:GroupArea ID="gaProfileMain" runat="server" />

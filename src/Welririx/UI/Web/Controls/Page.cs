@@ -28,7 +28,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>A control that the applet added at run time, as the next request builds it again.</summary>
         private class DynamicEntry
         {
-            public string ParentID;
+            public string ParentID; // the parent's UniqueID
             public int Index;
             public Type Type;
             public Dictionary<string, object> Properties;
@@ -140,7 +140,7 @@ namespace Welririx.UI.Web.Controls
                 return;
             foreach (DynamicEntry entry in entries)
             {
-                Control parent = entry.ParentID == null ? (Control)Form : FindViewControl(entry.ParentID);
+                Control parent = entry.ParentID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentID);
                 if (parent == null)
                     continue;
                 Control control = (Control)Activator.CreateInstance(entry.Type);
@@ -164,7 +164,7 @@ namespace Welririx.UI.Web.Controls
                     continue;
                 entries.Add(new DynamicEntry
                 {
-                    ParentID = control.Parent == Form ? null : control.Parent.ID,
+                    ParentID = control.Parent == Form ? null : control.Parent.UniqueID,
                     Index = control.Parent.Controls.IndexOf(control),
                     Type = control.GetType(),
                     Properties = Settings(control)
