@@ -31,12 +31,17 @@ namespace Welririx.Billing.Tests
         {
             int account = TestDb.Account("1001", "John Smith");
             TestDb.Exec("UPDATE Account SET LegacyAccountNumber = 'L-77', BillPrintException = 'HOLD', AccountGroup = 'North' WHERE AccountKey = @p0", account);
+            object identity = TestDb.Exec("INSERT INTO ContactIdentity (FirstName, LastName) VALUES ('Mary', 'Jones') RETURNING ContactIdentityKey");
+            object contact = TestDb.Exec("INSERT INTO Contact (Identity) VALUES (@p0) RETURNING ContactKey", identity);
+            TestDb.Exec("INSERT INTO AccountContact (Account, Contact, Identity, IsResponsibleParty) VALUES (@p0, @p1, @p2, true)", account, contact, identity);
+            TestDb.Exec("INSERT INTO ResponsibleParty (Account, EffectiveDate, ResponsibleParty) VALUES (@p0, '2025-03-01', 'Mary Jones')", account);
 
             OpenTab("smith", "Profile");
 
             Assert.Equal("", m_Site.Messages);
             Assert.Contains("L-77", m_Site.Html);
             Assert.Contains("North", m_Site.Html);
+            Assert.Contains("Jones", m_Site.Html);
         }
 
         [Fact]
@@ -187,6 +192,43 @@ namespace Welririx.Billing.Tests
 
             m_Site.Rule("OnClickToggleCollectionsExemptState");
             Assert.Equal(true, TestDb.Exec("SELECT IsExemptFromCollections FROM Account WHERE AccountKey = @p0", account));
+        }
+
+        [Fact]
+        public void DelinquencyHoldIsSavedAndReleasedAndADecrementBelowTheFirstLevelIsRefused()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "D");
+            object first = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('NOTICE', 1, 10) RETURNING DelinquencyMilestoneKey");
+            object billType = TestDb.Exec("INSERT INTO BillType (BillType) VALUES ('Water') RETURNING BillTypeKey");
+            TestDb.Exec("INSERT INTO AccountDelinquency (Account, BillType, Milestone, DelinquencyEntryDate) VALUES (@p0, @p1, @p2, '2026-11-01')", account, billType, first);
+            OpenTab("smith", "Delinquency");
+
+            m_Site.Post("wxrule", "OnClickHoldDelinquencyAction||action_Delinquency", "gdAccountDelinquency$sel", "0");
+            Assert.Equal(true, TestDb.Exec("SELECT IsInHold FROM AccountDelinquency"));
+            m_Site.Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
+            m_Site.Post("wxrule", "OnClickReleaseHoldAction||action_Delinquency", "gdAccountDelinquency$sel", "0");
+            Assert.Equal(false, TestDb.Exec("SELECT IsInHold FROM AccountDelinquency"));
+
+            m_Site.Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
+            m_Site.Post("wxrule", "OnClickDecrementDelinquencyAction||action_Delinquency", "gdAccountDelinquency$sel", "0");
+            Assert.Contains("There is no delinquency milestone at level 0", m_Site.Messages);
+            Assert.Equal(first, TestDb.Exec("SELECT Milestone FROM AccountDelinquency"));
+        }
+
+        [Fact]
+        public void MaintenanceTogglesArrangementsAndChecksAndSavesThem()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            OpenTab("smith", "Maintenance");
+
+            m_Site.Rule("OnClickDoNotAllowArrangements");
+            m_Site.Rule("Rule_swpMaintenance", "tbMaintenance", "tpAccountInfo");
+            m_Site.Rule("OnClickDoNotAcceptCheck");
+
+            Assert.Equal(true, TestDb.Exec("SELECT DoNotArrange FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal(false, TestDb.Exec("SELECT IsAcceptChecks FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Rule("Rule_swpMaintenance", "tbMaintenance", "tpAccountInfo");
+            Assert.Contains(">Allow arrangements<", m_Site.Html);
         }
     }
 }
