@@ -745,6 +745,7 @@ CREATE TABLE MeterReading (
     MeterReadingKey serial PRIMARY KEY,
     AccountService int REFERENCES AccountService (AccountServiceKey),
     ReadingDateTime timestamp,
+    Reading double precision,
     BillableUsageInCubicFeet double precision
 );
 

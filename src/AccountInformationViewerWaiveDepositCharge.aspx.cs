@@ -5,10 +5,8 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Other;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.UI.Web.Validation;
 using Welririx.UI.Web.Events;
 
 namespace Welririx.Billing

@@ -8,10 +8,7 @@ namespace Welririx.Billing {
 
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
-    using Welririx.Core.Format;
-    using Welririx.Core.Logging;
 
     /// <summary>
     /// Summary description for ConsumptionHistoryGridPopup.

@@ -4,7 +4,6 @@ using Welririx.Core;
 using Welririx.Core.Data;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using DocumentType=Welririx.Core.DocumentType;
 
 
 namespace Welririx.Billing

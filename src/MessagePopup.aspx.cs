@@ -6,11 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Welririx.Core;
-using Welririx.Utility.Config;
-using Welririx.UI;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Utility.Collection.Request;
 
 namespace Welririx.Billing
 {

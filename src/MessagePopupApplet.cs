@@ -1,11 +1,8 @@
 using System;
-using Welririx.UI;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Utility.Collection.Request;
-using Welririx.Utility.Collection.Joins;
 
 namespace Welririx.Billing
 {

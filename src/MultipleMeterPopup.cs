@@ -4,9 +4,6 @@ using Welririx.Core.Data;
 using Welririx.UI.Web.Events;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Security;
-using Welririx.Core.SearchService.Filter;
-using Welririx.Core.SearchService.WhereCols;
 
 namespace Welririx.Billing
 {	

@@ -13,13 +13,10 @@ namespace Welririx.Billing
     using Welririx.Core.Business;
     using Welririx.Core.Data;
     using Welririx.UI.Web;
-    using Welririx.UI.Web.Interfaces;
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
 
-    using Welririx.Common.Interfaces;
 
-    using TM = Welririx.Common.Interfaces.TransactionModel;
 
     using Welririx.AssetManagement;
     using Welririx.AssetManagement.Sewer;

@@ -6,18 +6,11 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.ServerApplication;
 
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Configuration;
-using Welririx.Structure;
-using Welririx.Enums;
-using Welririx.Search;
-using Welririx.Expression;
 using Welririx.Property;
 
 

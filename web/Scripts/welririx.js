@@ -33,3 +33,11 @@ function wxCollapse(id, collapse) {
     var e = wxFind(id);
     if (e) e.style.display = collapse ? 'none' : '';
 }
+function wxValidationMsg(id, message) {
+    var e = wxFind(id);
+    if (!e) return;
+    var m = document.createElement('span');
+    m.className = 'wx-validation';
+    m.appendChild(document.createTextNode(message));
+    e.parentNode.insertBefore(m, e.nextSibling);
+}

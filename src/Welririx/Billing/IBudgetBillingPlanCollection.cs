@@ -9,5 +9,8 @@ namespace Welririx.Billing
         IBudgetBillingPlan this[int index] { get; }
 
         int Account { get; set; }
+
+        /// <summary>Orders the loaded plans by the property the expression names; .Desc() orders newest first.</summary>
+        Core.Result SetOrderBy(System.Linq.Expressions.Expression<System.Func<IBudgetBillingPlan, object>> order);
     }
 }

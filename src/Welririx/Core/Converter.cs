@@ -21,13 +21,22 @@ namespace Welririx.Core
             return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
-        public static int CastToInt(object value)
+        public static int CastToInt(this object value)
         {
             if (IsEmpty(value))
                 return NullDefault.IntDefault;
             if (value is string)
                 return int.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
             return Convert.ToInt32(value, CultureInfo.CurrentCulture);
+        }
+
+        public static double CastToDouble(object value)
+        {
+            if (IsEmpty(value))
+                return NullDefault.DoubleDefault;
+            if (value is string)
+                return double.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+            return Convert.ToDouble(value, CultureInfo.CurrentCulture);
         }
     }
 }

@@ -10,5 +10,10 @@ namespace Welririx.Resources
         public string Name { get { return Get<string>(); } set { Set(value); } }
 
         public IContact Contact { get { return Ref<Contact>(); } set { SetRef(value); } }
+
+        public Core.Result LoadByID()
+        {
+            return Billing.BillingQuery.LoadFirst(this, Billing.BillingQuery.Where(Billing.BillingQuery.Is("Employee.EmployeeID", EmployeeID)), null);
+        }
     }
 }

@@ -10,5 +10,8 @@ namespace Welririx.Resources
         string Name { get; set; }
 
         IContact Contact { get; set; }
+
+        /// <summary>Loads the employee of the EmployeeID.</summary>
+        Core.Result LoadByID();
     }
 }

@@ -10,6 +10,8 @@ namespace Welririx.AssetManagement.Water
 
         public DateTime ReadingDateTime { get { return Get<DateTime>(); } }
 
+        public double Reading { get { return Get<double>(); } }
+
         public double BillableUsageInCubicFeet { get { return Get<double>(); } set { Set(value); } }
     }
 }

@@ -208,6 +208,27 @@ namespace Welririx.Core.Business
             m_Items.Remove((TItem)item);
         }
 
+        /// <summary>Orders the loaded items by the property that the expression names (x => x.Date, or
+        /// x => x.Date.Desc() for the reverse order).</summary>
+        public Result SetOrderBy(System.Linq.Expressions.Expression<Func<TInterface, object>> order)
+        {
+            System.Linq.Expressions.Expression body = order.Body;
+            if (body is System.Linq.Expressions.UnaryExpression)
+                body = ((System.Linq.Expressions.UnaryExpression)body).Operand;
+            System.Linq.Expressions.MethodCallExpression call = body as System.Linq.Expressions.MethodCallExpression;
+            bool descending = call != null && call.Method.Name == "Desc";
+            if (call != null)
+                body = call.Arguments[0];
+            if (body is System.Linq.Expressions.UnaryExpression)
+                body = ((System.Linq.Expressions.UnaryExpression)body).Operand;
+            Func<TInterface, object> key = System.Linq.Expressions.Expression.Lambda<Func<TInterface, object>>(
+                System.Linq.Expressions.Expression.Convert(body, typeof(object)), order.Parameters).Compile();
+            List<TItem> sorted = (descending ? m_Items.OrderByDescending(i => key(i)) : m_Items.OrderBy(i => key(i))).ToList();
+            m_Items.Clear();
+            m_Items.AddRange(sorted);
+            return Result.Success;
+        }
+
         public new IEnumerator<TInterface> GetEnumerator()
         {
             return m_Items.Cast<TInterface>().GetEnumerator();

@@ -25,5 +25,15 @@ namespace Welririx.Core.Business
         {
             return GetByID(id);
         }
+
+        public T GetById<T>(string id)
+        {
+            return (T)GetByID(id);
+        }
+
+        public IEnumerable<object> Components
+        {
+            get { return m_Components.Values; }
+        }
     }
 }

@@ -6,6 +6,7 @@ namespace Welririx.Core.Business
     public static class NullDefault
     {
         public const string StringDefault = "";
+        public const bool BoolDefault = false;
         public const int IntDefault = int.MinValue;
         public const long LongDefault = long.MinValue;
         public const decimal DecimalDefault = decimal.MinValue;

@@ -20,6 +20,11 @@ namespace Welririx.Core.Security
             Preferences = new Preferences(name);
         }
 
+        public SignedInUser UserInfo
+        {
+            get { return this; }
+        }
+
         public static SignedInUser Current
         {
             get { return new SignedInUser(ConfigurationManager.AppSettings["SignInUser"]); }

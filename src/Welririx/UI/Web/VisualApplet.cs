@@ -120,6 +120,8 @@ namespace Welririx.UI.Web
         public Result OpenModalWindow(string url, int width, int height, string title)
         {
             SetViewPage(url);
+            if (title != null)
+                SetViewTabTitle(title);
             string address = VirtualPathUtility.ToAbsolute(url.EndsWith(".ascx") ? Controls.Page.HostPage : url) + "?applet=" + AppletID;
             AddCommandToCurrentPage(new CmdOpenWindow(address, width, height, true));
             return Result.Success;
@@ -297,6 +299,15 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>The rule of a view's save button: writes the applet's components.</summary>
+        public virtual Result DefaultSaveRule()
+        {
+            Result result = Result.Success;
+            foreach (IComponent component in CompList.Components.OfType<IComponent>())
+                result += component.Update();
+            return result;
+        }
+
         public object NewComponent(string moniker)
         {
             return ServerApplication.NewComponent(moniker);
@@ -347,9 +358,9 @@ namespace Welririx.UI.Web
         {
             MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
-            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1))
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 ? 1 : 0))
             {
-                object[] call = Arguments(method.GetParameters(), args);
+                object[] call = method.GetParameters().Length == 0 ? new object[0] : Arguments(method.GetParameters(), args);
                 if (call == null)
                     continue;
                 object returned = method.Invoke(this, call);
@@ -512,6 +523,18 @@ namespace Welririx.UI.Web
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type)
         {
             AddCommand(new CmdShowMessageBox(message, type));
+            return Result.Success;
+        }
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title)
+        {
+            return OpenMessageBox(title + ": " + message, type);
+        }
+
+        /// <summary>Shows a message beside a control of the view.</summary>
+        public Result SetValidationMessage(string controlID, string message)
+        {
+            AddCommand(new CmdSetValidationMsg(controlID, message));
             return Result.Success;
         }
 

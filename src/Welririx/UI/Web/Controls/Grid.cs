@@ -33,6 +33,9 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>The CompList ID of the collection the grid lists.</summary>
+        public string Bind { get; set; }
+
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
         {
@@ -48,10 +51,21 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The state takes the markup's columns; a zoom that the applet set on a column at run time is kept.</summary>
         private void SyncColumns()
         {
+            List<GridState.GridColumnInfo> kept = m_State.Columns.ToList();
             m_State.Columns.Clear();
-            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
+            foreach (GridColumn column in m_Columns)
+            {
+                GridState.GridColumnInfo before = kept.FirstOrDefault(k => k.ID == column.ID);
+                if (before != null)
+                {
+                    column.ZoomRule = column.ZoomRule ?? before.ZoomRule;
+                    column.ZoomColumn = column.ZoomColumn ?? before.ZoomColumn;
+                }
+                m_State.Columns.Add(new GridState.GridColumnInfo { ID = column.ID, Bind = column.Bind, ZoomRule = column.ZoomRule, ZoomColumn = column.ZoomColumn });
+            }
             m_State.KeyColumn = KeyColumn;
         }
 
@@ -82,6 +96,12 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(components);
         }
 
+        public string Title
+        {
+            get { return (string)ViewState["Title"]; }
+            set { ViewState["Title"] = value; }
+        }
+
         public string SortColumn { get; set; }
 
         public bool SortAscending
@@ -95,16 +115,24 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (MultiSelect)
                 Page.RegisterRequiresPostBack(this);
+            foreach (GridState.GridColumnInfo info in State.Columns)
+            {
+                GridColumn column = m_Columns.First(c => c.ID == info.ID);
+                info.ZoomRule = column.ZoomRule;
+                info.ZoomColumn = column.ZoomColumn;
+            }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
             List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
+            if (!string.IsNullOrEmpty(Title))
+                writer.Write("<caption>" + HttpUtility.HtmlEncode(Title) + "</caption>");
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
                 writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
-            DataTable data = State.Data;
+            DataTable data = State.Table;
             List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
             if (!string.IsNullOrEmpty(SortColumn) && data.Columns.Contains(SortColumn))
             {
@@ -120,7 +148,7 @@ namespace Welririx.UI.Web.Controls
                 foreach (GridColumn column in shown)
                 {
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
-                    string text = value is DateTime ? ((DateTime)value).ToString(column.Format ?? "d") : Converter.CastToString(value);
+                    string text = value is DateTime ? ((DateTime)value == DateTime.MinValue ? "" : ((DateTime)value).ToString(column.Format ?? "d")) : Converter.CastToString(value);
                     if (value is decimal && column.Format != null)
                         text = ((decimal)value).ToString(column.Format);
                     text = HttpUtility.HtmlEncode(text);
@@ -141,13 +169,17 @@ namespace Welririx.UI.Web.Controls
 
         public void RaisePostDataChangedEvent() { }
 
-        /// <summary>"zoom:row:column": opens the column's applet, or raises its rule, with the row's zoom value.</summary>
+        /// <summary>"zoom:row:column": selects the row and opens the column's applet, or raises its rule, with
+        /// the row's zoom value.</summary>
         public void RaisePostBackEvent(string eventArgument)
         {
             string[] parts = eventArgument.Split(':');
-            GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
-            if (column == null || row >= State.Data.Rows.Count)
+            if (row >= State.Table.Rows.Count)
+                return;
+            State.Select(new[] { row });
+            GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
+            if (column == null)
                 return;
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;

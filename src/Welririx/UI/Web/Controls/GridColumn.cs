@@ -17,9 +17,8 @@ namespace Welririx.UI.Web.Controls
     /// comes from. A zoom column's cell opens the applet named by Zoom, or raises the rule named
     /// by ZoomRule, with the row's value of ZoomColumn.
     /// </summary>
-    public class GridColumn
+    public class GridColumn : System.Web.UI.Control
     {
-        public string ID { get; set; }
         public string Bind { get; set; }
         public string Caption { get; set; }
         public DataType DataType { get; set; }

@@ -18,6 +18,8 @@ namespace Welririx.UI.Web.Controls
         {
             public string ID { get; set; }
             public string Bind { get; set; }
+            public string ZoomRule { get; set; }
+            public string ZoomColumn { get; set; }
         }
 
         public class GridCell
@@ -34,7 +36,7 @@ namespace Welririx.UI.Web.Controls
             internal GridRow(GridState state, int index)
             {
                 Index = index;
-                DataRow row = state.Data.Rows[index];
+                DataRow row = state.Table.Rows[index];
                 m_Cells = state.Columns.Select(c => new GridCell
                 {
                     Column = c,
@@ -67,6 +69,18 @@ namespace Welririx.UI.Web.Controls
                 }
             }
 
+            public GridCell this[int index]
+            {
+                get { return m_Cells[index]; }
+            }
+
+            /// <summary>The cell of the column bound to a property of that name ("AccountTradeWasteKey").</summary>
+            public GridCell GetByInternalColumnID(string name)
+            {
+                return m_Cells.FirstOrDefault(c => c.Column.Bind != null
+                    && string.Equals(c.Column.Bind.Substring(c.Column.Bind.LastIndexOf('.') + 1), name, StringComparison.OrdinalIgnoreCase));
+            }
+
             public IEnumerator<GridCell> GetEnumerator() { return m_Cells.GetEnumerator(); }
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
         }
@@ -76,7 +90,7 @@ namespace Welririx.UI.Web.Controls
         public GridState()
         {
             Columns = new List<GridColumnInfo>();
-            Data = new DataTable();
+            Table = new DataTable();
         }
 
         public List<GridColumnInfo> Columns { get; private set; }
@@ -89,16 +103,22 @@ namespace Welririx.UI.Web.Controls
             get { return Columns.FirstOrDefault(c => c.ID == KeyColumn); }
         }
 
-        public DataTable Data { get; private set; }
+        /// <summary>The rows bound to the grid.</summary>
+        public DataTable Table { get; private set; }
+
+        public DataView Data
+        {
+            get { return Table.DefaultView; }
+        }
 
         public List<GridRow> Rows
         {
-            get { return Enumerable.Range(0, Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return Enumerable.Range(0, Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         public List<GridRow> SelectedRows
         {
-            get { return m_Selected.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return m_Selected.Where(i => i < Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         /// <summary>The key of the first selected row, or null.</summary>
@@ -134,10 +154,10 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
         public Result AddData(DataTable data, bool clear)
         {
-            if (clear || data == null || Data.Columns.Count == 0)
-                Data = data ?? new DataTable();
+            if (clear || data == null || Table.Columns.Count == 0)
+                Table = data ?? new DataTable();
             else
-                Data.Merge(data, false, MissingSchemaAction.Add);
+                Table.Merge(data, false, MissingSchemaAction.Add);
             m_Selected.Clear();
             return Result.Success;
         }
@@ -160,7 +180,7 @@ namespace Welririx.UI.Web.Controls
             return AddData(table, clear || !append);
         }
 
-        private static object PropertyPath(object component, string bind)
+        internal static object PropertyPath(object component, string bind)
         {
             if (string.IsNullOrEmpty(bind))
                 return null;
@@ -172,6 +192,42 @@ namespace Welririx.UI.Web.Controls
                 value = property != null ? property.GetValue(value) : null;
             }
             return value;
+        }
+
+        /// <summary>Puts a field's text into the property that a bind names ("DepositCharge.WaivedBy.EmployeeID"),
+        /// converted to the property's type; text that does not convert, or an unchanged value, is left out.</summary>
+        internal static void SetPropertyPath(object component, string bind, string text)
+        {
+            string[] steps = bind.Split('.');
+            object target = PropertyPath(component, string.Join(".", steps.Take(steps.Length - 1)));
+            if (steps.Length == 2)
+                target = component;
+            System.Reflection.PropertyInfo property = target != null ? target.GetType().GetProperty(steps[steps.Length - 1]) : null;
+            if (property == null || !property.CanWrite)
+                return;
+            Type type = property.PropertyType;
+            object value;
+            try
+            {
+                if (type == typeof(string))
+                    value = text;
+                else if (type == typeof(int))
+                    value = Converter.CastToInt(text);
+                else if (type == typeof(double))
+                    value = Converter.CastToDouble(text);
+                else if (type == typeof(decimal))
+                    value = text.Trim().Length == 0 ? Core.Business.NullDefault.DecimalDefault : decimal.Parse(text, System.Globalization.NumberStyles.Any);
+                else if (type == typeof(DateTime))
+                    value = text.Trim().Length == 0 ? Core.Business.NullDefault.DateTimeDefault : DateTime.Parse(text);
+                else
+                    return;
+            }
+            catch (FormatException)
+            {
+                return;
+            }
+            if (!Equals(property.GetValue(target), value))
+                property.SetValue(target, value);
         }
 
         /// <summary>Empties the rows and the selection.</summary>

@@ -148,8 +148,13 @@ namespace Welririx.UI.Web.Controls
             if (Applet == null)
                 return;
             Show(Applet.RunRetrieveState());
+            if (IsPostBack)
+                TakeBoundValues();
             if (!IsPostBack)
+            {
                 Show(Applet.RunFirstShow());
+                ShowBoundComponents();
+            }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -169,6 +174,38 @@ namespace Welririx.UI.Web.Controls
             {
                 string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
                 RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
+            }
+        }
+
+        /// <summary>
+        /// On the first show, a grid whose Bind names a collection of the applet's CompList lists it,
+        /// and a field whose Bind starts with a component's CompList ID shows that property.
+        /// </summary>
+        private void ShowBoundComponents()
+        {
+            foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
+            {
+                System.Collections.IEnumerable collection = Applet.CompList.GetByID(grid.Bind) as System.Collections.IEnumerable;
+                if (collection != null)
+                    Show(grid.AddData(collection));
+            }
+            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+            {
+                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                if (component != null && !(component is System.Collections.IEnumerable))
+                    field.Value = GridState.PropertyPath(component, field.Bind);
+            }
+        }
+
+        /// <summary>On a postback, the values the user edited go into the properties their fields' Binds name
+        /// (before the rules run); after the rules, the bound fields and grids show the components again.</summary>
+        private void TakeBoundValues()
+        {
+            foreach (EditBox field in ViewControls().OfType<EditBox>().Where(f => !string.IsNullOrEmpty(f.Bind) && f.Enabled && !f.ReadOnly))
+            {
+                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                if (component != null && !(component is System.Collections.IEnumerable))
+                    GridState.SetPropertyPath(component, field.Bind, field.Text);
             }
         }
 
@@ -202,7 +239,7 @@ namespace Welririx.UI.Web.Controls
         public void Show(Result result)
         {
             foreach (Result message in result.Messages)
-                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning)
+                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning && !m_Messages.Contains(message.Description))
                     m_Messages.Add(message.Description);
         }
 
@@ -225,7 +262,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The control of the view with that ID, or null.</summary>
         public Control FindViewControl(string id)
         {
-            return FindControlByID(this, id);
+            return FindControlByID(this, id) ?? ViewControls().OfType<Grid>().SelectMany(g => g.Columns).FirstOrDefault(c => c.ID == id);
         }
 
         internal IEnumerable<Control> ViewControls()
@@ -251,6 +288,14 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            if (Applet != null && IsPostBack)
+                ShowBoundComponents();
+            foreach (CmdSetInternalButtonDisabled command in m_Commands.Concat(Applet != null ? Applet.PendingCommands : new List<Command>()).OfType<CmdSetInternalButtonDisabled>())
+            {
+                System.Web.UI.WebControls.WebControl button = FindViewControl(command.ButtonID) as System.Web.UI.WebControls.WebControl;
+                if (button != null)
+                    button.Enabled = !command.Disabled;
+            }
             if (Applet != null)
             {
                 Applet.SaveStateValue(m_SVDynamic, DynamicControls());

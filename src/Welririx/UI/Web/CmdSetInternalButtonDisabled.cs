@@ -1,7 +1,7 @@
-namespace Welririx.UI.Web.Events
+namespace Welririx.UI.Web
 {
     /// <summary>Disables or enables a button inside a composite control (a navigation bar's previous and next).</summary>
-    public class CmdSetInternalButtonDisabled : Command
+    public class CmdSetInternalButtonDisabled : Events.Command
     {
         public string ButtonID { get; private set; }
         public bool Disabled { get; private set; }
