@@ -789,7 +789,9 @@ CREATE TABLE WorkOrder (
 
 CREATE TABLE AccountTradeWaste (
     AccountTradeWasteKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    Description text,
+    StartDate date
 );
 
 CREATE TABLE ConsumptionValueTitleSetup (

@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using Npgsql;
 using Welririx.Core;
@@ -10,6 +11,10 @@ namespace Welririx.Billing
     public class AccountTradeWaste : BusinessComponent, IAccountTradeWaste
     {
         public int AccountTradeWasteKey { get { return PrimaryKey; } }
+
+        public string Description { get { return Get<string>(); } }
+
+        public DateTime StartDate { get { return Get<DateTime>(); } }
 
         public Result GetLastTradeWasteByAccountKey(int accountKey)
         {
