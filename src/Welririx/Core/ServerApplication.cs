@@ -44,7 +44,7 @@ namespace Welririx.Core
         /// <summary>A new, empty component or collection of a moniker (its full class name).</summary>
         public static object NewComponent(string moniker, object user = null)
         {
-            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(moniker, false, true)).FirstOrDefault(t => t != null);
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(moniker, false)).FirstOrDefault(t => t != null);
             if (type == null)
                 throw new ArgumentException("No component " + moniker);
             return Activator.CreateInstance(type);

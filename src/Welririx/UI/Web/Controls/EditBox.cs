@@ -4,12 +4,14 @@ using Welririx.Core.Data;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>A text box. With a PopupRuleId it shows a button that raises that rule.</summary>
+    /// <summary>A text box. With a PopupRuleId it shows a button that raises that rule; with a
+    /// ChangeRuleId a change of its text posts back and raises that rule.</summary>
     public class EditBox : System.Web.UI.WebControls.TextBox, ISearchField, IPostBackEventHandler
     {
         public string Bind { get; set; }
         public ComparisonOperator Operator { get; set; }
         public string PopupRuleId { get; set; }
+        public string ChangeRuleId { get; set; }
 
         public enum TextFormats
         {
@@ -51,6 +53,19 @@ namespace Welririx.UI.Web.Controls
             if (Text.Trim().Length > 0)
                 ops.Add(new IDOperativeByCommonID(family, Bind, Operator, Text.Trim()));
             return ops;
+        }
+
+        protected override void OnPreRender(System.EventArgs e)
+        {
+            AutoPostBack = !string.IsNullOrEmpty(ChangeRuleId);
+            base.OnPreRender(e);
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!string.IsNullOrEmpty(ChangeRuleId))
+                ((Page)Page).RaiseRule(ID, ChangeRuleId, null);
         }
 
         protected override void Render(HtmlTextWriter writer)

@@ -102,7 +102,11 @@ namespace Welririx.UI.Web.Controls
             set { ViewState["Title"] = value; }
         }
 
-        public string SortColumn { get; set; }
+        public string SortColumn
+        {
+            get { return (string)ViewState["SortColumn"]; }
+            set { ViewState["SortColumn"] = value; }
+        }
 
         public bool SortAscending
         {
@@ -152,7 +156,7 @@ namespace Welririx.UI.Web.Controls
                     if (value is decimal && column.Format != null)
                         text = ((decimal)value).ToString(column.Format);
                     text = HttpUtility.HtmlEncode(text);
-                    if (column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule))
+                    if ((column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
