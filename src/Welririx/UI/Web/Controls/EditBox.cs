@@ -79,7 +79,8 @@ namespace Welririx.UI.Web.Controls
 
         public void RaisePostBackEvent(string eventArgument)
         {
-            ((Page)Page).RaiseRule(ID, PopupRuleId, null);
+            if (eventArgument == "popup")
+                ((Page)Page).RaiseRule(ID, PopupRuleId, null);
         }
     }
 }
