@@ -176,7 +176,7 @@ namespace Welririx.UI.Web.Controls
             foreach (GridColumnInfo column in Columns)
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
-                table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
+                table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind)).Select(v => Core.Business.BusinessComponent.IsNullDefault(v) ? DBNull.Value : v).ToArray());
             return AddData(table, clear || !append);
         }
 
@@ -188,7 +188,8 @@ namespace Welririx.UI.Web.Controls
             object value = component;
             for (int i = 1; i < steps.Length && value != null; i++)
             {
-                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
+                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i])
+                    ?? value.GetType().GetInterfaces().Select(t => t.GetProperty(steps[i])).FirstOrDefault(p => p != null);
                 value = property != null ? property.GetValue(value) : null;
             }
             return value;
