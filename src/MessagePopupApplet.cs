@@ -286,7 +286,7 @@ namespace Welririx.Billing
 		{
 			Result result	= Result.Success;
 
-			result	+= CallChildApplet("Welririx.Billing.MessagesLookupApplet", new EventDelegate(OnMessageSearchPopupClosed), "");
+			result	+= CallChildApplet("Welririx.Billing.MessagesLookupApplet", new Welririx.UI.Web.Events.EventDelegate(OnMessageSearchPopupClosed), "");
 
 			return result;
 		}

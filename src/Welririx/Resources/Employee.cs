@@ -15,5 +15,8 @@ namespace Welririx.Resources
         {
             return Billing.BillingQuery.LoadFirst(this, Billing.BillingQuery.Where(Billing.BillingQuery.Is("Employee.EmployeeID", EmployeeID)), null);
         }
+
+        /// <summary>Whether this stands for no employee (no row was loaded).</summary>
+        public bool IsNullRec { get { return PrimaryKey == NullDefault.IntDefault; } }
     }
 }

@@ -6,9 +6,17 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using Welririx.Core;
+using Welririx.Core.Business;
 
 namespace Welririx.UI.Web.Controls
 {
+    /// <summary>How a grid updates in the browser.</summary>
+    public enum GridRenderMode
+    {
+        Normal,
+        Ajax
+    }
+
     /// <summary>
     /// A table of rows bound by the columns' IDs, shown in the order of SortColumn when it has one.
     /// Its model (GridState) is kept with the applet's state; with MultiSelect the user ticks rows,
@@ -17,24 +25,42 @@ namespace Welririx.UI.Web.Controls
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
     {
-        private readonly List<GridColumn> m_Columns = new List<GridColumn>();
+        /// <summary>The columns of a grid: they are the grid's child controls.</summary>
+        public class GridColumnCollection : System.Collections.ObjectModel.Collection<GridColumn>
+        {
+            private readonly Grid m_Grid;
+
+            internal GridColumnCollection(Grid grid, IList<GridColumn> columns) : base(columns)
+            {
+                m_Grid = grid;
+            }
+
+            protected override void InsertItem(int index, GridColumn item)
+            {
+                base.InsertItem(index, item);
+                m_Grid.Controls.Add(item);
+            }
+        }
+
         private GridState m_State;
 
         public Grid() : base(HtmlTextWriterTag.Table) { }
 
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
-        public List<GridColumn> Columns
+        public GridColumnCollection Columns
         {
-            get { return m_Columns; }
+            get { return new GridColumnCollection(this, m_Columns); }
+        }
+
+        private List<GridColumn> m_Columns
+        {
+            get { return Controls.OfType<GridColumn>().ToList(); }
         }
 
         /// <summary>The ID of the column that holds each row's key.</summary>
         public string KeyColumn { get; set; }
 
         public bool MultiSelect { get; set; }
-
-        /// <summary>The CompList ID of the collection the grid lists.</summary>
-        public string Bind { get; set; }
 
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
@@ -51,21 +77,10 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>The state takes the markup's columns; a zoom that the applet set on a column at run time is kept.</summary>
         private void SyncColumns()
         {
-            List<GridState.GridColumnInfo> kept = m_State.Columns.ToList();
             m_State.Columns.Clear();
-            foreach (GridColumn column in m_Columns)
-            {
-                GridState.GridColumnInfo before = kept.FirstOrDefault(k => k.ID == column.ID);
-                if (before != null)
-                {
-                    column.ZoomRule = column.ZoomRule ?? before.ZoomRule;
-                    column.ZoomColumn = column.ZoomColumn ?? before.ZoomColumn;
-                }
-                m_State.Columns.Add(new GridState.GridColumnInfo { ID = column.ID, Bind = column.Bind, ZoomRule = column.ZoomRule, ZoomColumn = column.ZoomColumn });
-            }
+            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
             m_State.KeyColumn = KeyColumn;
         }
 
@@ -96,17 +111,37 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(components);
         }
 
+        public string SortColumn
+        {
+            get { return (string)ViewState["SortColumn"]; }
+            set { ViewState["SortColumn"] = value; }
+        }
+
         public string Title
         {
             get { return (string)ViewState["Title"]; }
             set { ViewState["Title"] = value; }
         }
 
-        public string SortColumn
-        {
-            get { return (string)ViewState["SortColumn"]; }
-            set { ViewState["SortColumn"] = value; }
-        }
+        public string TitleContainerId { get; set; }
+        public string Bind { get; set; }
+        public bool UseBindForId { get; set; }
+        public string Top { get; set; }
+        public int MaxRows { get; set; }
+        public int RefreshRate { get; set; }
+        public bool CanPage { get; set; }
+        public bool CanSort { get; set; }
+        public bool CanGrow { get; set; }
+        public bool DisabledCanEdit { get; set; }
+        public bool FollowsRightEdge { get; set; }
+        public bool FollowsBottomEdge { get; set; }
+        public string EmptyMessage { get; set; }
+        public string ForeignKeySource { get; set; }
+        public string ForeignKeyDestination { get; set; }
+        public GridRenderMode RenderMode { get; set; }
+        public long AddAccessID { get; set; }
+        public long EditAccessID { get; set; }
+        public long DeleteAccessID { get; set; }
 
         public bool SortAscending
         {
@@ -119,12 +154,6 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (MultiSelect)
                 Page.RegisterRequiresPostBack(this);
-            foreach (GridState.GridColumnInfo info in State.Columns)
-            {
-                GridColumn column = m_Columns.First(c => c.ID == info.ID);
-                info.ZoomRule = column.ZoomRule;
-                info.ZoomColumn = column.ZoomColumn;
-            }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
@@ -152,9 +181,7 @@ namespace Welririx.UI.Web.Controls
                 foreach (GridColumn column in shown)
                 {
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
-                    string text = value is DateTime ? ((DateTime)value == DateTime.MinValue ? "" : ((DateTime)value).ToString(column.Format ?? "d")) : Converter.CastToString(value);
-                    if (value is decimal && column.Format != null)
-                        text = ((decimal)value).ToString(column.Format);
+                    string text = Display(value, column.Format);
                     text = HttpUtility.HtmlEncode(text);
                     if ((column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
@@ -162,6 +189,18 @@ namespace Welririx.UI.Web.Controls
                 }
                 writer.Write("</tr>");
             }
+        }
+
+        /// <summary>A cell's text in the column's format; dates short by default, amounts to two places.</summary>
+        private static string Display(object value, EditBox.TextFormats format)
+        {
+            if (value is DateTime)
+                return (DateTime)value == NullDefault.DateTimeDefault ? "" : ((DateTime)value).ToString(format == EditBox.TextFormats.Time ? "t" : "d");
+            if (value is decimal)
+                return (decimal)value == NullDefault.DecimalDefault ? "" : ((decimal)value).ToString(format == EditBox.TextFormats.Currency ? "C" : "0.00");
+            if (value is int && (int)value == NullDefault.IntDefault)
+                return "";
+            return Converter.CastToString(value);
         }
 
         public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
@@ -178,13 +217,11 @@ namespace Welririx.UI.Web.Controls
         public void RaisePostBackEvent(string eventArgument)
         {
             string[] parts = eventArgument.Split(':');
+            GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
-            if (row >= State.Table.Rows.Count)
+            if (column == null || row >= State.Table.Rows.Count)
                 return;
             State.Select(new[] { row });
-            GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
-            if (column == null)
-                return;
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;
             Page page = (Page)Page;

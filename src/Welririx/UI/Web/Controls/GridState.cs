@@ -18,8 +18,6 @@ namespace Welririx.UI.Web.Controls
         {
             public string ID { get; set; }
             public string Bind { get; set; }
-            public string ZoomRule { get; set; }
-            public string ZoomColumn { get; set; }
         }
 
         public class GridCell
@@ -60,6 +58,11 @@ namespace Welririx.UI.Web.Controls
                 m_Cells = cells;
             }
 
+            public GridCell this[int index]
+            {
+                get { return m_Cells[index]; }
+            }
+
             public GridCell this[string idOrBind]
             {
                 get
@@ -67,11 +70,6 @@ namespace Welririx.UI.Web.Controls
                     return m_Cells.FirstOrDefault(c => string.Equals(c.Column.ID, idOrBind, StringComparison.OrdinalIgnoreCase))
                         ?? m_Cells.FirstOrDefault(c => string.Equals(c.Column.Bind, idOrBind, StringComparison.OrdinalIgnoreCase));
                 }
-            }
-
-            public GridCell this[int index]
-            {
-                get { return m_Cells[index]; }
             }
 
             /// <summary>The cell of the column bound to a property of that name ("AccountTradeWasteKey").</summary>
@@ -87,9 +85,13 @@ namespace Welririx.UI.Web.Controls
 
         private readonly List<int> m_Selected = new List<int>();
 
+        /// <summary>The keys of the rows that the user deleted from the grid.</summary>
+        public List<object> DeletedKeys { get; private set; }
+
         public GridState()
         {
             Columns = new List<GridColumnInfo>();
+            DeletedKeys = new List<object>();
             Table = new DataTable();
         }
 
@@ -106,6 +108,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The rows bound to the grid.</summary>
         public DataTable Table { get; private set; }
 
+        /// <summary>The rows as a view (its Table is the rows' table).</summary>
         public DataView Data
         {
             get { return Table.DefaultView; }

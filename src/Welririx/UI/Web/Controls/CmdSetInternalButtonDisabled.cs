@@ -1,7 +1,9 @@
-namespace Welririx.UI.Web
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web.Controls
 {
     /// <summary>Disables or enables a button inside a composite control (a navigation bar's previous and next).</summary>
-    public class CmdSetInternalButtonDisabled : Events.Command
+    public class CmdSetInternalButtonDisabled : Command
     {
         public string ButtonID { get; private set; }
         public bool Disabled { get; private set; }
