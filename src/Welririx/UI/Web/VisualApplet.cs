@@ -141,19 +141,47 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>Closes this applet's window and hands the arguments to the parent's close delegate.</summary>
+        /// <summary>Closes this applet's window; the parent's close delegate takes the arguments when the
+        /// parent's page posts back, as the closing window makes it do.</summary>
         public Result CloseModalView(params object[] args)
         {
-            Result result = Result.Success;
             AddCommandToCurrentPage(new CmdCloseWindow());
             VisualApplet parent = AppletManager.Get(m_Record.ParentID);
-            string method = m_Record.CloseMethod;
-            string source = m_Record.CloseSourceID;
+            if (parent != null && m_Record.CloseMethod != null)
+                parent.PendingCloses.Add(new PendingClose { Method = m_Record.CloseMethod, SourceID = m_Record.CloseSourceID, Args = args });
             Leave();
-            if (parent != null && method != null)
+            return Result.Success;
+        }
+
+        /// <summary>A child's close delegate waiting for this applet's page.</summary>
+        internal class PendingClose
+        {
+            public string Method;
+            public string SourceID;
+            public object[] Args;
+        }
+
+        internal List<PendingClose> PendingCloses
+        {
+            get
             {
-                parent.m_VContext.SourceID = source;
-                result += parent.InvokeRule(method, args);
+                List<PendingClose> list = GetStateValue("Welririx.PendingCloses") as List<PendingClose>;
+                if (list == null)
+                    SaveStateValue("Welririx.PendingCloses", list = new List<PendingClose>());
+                return list;
+            }
+        }
+
+        /// <summary>Runs the close delegates of the children that closed since this applet's page last showed.</summary>
+        internal Result RunPendingCloses()
+        {
+            Result result = Result.Success;
+            List<PendingClose> closes = PendingCloses.ToList();
+            PendingCloses.Clear();
+            foreach (PendingClose close in closes)
+            {
+                m_VContext.SourceID = close.SourceID;
+                result += InvokeRule(close.Method, close.Args);
             }
             return result;
         }

@@ -156,7 +156,10 @@ namespace Welririx.UI.Web.Controls
                 return;
             Show(Applet.RunRetrieveState());
             if (IsPostBack)
+            {
                 TakeBoundValues();
+                Show(Applet.RunPendingCloses());
+            }
             if (!IsPostBack)
             {
                 Show(Applet.RunFirstShow());
@@ -224,7 +227,9 @@ namespace Welririx.UI.Web.Controls
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
             if (container == null)
                 return null;
-            container.LoadUserControl(url);
+            Control view = container.LoadUserControl(url);
+            if (m_MarkupControls != null)
+                m_MarkupControls.UnionWith(new[] { view }.Concat(AllControls(view)));
             return container.ClientID;
         }
 
