@@ -15,7 +15,14 @@ namespace Welririx.Billing.Tests
     public class Site : IDisposable
     {
         public static readonly Uri Base = new Uri(Environment.GetEnvironmentVariable("WELRIRIX_URL") ?? "http://127.0.0.1:8080/");
-        private readonly HttpClient m_Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base };
+        private readonly HttpClient m_Client;
+
+        public Site() : this(new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base }) { }
+
+        private Site(HttpClient client)
+        {
+            m_Client = client;
+        }
 
         public string Url { get; private set; }
         public string Html { get; private set; }
@@ -55,6 +62,16 @@ namespace Welririx.Billing.Tests
             return Get(open.Groups[1].Value);
         }
 
+        /// <summary>The window that the page's response opens, as a second window of the same browser;
+        /// this one stays on its page.</summary>
+        public Site Popup()
+        {
+            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
+            if (!open.Success)
+                throw new InvalidOperationException("No window opened on " + Url + "\n" + Messages);
+            return new Site(m_Client).Get(open.Groups[1].Value);
+        }
+
         /// <summary>Runs an applet rule as the page's script does (a tab, a menu command, a message box's answer).</summary>
         public Site Rule(string rule, string argument = "", string source = "")
         {
@@ -73,10 +90,10 @@ namespace Welririx.Billing.Tests
                 throw new InvalidOperationException(response.StatusCode + " " + Url + "\n" + Html);
         }
 
-        /// <summary>The full name of the form field or postback target whose name ends with $id.</summary>
+        /// <summary>The full name of the form field or postback target whose name is id or ends with $id.</summary>
         public string Name(string id)
         {
-            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')([^\"']*\\$" + Regex.Escape(id) + ")[\"']");
+            Match match = Regex.Match(Html, "(?:name=\"|__doPostBack\\(')((?:[^\"']*\\$)?" + Regex.Escape(id) + ")[\"']");
             if (!match.Success)
                 throw new InvalidOperationException("No field " + id + " on " + Url);
             return match.Groups[1].Value;

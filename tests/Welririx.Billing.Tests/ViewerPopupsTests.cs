@@ -1,0 +1,152 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Welririx.Billing.Tests
+{
+    /// <summary>
+    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period and
+    /// the multiple meter popup hang off the viewer's consumption and services groups, which the
+    /// Utility Billing licence opens; the licence server refuses it, so no user reaches them.
+    /// </summary>
+    public class ViewerPopupsTests : IDisposable
+    {
+        private const string TabsMissing = "Waits for the viewer's transactions and maintenance tabs (issue 5).";
+        private readonly Site m_Site = new Site();
+        private readonly int m_Account;
+
+        public ViewerPopupsTests()
+        {
+            TestDb.Clear();
+            TestDb.Account("1", "Someone Else");
+            m_Account = TestDb.Account("1001", "John Smith");
+        }
+
+        public void Dispose()
+        {
+            m_Site.Dispose();
+        }
+
+        /// <summary>The viewer on account 1001, opened from the start page's lookup.</summary>
+        private Site Viewer()
+        {
+            return m_Site.Get("/").Click("btSearch", "ebAccountNo", "1001").Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+        }
+
+        private Site Tab(string name)
+        {
+            return Viewer().Rule("Rule_swp" + name, "tb" + name, "tpAccountInfo");
+        }
+
+        private void PendingBillMessage()
+        {
+            TestDb.Exec("INSERT INTO Messages (MessagesKey, Code, Text) VALUES (2, 'XMAS', 'Happy holidays'), (3, 'RATE', 'Rates change in March')");
+            TestDb.Exec("INSERT INTO BillTypeMessagesSetup (BillTypeMessagesSetupKey, Account, Message, AddedDateTime) VALUES (5, @p0, 3, now())", m_Account);
+        }
+
+        private void DepositCharges()
+        {
+            TestDb.Exec("INSERT INTO LineItemSetup (LineItemSetupKey, Code, Description) VALUES (1, 'DEP', 'Water deposit')");
+            TestDb.Exec("INSERT INTO Bill (BillKey, Account, BillNumber) VALUES (4, @p0, 'B-4')", m_Account);
+            TestDb.Exec("INSERT INTO LineItem (LineItemKey, Account, Bill, LineItemSetup) VALUES (2, @p0, 4, 1), (3, @p0, NULL, 1)", m_Account);
+            TestDb.Exec("INSERT INTO DepositCharge (DepositChargeKey, Account, LineItemSetup, Amount, ChargedBy, ChargedDateTime) " +
+                "VALUES (2, @p0, 1, 50, 'clerk1', '2026-01-05'), (3, @p0, 1, 75, 'clerk2', '2026-02-05')", m_Account);
+            TestDb.Exec("INSERT INTO DepositTransaction (Account, LineItem, DepositCharge) VALUES (@p0, 2, 2), (@p0, 3, 3)", m_Account);
+            TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E7', 'Mary Major')");
+        }
+
+        [Fact]
+        public void PendingBillMessageEditedInItsPopupIsSavedAndShownByTheViewer()
+        {
+            PendingBillMessage();
+            Site popup = Viewer().Post("lblPendBillMessageLink_5", "click").Popup();
+            Assert.Contains("value=\"Rates change in March\"", popup.Html);
+
+            popup.Post("ebMessageCode", "", "ebMessageCode", "XMAS").Click("btnSave");
+            Assert.Contains("window.close()", popup.Html);
+            Assert.Equal(2, TestDb.Exec("SELECT Message FROM BillTypeMessagesSetup WHERE BillTypeMessagesSetupKey = 5"));
+
+            m_Site.Post();
+            Assert.Contains("Happy holidays", m_Site.Html);
+        }
+
+        [Fact]
+        public void AnUnknownMessageCodeKeepsSaveOffAndDeleteTakesTheMessageOff()
+        {
+            PendingBillMessage();
+            Site popup = Viewer().Post("lblPendBillMessageLink_5", "click").Popup();
+
+            popup.Post("ebMessageCode", "", "ebMessageCode", "NONE");
+            Assert.Matches("name=\"[^\"]*btnSave\"[^>]*disabled=\"disabled\"", popup.Html);
+            Assert.DoesNotContain("Rates change in March", popup.Html);
+
+            popup.Click("btnDelete");
+            Assert.Equal(0L, TestDb.Exec("SELECT count(*) FROM BillTypeMessagesSetup"));
+            m_Site.Post();
+            Assert.DoesNotContain("lblPendBillMessageLink_5", m_Site.Html);
+        }
+
+        [Fact(Skip = TabsMissing)]
+        public void DepositChargesListTheAccountsChargesWithTheirBillsAndOfferTheWaiver()
+        {
+            DepositCharges();
+            Site popup = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").Popup();
+
+            Assert.Equal(new[] { "DEP", "Water deposit", "clerk2", "02/05/2026", "75", "", "Waive" }, popup.Rows("grdDepositCharge")[0]);
+            Assert.Equal("B-4", popup.Rows("grdDepositCharge")[1][5]);
+        }
+
+        [Fact(Skip = TabsMissing)]
+        public void WaivingADepositChargeSavesWhoWaivedItAndTheComments()
+        {
+            DepositCharges();
+            Site waiver = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").Popup()
+                .Post("grdDepositCharge", "zoom:1:gcWaiveDepositCharge").Popup();
+
+            waiver.Post("ebWaivedBy", "", "ebWaivedBy", "E9");
+            Assert.Contains("wxValidationMsg('ebWaivedByName','No employee has this ID.')", waiver.Html);
+            waiver.Post("ebWaivedBy", "", "ebWaivedBy", "E7");
+            Assert.Contains("value=\"Mary Major\"", waiver.Html);
+            waiver.Click("btnSave", "htDepositComments", "Pensioner");
+
+            Assert.Contains("window.close()", waiver.Html);
+            Assert.Equal("E7|Pensioner", TestDb.Exec("SELECT e.EmployeeID || '|' || c.Text FROM DepositCharge d JOIN Employee e ON e.EmployeeKey = d.WaivedBy " +
+                "JOIN Comments c ON c.CommentsKey = d.Comments WHERE d.DepositChargeKey = 3 AND d.IsWaived"));
+        }
+
+        [Fact(Skip = TabsMissing)]
+        public void OneOffChargesListTheAccountsChargesNewestFirst()
+        {
+            TestDb.Exec("INSERT INTO LineItemSetup (LineItemSetupKey, Code, Description) VALUES (2, 'RECON', 'Reconnection fee')");
+            TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES " +
+                "(@p0, 2, 30, 1, 'clerk1', '2026-03-01'), (@p0, 2, 60, 2, 'clerk1', '2026-04-01')", m_Account);
+            Site popup = Tab("Maintenance").Post("viewOneOffCharges_0", "click").Popup();
+
+            Assert.Equal(new[] { "60", "30" }, popup.Rows("grdServiceCharge").Select(r => r[5]).ToArray());
+        }
+
+        [Fact(Skip = TabsMissing)]
+        public void TradeWasteListsTheAccountsRowsAndHandsARowToItsMaintenance()
+        {
+            TestDb.Exec("INSERT INTO AccountTradeWaste (Account, Description, StartDate) VALUES (@p0, 'Grease trap', '2025-04-01'), (1, 'Other', '2025-01-01')", m_Account);
+            Site popup = Tab("Maintenance").Post("viewAllTradeWastes_0", "click").Popup();
+
+            Assert.Equal("Grease trap", popup.Rows("gdAccountTradeWaste").Single()[1]);
+            popup.Post("gdAccountTradeWaste", "zoom:0:gcAccountTradeWasteKey");
+            Assert.Contains("ManageAccountTradeWasteInformationApplet is not available", popup.Messages);
+        }
+
+        [Fact(Skip = TabsMissing)]
+        public void BudgetBillingHistoryListsThePlansNewestFirst()
+        {
+            TestDb.Exec("INSERT INTO BillType (BillTypeKey, BillType) VALUES (1, 'Utility')");
+            TestDb.Exec("INSERT INTO BudgetBillingPlan (Account, BillType, Status, PlanStartDate) VALUES (@p0, 1, 'Expired', '2024-01-01'), " +
+                "(@p0, 1, 'Pending', '2026-01-01'), (@p0, 1, 'Expired', '2025-01-01')", m_Account);
+            Site popup = Tab("Transactions").Post("lblViewBudgetBillingHistoryLink", "click").Popup();
+
+            Assert.Equal(new[] { "Pending", "Expired", "Expired" }, popup.Rows("grdBillLookup").Select(r => r[2]).ToArray());
+            Assert.Equal("Utility", popup.Rows("grdBillLookup")[0][0]);
+        }
+    }
+}
