@@ -2,11 +2,9 @@ namespace Welririx.Billing {
     using System;
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
     using Welririx.Core;
     using Welririx.Core.Data;
-    using Welririx.Diagnostics;
     using Welririx.Search;
 
     /// <summary>AccountNumberPopupApplet </summary>

@@ -99,6 +99,13 @@ namespace Welririx.Billing.Tests
             return match.Groups[1].Value;
         }
 
+        /// <summary>The value of the text box whose name ends with $id.</summary>
+        public string Value(string id)
+        {
+            string input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>").Value;
+            return HttpUtility.HtmlDecode(Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+
         /// <summary>The rows of a grid (its cells' text, without the selection column).</summary>
         public List<string[]> Rows(string grid)
         {

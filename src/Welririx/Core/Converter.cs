@@ -53,7 +53,7 @@ namespace Welririx.Core
             return new[] { "Y", "YES", "TRUE", "1" }.Contains(text.ToUpperInvariant());
         }
 
-        public static int CastToInt(this object value)
+        public static int CastToInt(object value)
         {
             if (IsEmpty(value))
                 return NullDefault.IntDefault;
@@ -61,6 +61,5 @@ namespace Welririx.Core
                 return int.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
             return Convert.ToInt32(value, CultureInfo.CurrentCulture);
         }
-
     }
 }

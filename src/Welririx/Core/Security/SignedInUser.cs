@@ -10,7 +10,7 @@ namespace Welririx.Core.Security
     /// that web.config names (appSettings "SignInUser"), a system administrator, who therefore
     /// has every access id. Licences are asked of the licence server.
     /// </summary>
-    public class SignedInUser : IUser
+    public class SignedInUser : IUser, Welririx.Core.AccessControl.IAccessUser
     {
         public string Name { get; private set; }
         public Preferences Preferences { get; private set; }
@@ -32,10 +32,26 @@ namespace Welririx.Core.Security
             get { return this; }
         }
 
-        /// <summary>The name of the user's database provider: the one connection string.</summary>
-        public string GetProvider()
+        /// <summary>The provider of the user's data.</summary>
+        public Welririx.Core.Data.DataProvider UsersDefaultProvider
         {
-            return "Welririx";
+            get { return new Welririx.Core.Data.DataProvider(); }
+        }
+
+        public Welririx.Core.Data.DataProvider GetProvider()
+        {
+            return UsersDefaultProvider;
+        }
+
+        /// <summary>The user's employee record: the employee whose EmployeeID is the user's name.</summary>
+        public Welririx.Resources.IEmployee Employee
+        {
+            get
+            {
+                Welririx.Resources.EmployeeCollection employees = new Welririx.Resources.EmployeeCollection { EmployeeID = Name };
+                employees.Load();
+                return employees.Count > 0 ? employees[0] : new Welririx.Resources.Employee();
+            }
         }
 
         /// <summary>The access id of a secured function, by its path.</summary>

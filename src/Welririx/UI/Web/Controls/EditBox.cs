@@ -4,14 +4,28 @@ using Welririx.Core.Data;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>A text box. With a PopupRuleId it shows a button that raises that rule; with a
-    /// ChangeRuleId a change of its text posts back and raises that rule.</summary>
+    /// <summary>A text box. With a PopupRuleId it shows a button that raises that rule.</summary>
     public class EditBox : System.Web.UI.WebControls.TextBox, ISearchField, IPostBackEventHandler
     {
         public string Bind { get; set; }
         public ComparisonOperator Operator { get; set; }
         public string PopupRuleId { get; set; }
-        public string ChangeRuleId { get; set; }
+
+        /// <summary>The rule raised when the user changes the text (the box posts back at once).</summary>
+        public string ChangeRuleId
+        {
+            get { return m_ChangeRuleId; }
+            set { m_ChangeRuleId = value; AutoPostBack = !string.IsNullOrEmpty(value); }
+        }
+
+        private string m_ChangeRuleId;
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (!string.IsNullOrEmpty(ChangeRuleId))
+                ((Page)Page).RaiseRule(ID, ChangeRuleId, null);
+        }
 
         public enum TextFormats
         {
@@ -45,7 +59,7 @@ namespace Welririx.UI.Web.Controls
         public object Value
         {
             get { return Text; }
-            set { Text = Converter.CastToString(value); }
+            set { Text = Core.Business.BusinessComponent.IsNullDefault(value) ? "" : Converter.CastToString(value); }
         }
 
         public DBOperativeCollection GetOperatives(string family)
@@ -54,19 +68,6 @@ namespace Welririx.UI.Web.Controls
             if (Text.Trim().Length > 0)
                 ops.Add(new IDOperativeByCommonID(family, Bind, Operator, Text.Trim()));
             return ops;
-        }
-
-        protected override void OnPreRender(System.EventArgs e)
-        {
-            AutoPostBack = !string.IsNullOrEmpty(ChangeRuleId);
-            base.OnPreRender(e);
-        }
-
-        protected override void OnTextChanged(System.EventArgs e)
-        {
-            base.OnTextChanged(e);
-            if (!string.IsNullOrEmpty(ChangeRuleId))
-                ((Page)Page).RaiseRule(ID, ChangeRuleId, null);
         }
 
         protected override void Render(HtmlTextWriter writer)

@@ -40,6 +40,13 @@ namespace Welririx.UI.Web.Controls
                 base.InsertItem(index, item);
                 m_Grid.Controls.Add(item);
             }
+
+            protected override void ClearItems()
+            {
+                foreach (GridColumn column in this)
+                    m_Grid.Controls.Remove(column);
+                base.ClearItems();
+            }
         }
 
         private GridState m_State;
@@ -80,7 +87,7 @@ namespace Welririx.UI.Web.Controls
         private void SyncColumns()
         {
             m_State.Columns.Clear();
-            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
+            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = UseBindForId ? c.Bind : c.ID, Bind = c.Bind }));
             m_State.KeyColumn = KeyColumn;
         }
 
@@ -163,7 +170,7 @@ namespace Welririx.UI.Web.Controls
                 writer.Write("<caption>" + HttpUtility.HtmlEncode(Title) + "</caption>");
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
-                writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
+                writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Table;
             List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
@@ -183,7 +190,7 @@ namespace Welririx.UI.Web.Controls
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
                     string text = Display(value, column.Format);
                     text = HttpUtility.HtmlEncode(text);
-                    if ((column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
+                    if (((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
@@ -219,7 +226,7 @@ namespace Welririx.UI.Web.Controls
             string[] parts = eventArgument.Split(':');
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
-            if (column == null || row >= State.Table.Rows.Count)
+            if (column == null || row >= State.Table.Rows.Count || (column.ZoomAccessID != 0 && !Welririx.Core.Security.SignedInUser.Current.HasAccess(column.ZoomAccessID)))
                 return;
             State.Select(new[] { row });
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];

@@ -28,6 +28,11 @@ namespace Welririx.UI.Web.Controls
             Caption = caption;
         }
 
+        public GridColumn(string id, string caption, string bind) : this(id, caption)
+        {
+            Bind = bind;
+        }
+
         public string Bind
         {
             get { return (string)(ViewState["Bind"] ?? default(string)); }

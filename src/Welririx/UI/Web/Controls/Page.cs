@@ -35,6 +35,9 @@ namespace Welririx.UI.Web.Controls
         }
         private readonly List<string> m_Messages = new List<string>();
 
+        /// <summary>The first control of the form, on every request so that the controls after it keep their places: the messages.</summary>
+        private readonly LiteralControl m_MessageBox = new LiteralControl();
+
         public VisualApplet Applet { get; private set; }
 
         private readonly ScriptManager m_ScriptMgr = new ScriptManager();
@@ -57,6 +60,34 @@ namespace Welririx.UI.Web.Controls
         {
             m_Commands.Add(command);
             return Result.Success;
+        }
+
+        /// <summary>Makes the tab page of a fill command the current page of its tab pane.</summary>
+        public Result AddCommand(CmdFillTab fill)
+        {
+            TabPage tab = fill.FindTabPage();
+            if (tab != null)
+                ((TabPane)tab.Parent).Current = tab;
+            return Result.Success;
+        }
+
+        /// <summary>The child of a moniker of this page's applet, which the page hosts (a plug-in of its
+        /// screen), or null; the page is then that applet's page too.</summary>
+        public VisualApplet HostedApplet(string moniker)
+        {
+            VisualApplet applet = Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
+                .FirstOrDefault(a => a != null && a.Moniker == moniker);
+            if (applet != null)
+                m_Hosted.Add(applet);
+            return applet;
+        }
+
+        private readonly HashSet<VisualApplet> m_Hosted = new HashSet<VisualApplet>();
+
+        /// <summary>Whether the page shows the applet's view: its own applet's or one it hosts.</summary>
+        internal bool Shows(VisualApplet applet)
+        {
+            return Applet == applet || m_Hosted.Contains(applet);
         }
 
         protected override void OnPreInit(EventArgs e)
@@ -85,13 +116,22 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The applets contained in this page's applet, whose views are on this page too.</summary>
+        private List<VisualApplet> ContainedApplets()
+        {
+            return AppletManager.Children(Applet.AppletID).Select(AppletManager.Get).OfType<ContainedVisualApplet>().Cast<VisualApplet>().ToList();
+        }
+
         /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
+            if (Form != null)
+                Form.Controls.AddAt(0, m_MessageBox);
             if (Applet != null)
-                foreach (KeyValuePair<string, string> swap in Applet.Swaps)
-                    LoadSwap(swap.Key, swap.Value);
+                foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
+                    foreach (KeyValuePair<string, string> swap in applet.Swaps)
+                        LoadSwap(swap.Key, swap.Value);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
             List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
@@ -114,7 +154,7 @@ namespace Welririx.UI.Web.Controls
             List<DynamicEntry> entries = new List<DynamicEntry>();
             foreach (Control control in AllControls(this))
             {
-                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control))
+                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control) || InRunTimeUserControl(control))
                     continue;
                 entries.Add(new DynamicEntry
                 {
@@ -125,6 +165,15 @@ namespace Welririx.UI.Web.Controls
                 });
             }
             return entries;
+        }
+
+        /// <summary>Whether the control is, or is in, a user control loaded at run time: what loads it loads it again.</summary>
+        private bool InRunTimeUserControl(Control control)
+        {
+            for (; control != null; control = control.Parent)
+                if (control is UserControl && !m_MarkupControls.Contains(control))
+                    return true;
+            return false;
         }
 
         private bool HasDynamicAncestorWithoutID(Control control)
@@ -155,16 +204,16 @@ namespace Welririx.UI.Web.Controls
             if (Applet == null)
                 return;
             Show(Applet.RunRetrieveState());
+            foreach (VisualApplet contained in ContainedApplets())
+                Show(contained.RunRetrieveState());
             if (IsPostBack)
-            {
                 TakeBoundValues();
-                Show(Applet.RunPendingCloses());
-            }
             if (!IsPostBack)
             {
                 Show(Applet.RunFirstShow());
                 ShowBoundComponents();
             }
+            Show(Applet.RunPendingCloses());
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -179,6 +228,13 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            if (IsPostBack)
+                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+                {
+                    object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                    if (component != null)
+                        Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
+                }
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
@@ -227,9 +283,10 @@ namespace Welririx.UI.Web.Controls
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
             if (container == null)
                 return null;
-            Control view = container.LoadUserControl(url);
+            container.LoadUserControl(url);
+            // The user control's own controls are its markup, built again from the file on each request.
             if (m_MarkupControls != null)
-                m_MarkupControls.UnionWith(new[] { view }.Concat(AllControls(view)));
+                m_MarkupControls.UnionWith(AllControls(container));
             return container.ClientID;
         }
 
@@ -246,14 +303,43 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>Takes the view back to its markup: run-time controls and loaded user controls go.</summary>
+        internal void ResetView()
+        {
+            foreach (UserControlContainer container in ViewControls().OfType<UserControlContainer>().ToList())
+                if (container.Controls.OfType<UserControl>().Any() && container.ID != "uccView")
+                    container.Controls.Clear();
+            foreach (Control control in AllControls(this).Where(c => !m_MarkupControls.Contains(c)).ToList())
+                if (control.Parent != null && m_MarkupControls.Contains(control.Parent))
+                    control.Parent.Controls.Remove(control);
+        }
+
+        /// <summary>The controls show the values of the components they are bound to.</summary>
+        private void BindFromComponents()
+        {
+            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind) && f.Bind.Contains(".")))
+            {
+                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                object value = component != null ? Core.Business.PropertyPath.Get(component, field.Bind) : null;
+                if (value != null && (value is string || value.GetType().IsValueType))
+                    field.Value = value;
+            }
+        }
+
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
         public void RaiseRule(string sourceID, string rule, object[] args)
         {
-            if (Applet == null || string.IsNullOrEmpty(rule))
+            RaiseRule(Applet, sourceID, rule, args);
+        }
+
+        /// <summary>Raises a rule of the given applet (the page's or one it contains).</summary>
+        public void RaiseRule(VisualApplet applet, string sourceID, string rule, object[] args)
+        {
+            if (applet == null || string.IsNullOrEmpty(rule))
                 return;
-            Applet.VContext.SourceID = sourceID;
-            Applet.VContext.Data = args;
-            Show(Applet.InvokeRule(rule, args));
+            applet.VContext.SourceID = sourceID;
+            applet.VContext.Data = args;
+            Show(applet.InvokeRule(rule, args));
         }
 
         /// <summary>Opens another applet as a child of this page's applet (a grid's zoom).</summary>
@@ -326,6 +412,14 @@ namespace Welririx.UI.Web.Controls
             }
             if (Applet != null)
             {
+                foreach (VisualApplet contained in ContainedApplets())
+                {
+                    if (!contained.Shown)
+                        Show(contained.RunFirstShow());
+                    contained.Shown = true;
+                    contained.RunSaveState();
+                }
+                BindFromComponents();
                 Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
@@ -346,9 +440,9 @@ namespace Welririx.UI.Web.Controls
                 else if (!include.Path.EndsWith(".css"))
                     ClientScript.RegisterClientScriptInclude(include.Path, ResolveUrl(include.Path));
             ClientScript.GetPostBackEventReference(this, "");
-            if (m_Messages.Count > 0 && Form != null)
-                Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"
-                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>"));
+            if (m_Messages.Count > 0)
+                m_MessageBox.Text = "<div class=\"wx-messages\">"
+                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>";
         }
     }
 }
