@@ -20,7 +20,7 @@ namespace Welririx.Billing.Tests
         {
             TestDb.Clear();
             TestDb.Account("1", "Someone Else");
-            m_Account = TestDb.Account("1001", "John Smith");
+            m_Account = TestDb.Account("1001", "John Smith", street: "12 Oak Street");
         }
 
         public void Dispose()
@@ -62,6 +62,7 @@ namespace Welririx.Billing.Tests
             PendingBillMessage();
             Site popup = Viewer().Post("lblPendBillMessageLink_5", "click").Popup();
             Assert.Contains("value=\"Rates change in March\"", popup.Html);
+            Assert.Contains("12 Oak Street", popup.Html);
 
             popup.Post("ebMessageCode", "", "ebMessageCode", "XMAS").Click("btnSave");
             Assert.Contains("window.close()", popup.Html);

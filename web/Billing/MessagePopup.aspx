@@ -9,7 +9,7 @@
     <wx:GroupArea ID="gaAccountInfo" runat="server" Title="Account">
         <p>Account No <wx:EditBox ID="ebAccountNo" runat="server" Bind="BillTypeMessagesSetup.Account.Number" ReadOnly="true" />
            Customer <wx:EditBox ID="ebCustomer" runat="server" Bind="BillTypeMessagesSetup.Account.Customer" ReadOnly="true" /></p>
-        <wxp:AddressControl ID="AddressControl1" runat="server" />
+        <wxp:AddressControl ID="AddressControl1" runat="server" Bind="BillTypeMessagesSetup.Account.Address.Street" />
     </wx:GroupArea>
     <wx:GroupArea ID="gaLogGrid" runat="server" Title="Bill Message">
         <p><wx:EditBox ID="ebMessageCode" runat="server" LabelText="Message Code" Required="true" Bind="BillTypeMessagesSetup.Message.Code"

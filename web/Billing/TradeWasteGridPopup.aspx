@@ -9,7 +9,7 @@
     <wx:GroupArea ID="gaAccountInfo" runat="server" Title="Account">
         <p>Account No <wx:EditBox ID="ebAccountNo" runat="server" Bind="Account.Number" ReadOnly="true" />
            Customer <wx:EditBox ID="ebCustomer" runat="server" Bind="Account.Customer" ReadOnly="true" /></p>
-        <wxp:AddressControl ID="AddressControl1" runat="server" />
+        <wxp:AddressControl ID="AddressControl1" runat="server" Bind="Account.Address.Street" />
     </wx:GroupArea>
     <wx:GroupArea ID="gaTransactionGrid" runat="server" Title="Trade Waste">
         <wx:Grid ID="gdAccountTradeWaste" runat="server" Bind="AccountTradeWasteCollection" KeyColumn="gcAccountTradeWasteKey">

@@ -8,6 +8,8 @@ namespace Welririx.Property
     {
         public int AddressKey { get { return PrimaryKey; } set { PrimaryKey = value; } }
 
+        public string Street { get { return Get<string>(); } }
+
         public CodeValue PropertyUse { get { return Code("PropertyUse"); } }
 
         public CodeValue TownshipCode { get { return Code("TownshipCode"); } }

@@ -38,7 +38,7 @@ namespace Welririx.Core.Business
         {
             PropertyInfo property;
             object owner = Owner(component, bind, out property);
-            if (property == null)
+            if (property == null || !property.CanWrite)
                 return;
             Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             if (type == typeof(string))

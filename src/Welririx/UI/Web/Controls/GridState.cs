@@ -198,42 +198,6 @@ namespace Welririx.UI.Web.Controls
             return value;
         }
 
-        /// <summary>Puts a field's text into the property that a bind names ("DepositCharge.WaivedBy.EmployeeID"),
-        /// converted to the property's type; text that does not convert, or an unchanged value, is left out.</summary>
-        internal static void SetPropertyPath(object component, string bind, string text)
-        {
-            string[] steps = bind.Split('.');
-            object target = PropertyPath(component, string.Join(".", steps.Take(steps.Length - 1)));
-            if (steps.Length == 2)
-                target = component;
-            System.Reflection.PropertyInfo property = target != null ? target.GetType().GetProperty(steps[steps.Length - 1]) : null;
-            if (property == null || !property.CanWrite)
-                return;
-            Type type = property.PropertyType;
-            object value;
-            try
-            {
-                if (type == typeof(string))
-                    value = text;
-                else if (type == typeof(int))
-                    value = Converter.CastToInt(text);
-                else if (type == typeof(double))
-                    value = Converter.CastToDouble(text);
-                else if (type == typeof(decimal))
-                    value = text.Trim().Length == 0 ? Core.Business.NullDefault.DecimalDefault : decimal.Parse(text, System.Globalization.NumberStyles.Any);
-                else if (type == typeof(DateTime))
-                    value = text.Trim().Length == 0 ? Core.Business.NullDefault.DateTimeDefault : DateTime.Parse(text);
-                else
-                    return;
-            }
-            catch (FormatException)
-            {
-                return;
-            }
-            if (!Equals(property.GetValue(target), value))
-                property.SetValue(target, value);
-        }
-
         /// <summary>Empties the rows and the selection.</summary>
         public void Refresh()
         {

@@ -206,8 +206,6 @@ namespace Welririx.UI.Web.Controls
             Show(Applet.RunRetrieveState());
             foreach (VisualApplet contained in ContainedApplets())
                 Show(contained.RunRetrieveState());
-            if (IsPostBack)
-                TakeBoundValues();
             if (!IsPostBack)
             {
                 Show(Applet.RunFirstShow());
@@ -260,18 +258,6 @@ namespace Welririx.UI.Web.Controls
                 object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
                 if (component != null && !(component is System.Collections.IEnumerable))
                     field.Value = GridState.PropertyPath(component, field.Bind);
-            }
-        }
-
-        /// <summary>On a postback, the values the user edited go into the properties their fields' Binds name
-        /// (before the rules run); after the rules, the bound fields and grids show the components again.</summary>
-        private void TakeBoundValues()
-        {
-            foreach (EditBox field in ViewControls().OfType<EditBox>().Where(f => !string.IsNullOrEmpty(f.Bind) && f.Enabled && !f.ReadOnly))
-            {
-                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
-                if (component != null && !(component is System.Collections.IEnumerable))
-                    GridState.SetPropertyPath(component, field.Bind, field.Text);
             }
         }
 
