@@ -15,14 +15,7 @@ namespace Welririx.Billing.Tests
     public class Site : IDisposable
     {
         public static readonly Uri Base = new Uri(Environment.GetEnvironmentVariable("WELRIRIX_URL") ?? "http://127.0.0.1:8080/");
-        private readonly HttpClient m_Client;
-
-        public Site() : this(new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base }) { }
-
-        private Site(HttpClient client)
-        {
-            m_Client = client;
-        }
+        private readonly HttpClient m_Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base };
 
         public string Url { get; private set; }
         public string Html { get; private set; }
@@ -62,14 +55,13 @@ namespace Welririx.Billing.Tests
             return Get(open.Groups[1].Value);
         }
 
-        /// <summary>The window that the page's response opens, as a second window of the same browser;
-        /// this one stays on its page.</summary>
-        public Site Popup()
+        /// <summary>Goes back to a window seen before, by its address and page: the window that opened a
+        /// popup stays open beside it.</summary>
+        public Site Back(string url, string html)
         {
-            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
-            if (!open.Success)
-                throw new InvalidOperationException("No window opened on " + Url + "\n" + Messages);
-            return new Site(m_Client).Get(open.Groups[1].Value);
+            Url = url;
+            Html = html;
+            return this;
         }
 
         /// <summary>Runs an applet rule as the page's script does (a tab, a menu command, a message box's answer).</summary>

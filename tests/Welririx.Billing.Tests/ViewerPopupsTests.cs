@@ -60,7 +60,9 @@ namespace Welririx.Billing.Tests
         public void PendingBillMessageEditedInItsPopupIsSavedAndShownByTheViewer()
         {
             PendingBillMessage();
-            Site popup = Viewer().Post("lblPendBillMessageLink_5", "click").Popup();
+            Viewer().Post("lblPendBillMessageLink_5", "click");
+            string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
+            Site popup = m_Site.OpenWindow();
             Assert.Contains("value=\"Rates change in March\"", popup.Html);
             Assert.Contains("12 Oak Street", popup.Html);
 
@@ -68,7 +70,7 @@ namespace Welririx.Billing.Tests
             Assert.Contains("window.close()", popup.Html);
             Assert.Equal(2, TestDb.Exec("SELECT Message FROM BillTypeMessagesSetup WHERE BillTypeMessagesSetupKey = 5"));
 
-            m_Site.Post();
+            m_Site.Back(viewerUrl, viewerHtml).Post();
             Assert.Contains("Happy holidays", m_Site.Html);
         }
 
@@ -76,7 +78,9 @@ namespace Welririx.Billing.Tests
         public void AnUnknownMessageCodeKeepsSaveOffAndDeleteTakesTheMessageOff()
         {
             PendingBillMessage();
-            Site popup = Viewer().Post("lblPendBillMessageLink_5", "click").Popup();
+            Viewer().Post("lblPendBillMessageLink_5", "click");
+            string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
+            Site popup = m_Site.OpenWindow();
 
             popup.Post("ebMessageCode", "", "ebMessageCode", "NONE");
             Assert.Matches("name=\"[^\"]*btnSave\"[^>]*disabled=\"disabled\"", popup.Html);
@@ -84,7 +88,7 @@ namespace Welririx.Billing.Tests
 
             popup.Click("btnDelete");
             Assert.Equal(0L, TestDb.Exec("SELECT count(*) FROM BillTypeMessagesSetup"));
-            m_Site.Post();
+            m_Site.Back(viewerUrl, viewerHtml).Post();
             Assert.DoesNotContain("lblPendBillMessageLink_5", m_Site.Html);
         }
 
@@ -92,7 +96,7 @@ namespace Welririx.Billing.Tests
         public void DepositChargesListTheAccountsChargesWithTheirBillsAndOfferTheWaiver()
         {
             DepositCharges();
-            Site popup = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").Popup();
+            Site popup = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").OpenWindow();
 
             Assert.Equal(new[] { "DEP", "Water deposit", "clerk2", "02/05/2026", "75", "", "Waive" }, popup.Rows("grdDepositCharge")[0]);
             Assert.Equal("B-4", popup.Rows("grdDepositCharge")[1][5]);
@@ -102,8 +106,8 @@ namespace Welririx.Billing.Tests
         public void WaivingADepositChargeSavesWhoWaivedItAndTheComments()
         {
             DepositCharges();
-            Site waiver = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").Popup()
-                .Post("grdDepositCharge", "zoom:1:gcWaiveDepositCharge").Popup();
+            Site waiver = Tab("Maintenance").Post("ttViewDepositCharges_0", "click").OpenWindow()
+                .Post("grdDepositCharge", "zoom:1:gcWaiveDepositCharge").OpenWindow();
 
             waiver.Post("ebWaivedBy", "", "ebWaivedBy", "E9");
             Assert.Contains("wxValidationMsg('ebWaivedByName','No employee has this ID.')", waiver.Html);
@@ -122,7 +126,7 @@ namespace Welririx.Billing.Tests
             TestDb.Exec("INSERT INTO LineItemSetup (LineItemSetupKey, Code, Description) VALUES (2, 'RECON', 'Reconnection fee')");
             TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES " +
                 "(@p0, 2, 30, 1, 'clerk1', '2026-03-01'), (@p0, 2, 60, 2, 'clerk1', '2026-04-01')", m_Account);
-            Site popup = Tab("Maintenance").Post("viewOneOffCharges_0", "click").Popup();
+            Site popup = Tab("Maintenance").Post("viewOneOffCharges_0", "click").OpenWindow();
 
             Assert.Equal(new[] { "60", "30" }, popup.Rows("grdServiceCharge").Select(r => r[5]).ToArray());
         }
@@ -131,7 +135,7 @@ namespace Welririx.Billing.Tests
         public void TradeWasteListsTheAccountsRowsAndHandsARowToItsMaintenance()
         {
             TestDb.Exec("INSERT INTO AccountTradeWaste (Account, Description, StartDate) VALUES (@p0, 'Grease trap', '2025-04-01'), (1, 'Other', '2025-01-01')", m_Account);
-            Site popup = Tab("Maintenance").Post("viewAllTradeWastes_0", "click").Popup();
+            Site popup = Tab("Maintenance").Post("viewAllTradeWastes_0", "click").OpenWindow();
 
             Assert.Equal("Grease trap", popup.Rows("gdAccountTradeWaste").Single()[1]);
             popup.Post("gdAccountTradeWaste", "zoom:0:gcAccountTradeWasteKey");
@@ -144,7 +148,7 @@ namespace Welririx.Billing.Tests
             TestDb.Exec("INSERT INTO BillType (BillTypeKey, BillType) VALUES (1, 'Utility')");
             TestDb.Exec("INSERT INTO BudgetBillingPlan (Account, BillType, Status, PlanStartDate) VALUES (@p0, 1, 'Expired', '2024-01-01'), " +
                 "(@p0, 1, 'Pending', '2026-01-01'), (@p0, 1, 'Expired', '2025-01-01')", m_Account);
-            Site popup = Tab("Transactions").Post("lblViewBudgetBillingHistoryLink", "click").Popup();
+            Site popup = Tab("Transactions").Post("lblViewBudgetBillingHistoryLink", "click").OpenWindow();
 
             Assert.Equal(new[] { "Pending", "Expired", "Expired" }, popup.Rows("grdBillLookup").Select(r => r[2]).ToArray());
             Assert.Equal("Utility", popup.Rows("grdBillLookup")[0][0]);

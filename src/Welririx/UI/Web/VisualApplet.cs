@@ -147,47 +147,53 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>Closes this applet's window; the parent's close delegate takes the arguments when the
-        /// parent's page next shows (the closing window posts it back).</summary>
+        /// <summary>
+        /// Closes this applet's window and hands the arguments to the parent's close delegate: now
+        /// when the parent's page is the current one, else on the request of the parent's page that
+        /// the closing window posts back.
+        /// </summary>
         public Result CloseModalView(params object[] args)
         {
+            Result result = Result.Success;
             AddCommandToCurrentPage(new CmdCloseWindow());
             VisualApplet parent = AppletManager.Get(m_Record.ParentID);
-            if (parent != null && m_Record.CloseMethod != null)
-                parent.PendingCloses.Add(new PendingClose { Method = m_Record.CloseMethod, SourceID = m_Record.CloseSourceID, Args = args });
+            string method = m_Record.CloseMethod;
+            string source = m_Record.CloseSourceID;
             Leave();
-            return Result.Success;
+            if (parent != null && method != null)
+            {
+                if (parent.Page != null)
+                {
+                    parent.m_VContext.SourceID = source;
+                    result += parent.InvokeRule(method, args);
+                }
+                else
+                    parent.PendingCloses.Add(new object[] { method, source, args });
+            }
+            return result;
         }
 
-        /// <summary>A child's close delegate waiting for this applet's page.</summary>
-        internal class PendingClose
-        {
-            public string Method;
-            public string SourceID;
-            public object[] Args;
-        }
-
-        internal List<PendingClose> PendingCloses
+        private List<object[]> PendingCloses
         {
             get
             {
-                List<PendingClose> list = GetStateValue("Welririx.PendingCloses") as List<PendingClose>;
+                List<object[]> list = GetStateValue("Welririx.PendingCloses") as List<object[]>;
                 if (list == null)
-                    SaveStateValue("Welririx.PendingCloses", list = new List<PendingClose>());
+                    SaveStateValue("Welririx.PendingCloses", list = new List<object[]>());
                 return list;
             }
         }
 
-        /// <summary>Runs the close delegates of the children that closed since this applet's page last showed.</summary>
+        /// <summary>Calls the close delegates of the children that closed since this applet's page last showed.</summary>
         internal Result RunPendingCloses()
         {
             Result result = Result.Success;
-            List<PendingClose> closes = PendingCloses.ToList();
+            List<object[]> closes = PendingCloses.ToList();
             PendingCloses.Clear();
-            foreach (PendingClose close in closes)
+            foreach (object[] close in closes)
             {
-                m_VContext.SourceID = close.SourceID;
-                result += InvokeRule(close.Method, close.Args);
+                m_VContext.SourceID = (string)close[1];
+                result += InvokeRule((string)close[0], (object[])close[2]);
             }
             return result;
         }
@@ -423,7 +429,12 @@ namespace Welririx.UI.Web
         {
             VisualApplet child = AppletManager.Create(moniker, this);
             if (child == null)
-                return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", moniker));
+            {
+                Result missing = new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("AppletNotAvailable", moniker));
+                if (CurrentPage != null)
+                    CurrentPage.Show(missing);
+                return missing;
+            }
             if (closeDelegate != null)
             {
                 child.m_Record.CloseMethod = closeDelegate.Method.Name;
@@ -453,10 +464,10 @@ namespace Welririx.UI.Web
         {
             MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
-            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 ? 1 : 0))
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 && args.Length > 0 ? 1 : 0))
             {
-                object[] call = method.GetParameters().Length == 0 ? new object[0] : Arguments(method.GetParameters(), args);
-                if (call == null)
+                object[] call = Arguments(method.GetParameters(), args);
+                if (call == null || (call.Length < args.Length && method.DeclaringType.Namespace == typeof(VisualApplet).Namespace))
                     continue;
                 object returned = method.Invoke(this, call);
                 return returned as Result ?? Result.Success;
@@ -464,9 +475,12 @@ namespace Welririx.UI.Web
             return new Result(this, 0, ResultSeverity.Error, LocalStrings.Load("RuleNotFound", name, Moniker));
         }
 
-        /// <summary>The arguments converted to a method's parameters, or null when they don't fit.</summary>
+        /// <summary>The arguments converted to a method's parameters, or null when they don't fit; an
+        /// applet's method without parameters takes none of them.</summary>
         private static object[] Arguments(ParameterInfo[] parameters, object[] args)
         {
+            if (parameters.Length == 0)
+                return new object[0];
             if (parameters.Length == 1 && parameters[0].ParameterType == typeof(object[]))
                 return new object[] { args };
             if (parameters.Length != args.Length)
@@ -547,9 +561,10 @@ namespace Welririx.UI.Web
         internal void KeepValues(IEnumerable<IValueControl> controls)
         {
             Dictionary<string, object> values = KeptValues;
+            List<KeyValuePair<string, object>> current = controls.Select(c => new KeyValuePair<string, object>(((System.Web.UI.Control)c).ID, c.Value)).ToList();
             values.Clear();
-            foreach (IValueControl control in controls)
-                values[((System.Web.UI.Control)control).ID] = control.Value;
+            foreach (KeyValuePair<string, object> value in current)
+                values[value.Key] = value.Value;
         }
 
         public object GetControlValue(string id)
@@ -599,6 +614,11 @@ namespace Welririx.UI.Web
             if (value == null || value is T)
                 return (T)value;
             return (T)Convert.ChangeType(value, typeof(T));
+        }
+
+        public object GetControlValContaining(string part)
+        {
+            return GetControlValueContaining(part);
         }
 
         public T GetControlValContaining<T>(string part)
@@ -880,6 +900,9 @@ namespace Welririx.UI.Web
 
         /// <summary>Keys at or below this are no entity's key.</summary>
         public const int MinimumEntityKeyValue = 0;
+
+        public const string BillInfoViewerAppletMoniker = "Welririx.Billing.BillInfoViewerApplet";
+        public const string ManageBillTypeAppletMoniker = "Welririx.Billing.ManageBillTypeApplet";
 
         #endregion
     }

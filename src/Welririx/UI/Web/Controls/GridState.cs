@@ -151,13 +151,13 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Replaces the rows with the table's; its columns are matched by the grid columns' IDs.</summary>
         public Result AddData(DataTable data)
         {
-            return AddData(data, true);
+            return AddData(data, false);
         }
 
-        /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
-        public Result AddData(DataTable data, bool clear)
+        /// <summary>Binds a table's rows; with append they are added after the rows already there.</summary>
+        public Result AddData(DataTable data, bool append)
         {
-            if (clear || data == null || Table.Columns.Count == 0)
+            if (!append || data == null || Table.Columns.Count == 0)
                 Table = data ?? new DataTable();
             else
                 Table.Merge(data, false, MissingSchemaAction.Add);
@@ -179,8 +179,8 @@ namespace Welririx.UI.Web.Controls
             foreach (GridColumnInfo column in Columns)
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
-                table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind)).Select(v => Core.Business.BusinessComponent.IsNullDefault(v) ? DBNull.Value : v).ToArray());
-            return AddData(table, clear || !append);
+                table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
+            return AddData(table, append && !clear);
         }
 
         internal static object PropertyPath(object component, string bind)

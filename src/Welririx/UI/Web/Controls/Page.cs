@@ -211,7 +211,6 @@ namespace Welririx.UI.Web.Controls
                 Show(Applet.RunFirstShow());
                 ShowBoundComponents();
             }
-            Show(Applet.RunPendingCloses());
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -233,6 +232,7 @@ namespace Welririx.UI.Web.Controls
                     if (component != null)
                         Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
                 }
+            Show(Applet.RunPendingCloses());
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
@@ -241,10 +241,7 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>
-        /// On the first show, a grid whose Bind names a collection of the applet's CompList lists it,
-        /// and a field whose Bind starts with a component's CompList ID shows that property.
-        /// </summary>
+        /// <summary>On the first show, a grid whose Bind names a collection of the applet's CompList lists it.</summary>
         private void ShowBoundComponents()
         {
             foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
@@ -253,16 +250,11 @@ namespace Welririx.UI.Web.Controls
                 if (collection != null)
                     Show(grid.AddData(collection));
             }
-            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
-            {
-                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
-                if (component != null && !(component is System.Collections.IEnumerable))
-                    field.Value = GridState.PropertyPath(component, field.Bind);
-            }
         }
 
         /// <summary>Loads a user control into the container of an ID or client ID; the container's
-        /// client ID, or null when the view has no such container.</summary>
+        /// client ID, or null when the view has no such container. The control's controls come back
+        /// with the swap on the requests that follow, not as run-time controls.</summary>
         internal string LoadSwap(string containerID, string url)
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
@@ -270,7 +262,6 @@ namespace Welririx.UI.Web.Controls
             if (container == null)
                 return null;
             container.LoadUserControl(url);
-            // The user control's own controls are its markup, built again from the file on each request.
             if (m_MarkupControls != null)
                 m_MarkupControls.UnionWith(AllControls(container));
             return container.ClientID;
@@ -339,7 +330,7 @@ namespace Welririx.UI.Web.Controls
         public void Show(Result result)
         {
             foreach (Result message in result.Messages)
-                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning)
+                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning && !m_Messages.Contains(message.Description))
                     m_Messages.Add(message.Description);
         }
 
@@ -388,8 +379,6 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (Applet != null && IsPostBack)
-                ShowBoundComponents();
             foreach (CmdSetInternalButtonDisabled command in m_Commands.Concat(Applet != null ? Applet.PendingCommands : new List<Command>()).OfType<CmdSetInternalButtonDisabled>())
             {
                 System.Web.UI.WebControls.WebControl button = FindViewControl(command.ButtonID) as System.Web.UI.WebControls.WebControl;
