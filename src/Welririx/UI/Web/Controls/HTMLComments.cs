@@ -8,8 +8,6 @@ namespace Welririx.UI.Web.Controls
             TextMode = System.Web.UI.WebControls.TextBoxMode.MultiLine;
         }
 
-        public string Bind { get; set; }
-
         public object Value
         {
             get { return Text; }
