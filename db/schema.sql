@@ -799,6 +799,7 @@ CREATE TABLE MeterReading (
     MeterReadingKey serial PRIMARY KEY,
     AccountService int REFERENCES AccountService (AccountServiceKey),
     ReadingDateTime timestamp,
+    Reading double precision,
     BillableUsageInCubicFeet double precision
 );
 
@@ -842,7 +843,9 @@ CREATE TABLE WorkOrder (
 
 CREATE TABLE AccountTradeWaste (
     AccountTradeWasteKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    Description text,
+    StartDate date
 );
 
 CREATE TABLE ConsumptionValueTitleSetup (

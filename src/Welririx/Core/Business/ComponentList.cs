@@ -45,5 +45,10 @@ namespace Welririx.Core.Business
         {
             return GetByID(id) as T;
         }
+
+        public IEnumerable<object> Components
+        {
+            get { return m_Components.Values; }
+        }
     }
 }

@@ -385,6 +385,15 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>The rule of a view's save button: writes the applet's components.</summary>
+        public virtual Result DefaultSaveRule()
+        {
+            Result result = Result.Success;
+            foreach (IComponent component in CompList.Components.OfType<IComponent>())
+                result += component.Update();
+            return result;
+        }
+
         public object NewComponent(string moniker)
         {
             return ServerApplication.NewComponent(moniker);
@@ -637,6 +646,18 @@ namespace Welririx.UI.Web
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type)
         {
             AddCommand(new CmdShowMessageBox(message, type));
+            return Result.Success;
+        }
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title)
+        {
+            return OpenMessageBox(title + ": " + message, type);
+        }
+
+        /// <summary>Shows a message beside a control of the view.</summary>
+        public Result SetValidationMessage(string controlID, string message)
+        {
+            AddCommand(new CmdSetValidationMsg(controlID, message));
             return Result.Success;
         }
 

@@ -118,8 +118,18 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(components);
         }
 
-        public string SortColumn { get; set; }
-        public string Title { get; set; }
+        public string SortColumn
+        {
+            get { return (string)ViewState["SortColumn"]; }
+            set { ViewState["SortColumn"] = value; }
+        }
+
+        public string Title
+        {
+            get { return (string)ViewState["Title"]; }
+            set { ViewState["Title"] = value; }
+        }
+
         public string TitleContainerId { get; set; }
         /// <summary>The CompList ID of the collection the grid lists.</summary>
         public string Bind { get; set; }
@@ -157,6 +167,8 @@ namespace Welririx.UI.Web.Controls
         protected override void RenderContents(HtmlTextWriter writer)
         {
             List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
+            if (!string.IsNullOrEmpty(Title))
+                writer.Write("<caption>" + HttpUtility.HtmlEncode(Title) + "</caption>");
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
                 writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
@@ -179,7 +191,7 @@ namespace Welririx.UI.Web.Controls
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
                     string text = Display(value, column.Format);
                     text = HttpUtility.HtmlEncode(text);
-                    if ((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule))
+                    if (((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
@@ -208,7 +220,8 @@ namespace Welririx.UI.Web.Controls
 
         public void RaisePostDataChangedEvent() { }
 
-        /// <summary>"zoom:row:column": opens the column's applet, or raises its rule, with the row's zoom value.</summary>
+        /// <summary>"zoom:row:column": selects the row and opens the column's applet, or raises its rule, with
+        /// the row's zoom value.</summary>
         public void RaisePostBackEvent(string eventArgument)
         {
             string[] parts = eventArgument.Split(':');

@@ -72,6 +72,13 @@ namespace Welririx.UI.Web.Controls
                 }
             }
 
+            /// <summary>The cell of the column bound to a property of that name ("AccountTradeWasteKey").</summary>
+            public GridCell GetByInternalColumnID(string name)
+            {
+                return m_Cells.FirstOrDefault(c => c.Column.Bind != null
+                    && string.Equals(c.Column.Bind.Substring(c.Column.Bind.LastIndexOf('.') + 1), name, StringComparison.OrdinalIgnoreCase));
+            }
+
             public IEnumerator<GridCell> GetEnumerator() { return m_Cells.GetEnumerator(); }
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
         }
@@ -184,7 +191,8 @@ namespace Welririx.UI.Web.Controls
             object value = component;
             for (int i = 1; i < steps.Length && value != null; i++)
             {
-                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
+                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i])
+                    ?? value.GetType().GetInterfaces().Select(t => t.GetProperty(steps[i])).FirstOrDefault(p => p != null);
                 value = property != null ? property.GetValue(value) : null;
             }
             return value;

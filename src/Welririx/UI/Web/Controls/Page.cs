@@ -386,6 +386,12 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            foreach (CmdSetInternalButtonDisabled command in m_Commands.Concat(Applet != null ? Applet.PendingCommands : new List<Command>()).OfType<CmdSetInternalButtonDisabled>())
+            {
+                System.Web.UI.WebControls.WebControl button = FindViewControl(command.ButtonID) as System.Web.UI.WebControls.WebControl;
+                if (button != null)
+                    button.Enabled = !command.Disabled;
+            }
             if (Applet != null)
             {
                 foreach (VisualApplet contained in ContainedApplets())
