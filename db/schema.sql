@@ -237,7 +237,10 @@ CREATE TABLE ExternalAccount (
 
 CREATE TABLE AccountAttachment (
     AccountAttachmentKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    AttachmentType text,
+    FileName text,
+    Description text
 );
 
 CREATE TABLE DelinquencyMilestone (

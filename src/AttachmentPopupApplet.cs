@@ -1,15 +1,9 @@
 using System;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Server;
-using Welririx.Core.Settings;
 using Welririx.UI.Web;
-using Welririx.UI.Web.ApplicationServices;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Web;
-using Welririx.Components;
-using Welririx.Framework;
 
 namespace Welririx.Billing
 {

@@ -136,6 +136,13 @@ namespace Welririx.Core.Business
             m_Loaded.Clear();
         }
 
+        /// <summary>The value of a column of the row, whether or not a property shows it.</summary>
+        internal object ColumnValue(string column)
+        {
+            object value;
+            return m_Values.TryGetValue(column, out value) ? value : null;
+        }
+
         internal void Fill(DataRow row)
         {
             m_Values.Clear();

@@ -160,7 +160,9 @@ namespace Welririx.UI.Web.Controls
             return AddData(table, clear || !append);
         }
 
-        private static object PropertyPath(object component, string bind)
+        /// <summary>The value a property path names from its component ("Account.Address.Street"); a
+        /// step that no property names is the component's column of that name.</summary>
+        internal static object PropertyPath(object component, string bind)
         {
             if (string.IsNullOrEmpty(bind))
                 return null;
@@ -169,7 +171,10 @@ namespace Welririx.UI.Web.Controls
             for (int i = 1; i < steps.Length && value != null; i++)
             {
                 System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
-                value = property != null ? property.GetValue(value) : null;
+                if (property != null)
+                    value = property.GetValue(value);
+                else
+                    value = value is Core.Business.BusinessComponent ? ((Core.Business.BusinessComponent)value).ColumnValue(steps[i]) : null;
             }
             return value;
         }

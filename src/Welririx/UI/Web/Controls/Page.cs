@@ -149,7 +149,10 @@ namespace Welririx.UI.Web.Controls
                 return;
             Show(Applet.RunRetrieveState());
             if (!IsPostBack)
+            {
                 Show(Applet.RunFirstShow());
+                ShowComponents();
+            }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -169,6 +172,26 @@ namespace Welririx.UI.Web.Controls
             {
                 string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
                 RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
+            }
+        }
+
+        /// <summary>Shows the applet's components in the empty controls bound to them: a grid whose
+        /// columns bind a collection of its CompList, an edit box that binds a component's property.</summary>
+        private void ShowComponents()
+        {
+            foreach (Grid grid in ViewControls().OfType<Grid>())
+            {
+                GridColumn column = grid.Columns.FirstOrDefault(c => !string.IsNullOrEmpty(c.Bind));
+                Core.Business.IComponentCollection collection = column == null ? null
+                    : Applet.CompList.GetByID(column.Bind.Split('.')[0]) as Core.Business.IComponentCollection;
+                if (collection != null && grid.State.Data.Rows.Count == 0)
+                    grid.AddData(collection);
+            }
+            foreach (EditBox box in ViewControls().OfType<EditBox>().Where(b => !string.IsNullOrEmpty(b.Bind) && b.Text.Length == 0))
+            {
+                object component = Applet.CompList.GetByID(box.Bind.Split('.')[0]);
+                if (component != null)
+                    box.Value = GridState.PropertyPath(component, box.Bind);
             }
         }
 
