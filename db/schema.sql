@@ -27,7 +27,8 @@ CREATE TABLE ContactIdentity (
 
 CREATE TABLE Contact (
     ContactKey serial PRIMARY KEY,
-    Identity int REFERENCES ContactIdentity (ContactIdentityKey)
+    Identity int REFERENCES ContactIdentity (ContactIdentityKey),
+    Relationship text
 );
 
 CREATE TABLE Employee (

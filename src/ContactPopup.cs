@@ -6,46 +6,25 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
-using MyWelririxClient = Welririx.Core.ProductApplications.MyWelririx;
 
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Collections;
 
-using Welririx.Core.Managed;
-using Welririx.Core.Messages;
-using Welririx.Core.Resources;
-using Welririx.Core.Utilities;
 
-using IField = Welririx.Core.FieldDescriptor.IField;
-using IListing = Welririx.Core.FieldDescriptor.IListing;
 
 using Xml = System.Xml;
 
 using Welririx.Core.Data;
-using Welririx.Core.Data.Parameter;
-using Welririx.Core.Data.Mapping;
 
 using Welririx.Resources;
-using Welririx.Resources.Membership;
 
 using Welririx.UI.Web.Controls;
 
-using Welririx.PostalAddress;
-using Welririx.TelecommunicationsAddress;
 using Welririx.Property;
 
-using XF = Welririx.Core.XMLForms;
 
-using Welririx.Security;
-using Personal = Welririx.Resources.Personal;
-using MemberException = Welririx.Core.Membership.MemberException;
 
-using Welririx.Solutions.UtilityBilling.AccountApplet;
-using Welririx.Solutions.ManagedAccess;
 
-using CAT =  Welririx.Core.AccessControl.Membership;
 
 namespace Welririx.Billing
 {

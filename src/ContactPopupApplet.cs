@@ -2,52 +2,27 @@ using System;
 using System.Collections;
 using Welririx.UI.Web.Controls;
 
-using ACM = Welririx.Core.AccessControl;
 using ADO = Welririx.Core.Data;
 using BCS = Welririx.Core.Business;
 
-using CACM = Welririx.Core.AccessControl.Membership;
-using DACM = Welririx.DataAccess.AccessControl.Membership;
 
-using HCDP = Welririx.Core.Data.Parameter;
-using HCM = Welririx.Core.Messages;
-using HRO = Welririx.Resources.Organization;
 using HCS = Welririx.Core.ServerApplication;
-using HCTSS = Welririx.Core.Threading.SharedState;
 using UI = Welririx.UI.Web.Controls;
-using XLA = Welririx.XML.Licensing.Agency;
 
 using EAN = Welririx.Resources;
 using PR = Welririx.Property;
 
 using Welririx.Core.Data;
-using Welririx.Core.Data.Mapping;
-using Welririx.Core.Data.Parameter;
 
 using Res = Welririx.Resources;
 
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Collections;
 
-using Welririx.Core.Managed;
-using Welririx.Core.Messages;
-using Welririx.Core.Utilities;
 
-using Welririx.Core.AccessControl;
 
-using Welririx.Security;
-using Personal = Welririx.Resources.Personal;
-using MemberException = Welririx.Core.Membership.MemberException;
 
-using Welririx.Solutions.UtilityBilling.AccountApplet;
-using Personal_Applets = Welririx.Solutions.UtilityBilling.PropertyApplet;
-using Organization_Applets = Welririx.Solutions.UtilityBilling.PropertyApplet;
-using OU_Applets = Welririx.Solutions.UtilityBilling.PropertyApplet;
-using Welririx.Solutions.ManagedAccess;
 
-using CAT =  Welririx.Core.AccessControl.Membership;
-using Welririx.IT.UI;
 
 namespace Welririx.Billing
 {

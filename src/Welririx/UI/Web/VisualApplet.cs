@@ -142,6 +142,24 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>Closes this applet's window; with raiseClose the arguments go to the parent's close delegate.</summary>
+        public Result CloseModalView(bool raiseClose, params object[] args)
+        {
+            if (raiseClose)
+                return CloseModalView(args);
+            return CloseWindow();
+        }
+
+        /// <summary>The parent that opened this applet, as the child calls it back.</summary>
+        public VisualDelegate ParentDelegate
+        {
+            get
+            {
+                VisualApplet parent = AppletManager.Get(m_Record.ParentID);
+                return parent != null ? new VisualDelegate(parent.AppletID, parent.Moniker) : null;
+            }
+        }
+
         private void AddCommandToCurrentPage(Command command)
         {
             Controls.Page page = CurrentPage;

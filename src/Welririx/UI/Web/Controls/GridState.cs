@@ -112,6 +112,19 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The selected rows by their key: each key column value with its row's index.</summary>
+        public System.Collections.Hashtable GetSelectedList()
+        {
+            System.Collections.Hashtable list = new System.Collections.Hashtable();
+            foreach (GridRow row in SelectedRows)
+            {
+                GridCell cell = KeyColumn == null ? null : row.Cells[KeyColumn];
+                if (cell != null && cell.Value != null)
+                    list[cell.Value] = row.Index;
+            }
+            return list;
+        }
+
         public void Select(IEnumerable<int> rows)
         {
             m_Selected.Clear();
