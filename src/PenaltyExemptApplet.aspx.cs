@@ -7,8 +7,6 @@ using Welririx.UI.Web.Events;
 using Welririx.Core;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.Common.Interfaces;
-using TM = Welririx.Common.Interfaces.TransactionModel; 
 
 namespace Welririx.Billing
 {

@@ -1,9 +1,5 @@
 using Welririx.Core;
-using Welririx.Core.Misc;
 using Welririx.Core.Business;
-using Welririx.Utility.Logging;
-using Welririx.Common;
-using Welririx.Common.Applets;
 using Welririx.UI.Web;
 
 namespace Welririx.Billing

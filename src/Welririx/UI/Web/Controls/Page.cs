@@ -35,6 +35,9 @@ namespace Welririx.UI.Web.Controls
         }
         private readonly List<string> m_Messages = new List<string>();
 
+        /// <summary>The first control of the form, on every request so that the controls after it keep their places: the messages.</summary>
+        private readonly LiteralControl m_MessageBox = new LiteralControl();
+
         public VisualApplet Applet { get; private set; }
 
         /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
@@ -82,6 +85,8 @@ namespace Welririx.UI.Web.Controls
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
+            if (Form != null)
+                Form.Controls.AddAt(0, m_MessageBox);
             if (Applet != null)
                 foreach (KeyValuePair<string, string> swap in Applet.Swaps)
                     LoadSwap(swap.Key, swap.Value);
@@ -167,6 +172,13 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            if (IsPostBack)
+                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+                {
+                    object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                    if (component != null)
+                        Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
+                }
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
@@ -291,9 +303,9 @@ namespace Welririx.UI.Web.Controls
                 ClientScript.RegisterStartupScript(typeof(Page), "commands", script.ToString(), true);
             ClientScript.RegisterClientScriptInclude("welririx", ResolveUrl("~/Scripts/welririx.js"));
             ClientScript.GetPostBackEventReference(this, "");
-            if (m_Messages.Count > 0 && Form != null)
-                Form.Controls.AddAt(0, new LiteralControl("<div class=\"wx-messages\">"
-                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>"));
+            if (m_Messages.Count > 0)
+                m_MessageBox.Text = "<div class=\"wx-messages\">"
+                    + string.Join("", m_Messages.Select(m => "<p>" + HttpUtility.HtmlEncode(m) + "</p>")) + "</div>";
         }
     }
 }
