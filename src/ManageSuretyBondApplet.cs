@@ -4,9 +4,6 @@ using System.Web.UI;
 
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.DataAccess;
-using Welririx.Core.AccessControl;
-using Welririx.Core.ServerApplication;
 
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;

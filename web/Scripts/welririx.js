@@ -33,3 +33,16 @@ function wxCollapse(id, collapse) {
     var e = wxFind(id);
     if (e) e.style.display = collapse ? 'none' : '';
 }
+function wxSetValidationMsg(id, message) {
+    var e = wxFind(id);
+    if (!e) return;
+    var m = document.getElementById(e.id + '_msg');
+    if (!m) {
+        m = document.createElement('span');
+        m.id = e.id + '_msg';
+        m.className = 'wx-validation';
+        e.parentNode.insertBefore(m, e.nextSibling);
+    }
+    m.innerHTML = '';
+    m.appendChild(document.createTextNode(message));
+}

@@ -78,7 +78,7 @@ namespace Welririx.Core
         /// <summary>The worst severity of this result and all that were added to it.</summary>
         public ResultSeverity Severity
         {
-            get { return Messages.Select(r => r.m_Severity).DefaultIfEmpty(ResultSeverity.Success).Max(); }
+            get { return Messages.Select(r => r.m_Severity).DefaultIfEmpty(ResultSeverity.Information).Max(); }
         }
 
         public bool IsSuccess

@@ -10,6 +10,7 @@ namespace Welririx.Core.Business
         public const long LongDefault = long.MinValue;
         public const decimal DecimalDefault = decimal.MinValue;
         public const double DoubleDefault = double.MinValue;
+        public const bool BoolDefault = false;
         public static readonly DateTime DateTimeDefault = DateTime.MinValue;
     }
 }

@@ -656,6 +656,16 @@ namespace Welririx.UI.Web
             return empty == null;
         }
 
+        /// <summary>Whether the views of the open child applets hold every required value.</summary>
+        public Result ValidateChildApplets()
+        {
+            Result result = Result.Success;
+            foreach (VisualApplet child in AppletManager.Children(AppletID).Select(AppletManager.Get).Where(a => a != null))
+                if (!child.ValidatePageControls())
+                    result += new Result(this, 0, ResultSeverity.Warning, null);
+            return result;
+        }
+
         /// <summary>Calls a rule of the applet of an id, as that applet's page would.</summary>
         public static Result CallEventProc(string appletID, string moniker, string method, object data, object args, Controls.Page page, object source, int flags)
         {

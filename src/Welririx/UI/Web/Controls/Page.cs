@@ -202,8 +202,9 @@ namespace Welririx.UI.Web.Controls
             foreach (EditBox box in ViewControls().OfType<EditBox>().Where(b => !string.IsNullOrEmpty(b.Bind) && b.Text.Length == 0))
             {
                 object component = Applet.CompList.GetByID(box.Bind.Split('.')[0]);
-                if (component != null)
-                    box.Value = GridState.PropertyPath(component, box.Bind);
+                object value = component == null ? null : GridState.PropertyPath(component, box.Bind);
+                if (!Core.Business.BusinessComponent.IsNullDefault(value))
+                    box.Value = value;
             }
         }
 
