@@ -3,52 +3,18 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
-using Welririx.Core.AccessControl.Membership;
 using Welririx.Core.Business;
-using Welririx.Core.Collections;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Parameter;
-using Welririx.Core.Data.Mapping;
-using Welririx.Core.FieldDescriptor;
-using Welririx.Core.Messages;
 using Welririx.Core.Prefs;
-using Welririx.Core.Preferences;
-using Welririx.Core.Resources;
-using Welririx.Core.Solutions.General;
-using Welririx.Core.Utilities;
 
-using Welririx.IT.UI;
-using Welririx.PostalAddress;
 using Welririx.Property;
 using Welririx.Resources;
-using Welririx.Resources.Core.ID;
-using Welririx.Resources.Membership;
-using Welririx.Resources.Organization;
-using Welririx.Resources.OrganizationalUnit;
-using Welririx.Resources.Person;
-using Welririx.Resources.Job;
-using Welririx.Resources.Status;
-using Welririx.Security;
-using Welririx.Security.Encryption;
-using Welririx.SolutionMapping;
-using Welririx.TelecommunicationsAddress;
 
-using Welririx.Address;
 using Welririx.UI.Web.Controls;
 
-using IPopupCalendar = Welririx.UI.Web.Controls.IPopupCalendar;
-using IField = Welririx.Core.FieldDescriptor.IField;
-using IListing = Welririx.Core.FieldDescriptor.IListing;
 
-using MemberException = Welririx.Core.Membership.MemberException;
-using Personal = Welririx.Resources.Personal;
 using Xml = System.Xml;
-using XF = Welririx.Core.XMLForms;
 
-using Welririx.VBSScripting;
-using ACCMGSOL = Welririx.Solutions.UtilityBilling.AccountApplet;
-using Welririx.Solutions.ManagedAccess;
 using System.Web.UI;
 
 namespace Welririx.Billing

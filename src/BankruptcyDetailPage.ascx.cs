@@ -3,14 +3,9 @@ using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
 using Welririx.Core.Data;
-using Welririx.Core.Data.Parameter;
-using Welririx.Core.Data.Mapping;
 using Welririx.UI.Web.Controls;
-using Welririx.Solutions.UtilityBilling.AccountApplet;
-using Welririx.IT.UI;
 using Welririx.Resources;
 
 

@@ -1,12 +1,7 @@
 using System;
 using Welririx.Core;
-using Welririx.Core.Server;
 using Welririx.UI.Web;
 using Welririx.UI.Web.Controls;
-using Welririx.Web.Controls;
-using Welririx.Components;
-using Welririx.Web;
-using Welririx.Framework;
 using Welririx.Billing;
 
 

@@ -2,15 +2,9 @@ using System;
 using System.Data;
 using Welririx.Core;
 using Welririx.Core.Business;
-using Welririx.Core.Server;
-using Welririx.Core.Settings;
 using Welririx.UI.Web;
-using Welririx.UI.Web.ApplicationServices;
 using Welririx.UI.Web.Controls;
 using Welririx.UI.Web.Events;
-using Welririx.Web;
-using Welririx.Components;
-using Welririx.Framework;
 
 namespace Welririx.Billing
 {
@@ -385,7 +379,7 @@ namespace Welririx.Billing
             tmpDataTable.Columns.Add(new DataColumn("gcTotalUnpaid", typeof(decimal)));
             tmpDataTable.Columns.Add(new DataColumn("gcState", typeof(string)));
 
-            Decimal dBillTotal = NullDefault.DecimalDefault;
+            Decimal dBillTotal = 0;
             IBankruptcy tmpBankruptcy = (IBankruptcy)CompList.GetByID(m_Bankruptcy);
             
             foreach (IBill tmpBill in tmpCollection)
@@ -427,7 +421,7 @@ namespace Welririx.Billing
                         // listed even if their own amount is zero.
                         dBillTotal += Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false));
 
-                        if (dBillTotal > NullDefault.DecimalDefault)
+                        if (dBillTotal > 0)
                         {
                             tmpDataTable.Rows.Add(tmpBill.BillKey,
                                                          tmpBill.BillType.BillType,
@@ -566,7 +560,7 @@ namespace Welririx.Billing
                 result += Welririx.Core.ServerApplication.Strings.LoadLocalString(ref sMessageTitle, this, "WarningTitle");
                 result += Welririx.Core.ServerApplication.Strings.LoadLocalString(ref sMessage, this, "WarningForBankruptcy");
                 result += OpenMessageBox(sMessage,
-                                         Welririx.UI.Web.Controls.CmdShowMessageBox.MessageBoxType.YesNo,
+                                         Welririx.UI.Web.Events.CmdShowMessageBox.MessageBoxType.YesNo,
                                          sMessageTitle,
                                          string.Empty,
                                          new EventDelegate(OnCloseWarningMessage),

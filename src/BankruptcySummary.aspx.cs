@@ -5,22 +5,15 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using MyWelririxClient = Welririx.Core.ProductApplications.MyWelririx;
 using Welririx.Core;
-using Welririx.Core.AccessControl;
 using Welririx.Core.Business;
-using Welririx.Core.Managed;
 
-using IField = Welririx.Core.FieldDescriptor.IField;
 using Xml = System.Xml;
 
 using Welririx.Core.Data;
-using Welririx.Core.Data.Parameter;
-using Welririx.Core.Data.Mapping;
 using Welririx.Resources;
 
 using Welririx.UI.Web.Controls;
-using PA = Welririx.Solutions.UtilityBilling.PropertyApplet;
 
 namespace Welririx.Billing
 {

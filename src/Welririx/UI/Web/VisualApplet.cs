@@ -437,6 +437,12 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>The values of the view's controls by ID, as the view last showed them.</summary>
+        protected Dictionary<string, object> ControlValues
+        {
+            get { return KeptValues; }
+        }
+
         /// <summary>Values set while the view was not shown, put into its controls when it next shows.</summary>
         internal Dictionary<string, object> PendingValues
         {
@@ -539,6 +545,12 @@ namespace Welririx.UI.Web
         {
             AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
             return Result.Success;
+        }
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon,
+            EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
+        {
+            return OpenMessageBox(message, type, title, icon, 0, 0, true, answer, defaultButton);
         }
 
         /// <summary>A message box with a title, shown by a page.</summary>

@@ -193,6 +193,12 @@ namespace Welririx.UI.Web.Controls
         }
 
         /// <summary>Empties the rows and the selection.</summary>
+        public Result ClearData()
+        {
+            return AddData((DataTable)null);
+        }
+
+        /// <summary>Empties the rows and the selection.</summary>
         public void Refresh()
         {
             AddData((DataTable)null);

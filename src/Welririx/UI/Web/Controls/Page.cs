@@ -40,6 +40,9 @@ namespace Welririx.UI.Web.Controls
 
         public VisualApplet Applet { get; private set; }
 
+        /// <summary>The applet's view when the request came.</summary>
+        private string m_ShownView;
+
         /// <summary>The moniker that a request without an applet starts (the start page sets it).</summary>
         protected string StartMoniker { get; set; }
 
@@ -59,6 +62,7 @@ namespace Welririx.UI.Web.Controls
         {
             base.OnPreInit(e);
             Applet = AppletManager.Get(Request.QueryString["applet"]);
+            m_ShownView = Applet != null ? Applet.ViewUrl : null;
             if (Applet == null && StartMoniker != null && !IsPostBack)
             {
                 VisualApplet start = AppletManager.Create(StartMoniker, null);
@@ -213,8 +217,12 @@ namespace Welririx.UI.Web.Controls
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
-            if (container != null)
-                container.LoadUserControl(url);
+            if (container == null)
+                return;
+            Control loaded = container.LoadUserControl(url);
+            // What a swap loads comes back with the swap, not as run-time controls.
+            if (m_MarkupControls != null)
+                m_MarkupControls.UnionWith(new[] { loaded }.Concat(AllControls(loaded)));
         }
 
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
@@ -294,6 +302,13 @@ namespace Welririx.UI.Web.Controls
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
                 m_Commands.InsertRange(0, Applet.PendingCommands);
                 Applet.PendingCommands.Clear();
+            }
+            // A rule that named another page as the applet's view (SetViewPage) moves the window there.
+            if (Applet != null && IsPostBack && Applet.ViewUrl != m_ShownView && Applet.ViewUrl != null
+                && Applet.ViewUrl.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase) && AppletManager.Get(Applet.AppletID) != null)
+            {
+                Applet.PendingCommands.AddRange(m_Commands);
+                Response.Redirect(VirtualPathUtility.ToAbsolute(Applet.ViewUrl) + "?applet=" + Applet.AppletID, true);
             }
             if (Applet != null && Applet.ViewTitle != null)
                 Title = Applet.ViewTitle;

@@ -19,7 +19,8 @@ namespace Welririx.UI.Web.Events
             OK,
             Cancel,
             Yes,
-            No
+            No,
+            CancelButton
         }
 
         public string Message { get; private set; }
