@@ -8,7 +8,6 @@ namespace Welririx.Billing {
 
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
     using Welririx.Core.Data;
 

@@ -2,12 +2,10 @@ namespace Welririx.Billing {
     using System;
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Business;
     using Welririx.Core;
     using Welririx.Core.Data;
-    using Welririx.Diagnostics;
-    using Welririx.Search;
+    using Welririx.UI.Web;
 
     /// <summary>AccountNumberPopupApplet </summary>
     public class AccountNumberPopupApplet : SearchApplet {

@@ -67,6 +67,22 @@ namespace Welririx.Billing.Tests
             return match.Groups[1].Value;
         }
 
+        /// <summary>Opens the window that the page opens (its window.open command).</summary>
+        public Site OpenWindow()
+        {
+            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
+            if (!open.Success)
+                throw new InvalidOperationException("No window opened by " + Url + "\n" + Messages);
+            return Get(Regex.Unescape(open.Groups[1].Value));
+        }
+
+        /// <summary>The value of the text box whose name ends with $id.</summary>
+        public string Value(string id)
+        {
+            string input = Regex.Match(Html, "<input[^>]*name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>").Value;
+            return HttpUtility.HtmlDecode(Regex.Match(input, "value=\"([^\"]*)\"").Groups[1].Value);
+        }
+
         /// <summary>The rows of a grid (its cells' text, without the selection column).</summary>
         public List<string[]> Rows(string grid)
         {

@@ -47,7 +47,7 @@ namespace Welririx.UI.Web
         }
 
         /// <summary>Shows the search view (in a window of its own when it is a popup); the
-        /// operatives given here restrict every search, which runs at once when asked.</summary>
+        /// operatives given here restrict the search that runs at once when asked, and no later one.</summary>
         protected Result InitView(bool isPopup, bool searchOnLoad, string url, DBOperativeCollection preOps = null)
         {
             SaveStateValue(m_SVPreOps, preOps ?? new DBOperativeCollection());
@@ -60,7 +60,23 @@ namespace Welririx.UI.Web
             Result result = base.InitialLoad();
             if (true.Equals(GetStateValue(m_SVSearchOnLoad)))
                 result += PerformSearch();
+            ClearStateValue(m_SVPreOps);
             return result;
+        }
+
+        /// <summary>Hands the results grid, with the rows the user selected, to the caller's close delegate.</summary>
+        public virtual Result ReturnSelection()
+        {
+            GridState state = GridID != null ? GetControlValue(GridID) as GridState : null;
+            if (state == null || state.SelectedRows.Count == 0)
+                return OpenMessageBox(LocalStrings.Load("SelectRow"), Events.CmdShowMessageBox.MessageBoxType.Ok);
+            return CloseModalView(state);
+        }
+
+        /// <summary>Closes the search without a choice.</summary>
+        public virtual Result CancelSearch()
+        {
+            return CloseModalView();
         }
 
         public virtual Result PerformSearch()
