@@ -7,14 +7,9 @@ namespace Welririx.Billing {
 
     using Welririx.UI.Web.Controls;
     using Welririx.UI.Web.Events;
-    using Welririx.Core.ServerApplication;
     using Welririx.Core.Data;
     using Welririx.Core.Business;
     using Welririx.Core;
-    using Welririx.Core.Format;
-    using Welririx.Core.Interest;
-    using Welririx.Core.Logging;
-    using Welririx.Diagnostics;
 
     /// <summary>
     ///		Summary description for TransferCreditsBillType.

@@ -217,7 +217,7 @@ namespace Welririx.Billing
 							result							+= GetBillTypesForTransfer(iAccountKey, dtBillTypes);
 							// An account with no unpaid line items gives an empty table and the
 							// HASNOBillType message.
-							if (result.IsSuccess && dtBillTypes.Rows.Count > NullDefault.IntDefault)
+							if (result.IsSuccess && dtBillTypes.Rows.Count > 0)
 							{
 								SaveStateValue(m_SVTARGETACCOUNTKEY, iAccountKey);
 								result						+= PopulateDropDownWithBillType(dtBillTypes);
@@ -430,7 +430,7 @@ namespace Welririx.Billing
                             // Make sure that the total transfer amount is not greater than the unpaid charges.
                             sUnpaidAmount                       = Converter.CastToString(base.GetControlValueContaining(m_UNPAIDAMOUNTEditBox));
 
-                            if (Converter.CastToDouble(dataRows[0]["gcCreditAmount"]) >= NullDefault.DoubleDefault)
+                            if (Converter.CastToDouble(dataRows[0]["gcCreditAmount"]) >= 0)
                             {
                                     //If Unpaid Amount is not blank, then check that the Transfer Totals are not greater
                                     //than the combinded total of what can actually be applied.
@@ -581,7 +581,7 @@ namespace Welririx.Billing
 			// empty. The load result is still returned.
 			if (ServerApplication.Strings != null)
 			{
-				result									= ServerApplication.Strings.LoadLocalString(out msg, this, sMsgID);
+				result									= ServerApplication.Strings.LoadLocalString(ref msg, this, sMsgID);
 				if (result.IsSuccess && msg != null && msg.Length > 0)
 				{
 					OpenMessageBox(p_sTitle, msg);
@@ -764,7 +764,7 @@ namespace Welririx.Billing
 					    foreach (DataRow row in overPaymentDetails.Rows)
 					    {
 					        dtAppliedCreditDetails.Rows.Add(new object[]{(++iCounter), row["ParentTransNo"], row["BillTypeKey"], 
-						                                                 row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), NullDefault.DoubleDefault});	
+						                                                 row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), 0.0});	
 			            dtAppliedCreditDetails.AcceptChanges();
 					    }
 
@@ -775,7 +775,7 @@ namespace Welririx.Billing
                             foreach (DataRow row in creditAdjustmentDetails.Rows)
                             {
                                 dtAppliedCreditDetails.Rows.Add(new object[] { (++iCounter), row["ParentTransNo"], row["BillTypeKey"], 
-						                                                     row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), NullDefault.DoubleDefault});	
+						                                                     row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), 0.0});	
 			                dtAppliedCreditDetails.AcceptChanges();
                             }
                         }                
@@ -827,7 +827,7 @@ namespace Welririx.Billing
 							if (billTypeRows.Length > 0)
 							{
 								string billTypeKey						= Converter.CastToString(billTypeRows[0]["gcBillTypeKey"]);
-								ddbBillType.AddItem(new DropDownItem(Converter.CastToString(dataRow["gcBillType"]), billTypeKey, ""));
+								ddbBillType.AddItem(new DropDownItem(billTypeKey, Converter.CastToString(dataRow["gcBillType"]), ""));
 							}
 						}
 						// Get the max amount from the BillTypes.

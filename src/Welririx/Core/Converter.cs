@@ -21,6 +21,24 @@ namespace Welririx.Core
             return Convert.ToString(value, CultureInfo.CurrentCulture);
         }
 
+        public static double CastToDouble(object value)
+        {
+            if (IsEmpty(value))
+                return NullDefault.DoubleDefault;
+            if (value is string)
+                return double.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+            return Convert.ToDouble(value, CultureInfo.CurrentCulture);
+        }
+
+        public static decimal ConvertToDecimal(object value)
+        {
+            if (IsEmpty(value))
+                return NullDefault.DecimalDefault;
+            if (value is string)
+                return decimal.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+            return Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+        }
+
         public static int CastToInt(object value)
         {
             if (IsEmpty(value))

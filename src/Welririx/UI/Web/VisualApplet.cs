@@ -134,10 +134,42 @@ namespace Welririx.UI.Web
             string method = m_Record.CloseMethod;
             string source = m_Record.CloseSourceID;
             Leave();
-            if (parent != null && method != null)
+            if (parent == null || method == null)
+                return result;
+            // The parent answers on its own page: now when that is this request's page, else on
+            // the request its window makes when this one closes.
+            Controls.Page page = CurrentPage;
+            if (page != null && page.Applet != null && page.Applet.AppletID == parent.AppletID)
             {
                 parent.m_VContext.SourceID = source;
-                result += parent.InvokeRule(method, args);
+                return result + parent.InvokeRule(method, args);
+            }
+            parent.PendingCloseCalls.Add(new object[] { method, source, args });
+            return result;
+        }
+
+        /// <summary>Close delegates of children waiting for this applet's page: method, source, arguments.</summary>
+        private List<object[]> PendingCloseCalls
+        {
+            get
+            {
+                List<object[]> calls = GetStateValue("Welririx.PendingCloseCalls") as List<object[]>;
+                if (calls == null)
+                    SaveStateValue("Welririx.PendingCloseCalls", calls = new List<object[]>());
+                return calls;
+            }
+        }
+
+        /// <summary>Calls the close delegates that closed children left for this applet's page.</summary>
+        internal Result RunPendingCloseCalls()
+        {
+            Result result = Result.Success;
+            List<object[]> calls = PendingCloseCalls.ToList();
+            PendingCloseCalls.Clear();
+            foreach (object[] call in calls)
+            {
+                m_VContext.SourceID = (string)call[1];
+                result += InvokeRule((string)call[0], (object[])call[2]);
             }
             return result;
         }
@@ -365,9 +397,14 @@ namespace Welririx.UI.Web
         {
             MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
-            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1))
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.DeclaringType == GetType() ? 0 : 1))
             {
-                object[] call = Arguments(method.GetParameters(), args);
+                ParameterInfo[] parameters = method.GetParameters();
+                object[] call = Arguments(parameters, args);
+                // The applet's own method called with fewer arguments gets null for the reference parameters left.
+                if (call == null && method.DeclaringType == GetType() && parameters.Length > args.Length
+                    && parameters.Skip(args.Length).All(p => !p.ParameterType.IsValueType))
+                    call = Arguments(parameters, args.Concat(new object[parameters.Length - args.Length]).ToArray());
                 if (call == null)
                     continue;
                 object returned = method.Invoke(this, call);
@@ -493,10 +530,12 @@ namespace Welririx.UI.Web
         {
             if (Page != null)
             {
-                System.Web.UI.Control control = Page.ViewControls().FirstOrDefault(c => c.ID.Contains(part));
+                System.Web.UI.Control control = Page.ViewControls().FirstOrDefault(c => c.ID == part)
+                    ?? Page.ViewControls().FirstOrDefault(c => c.ID.Contains(part));
                 return control != null ? control.ID : null;
             }
-            return KeptValues.Keys.Concat(PendingValues.Keys).FirstOrDefault(k => k.Contains(part));
+            List<string> keys = KeptValues.Keys.Concat(PendingValues.Keys).ToList();
+            return keys.Contains(part) ? part : keys.FirstOrDefault(k => k.Contains(part));
         }
 
         public object GetControlValueContaining(string part)
@@ -551,6 +590,13 @@ namespace Welririx.UI.Web
             EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
         {
             return OpenMessageBox(message, type, title, icon, 0, 0, true, answer, defaultButton);
+        }
+
+        /// <summary>A message box with a title.</summary>
+        public Result OpenMessageBox(string title, string message)
+        {
+            AddCommand(new CmdShowMessageBox(title + ": " + message, CmdShowMessageBox.MessageBoxType.Ok));
+            return Result.Success;
         }
 
         /// <summary>A message box with a title, shown by a page.</summary>

@@ -42,6 +42,26 @@ namespace Welririx.UI.Web.Controls
             set { ViewState["Selected"] = value; }
         }
 
+        /// <summary>The items go with the view state whenever they changed in place.</summary>
+        protected override object SaveViewState()
+        {
+            if (ViewState["Items"] != null)
+                ViewState.SetItemDirty("Items", true);
+            return base.SaveViewState();
+        }
+
+        public void AddItem(DropDownItem item)
+        {
+            Items.Add(item);
+        }
+
+        /// <summary>The index of the selected item; -1 selects none.</summary>
+        public int SelectedIndex
+        {
+            get { return Items.FindIndex(i => i.Value == SelectedValue); }
+            set { SelectedValue = value >= 0 && value < Items.Count ? Items[value].Value : ""; }
+        }
+
         public object Value
         {
             get { return SelectedValue; }

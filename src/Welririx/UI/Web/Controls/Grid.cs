@@ -33,6 +33,9 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>The rule raised when the user changes an editable cell.</summary>
+        public string UpdateRuleId { get; set; }
+
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
         {
@@ -93,7 +96,7 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (MultiSelect)
+            if (MultiSelect || m_Columns.Any(c => c.Editable))
                 Page.RegisterRequiresPostBack(this);
         }
 
@@ -123,7 +126,12 @@ namespace Welririx.UI.Web.Controls
                     string text = value is DateTime ? ((DateTime)value).ToString(column.Format ?? "d") : Converter.CastToString(value);
                     if (value is decimal && column.Format != null)
                         text = ((decimal)value).ToString(column.Format);
+                    if (Core.Business.BusinessComponent.IsNullDefault(value))
+                        text = "";
                     text = HttpUtility.HtmlEncode(text);
+                    if (column.Editable)
+                        text = "<input type=\"text\" name=\"" + UniqueID + "$" + i + "$" + column.ID + "\" value=\"" + text + "\""
+                            + (string.IsNullOrEmpty(UpdateRuleId) ? "" : " onchange=\"" + Page.ClientScript.GetPostBackEventReference(this, "update") + "\"") + " />";
                     if (column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule))
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
@@ -134,8 +142,21 @@ namespace Welririx.UI.Web.Controls
 
         public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
-            string selected = postCollection[UniqueID + "$sel"];
-            State.Select(string.IsNullOrEmpty(selected) ? new int[0] : selected.Split(',').Select(int.Parse));
+            if (MultiSelect)
+            {
+                string selected = postCollection[UniqueID + "$sel"];
+                State.Select(string.IsNullOrEmpty(selected) ? new int[0] : selected.Split(',').Select(int.Parse));
+            }
+            State.ClearUpdated();
+            foreach (GridColumn column in m_Columns.Where(c => c.Editable && State.Data.Columns.Contains(c.ID)))
+                for (int i = 0; i < State.Data.Rows.Count; i++)
+                {
+                    string posted = postCollection[UniqueID + "$" + i + "$" + column.ID];
+                    object value = State.Data.Rows[i][column.ID];
+                    string shown = Core.Business.BusinessComponent.IsNullDefault(value) || value is DBNull ? "" : Converter.CastToString(value);
+                    if (posted != null && posted != shown)
+                        State.UpdateCell(i, column.ID, posted);
+                }
             return false;
         }
 
@@ -144,6 +165,11 @@ namespace Welririx.UI.Web.Controls
         /// <summary>"zoom:row:column": opens the column's applet, or raises its rule, with the row's zoom value.</summary>
         public void RaisePostBackEvent(string eventArgument)
         {
+            if (eventArgument == "update")
+            {
+                ((Page)Page).RaiseRule(ID, UpdateRuleId, null);
+                return;
+            }
             string[] parts = eventArgument.Split(':');
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);

@@ -29,5 +29,8 @@ namespace Welririx.UI.Web.Controls
         public string ZoomColumn { get; set; }
         public string ZoomRule { get; set; }
         public string ToolTip { get; set; }
+
+        /// <summary>The user types the cells' values; a change raises the grid's UpdateRuleId.</summary>
+        public bool Editable { get; set; }
     }
 }

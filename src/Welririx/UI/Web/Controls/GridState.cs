@@ -67,6 +67,12 @@ namespace Welririx.UI.Web.Controls
                 }
             }
 
+            /// <summary>The cell of the column whose bind names the property ("AccountKey" for "Account.AccountKey").</summary>
+            public GridCell GetByInternalColumnID(string property)
+            {
+                return m_Cells.FirstOrDefault(c => c.Column.Bind != null && c.Column.Bind.Split('.').Last() == property);
+            }
+
             public IEnumerator<GridCell> GetEnumerator() { return m_Cells.GetEnumerator(); }
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
         }
@@ -125,6 +131,31 @@ namespace Welririx.UI.Web.Controls
             return list;
         }
 
+        private readonly List<int> m_Updated = new List<int>();
+
+        /// <summary>The rows whose editable cells the user changed on the last postback.</summary>
+        public List<GridRow> UpdatedRows
+        {
+            get { return m_Updated.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+        }
+
+        /// <summary>Puts a value the user typed into a cell, converted to its column's type; the row counts as updated.</summary>
+        internal void UpdateCell(int row, string columnID, string text)
+        {
+            DataColumn column = Data.Columns[columnID];
+            object value = text.Trim().Length == 0 ? (object)DBNull.Value
+                : column.DataType == typeof(string) || column.DataType == typeof(object) ? text
+                : Convert.ChangeType(text, column.DataType, System.Globalization.CultureInfo.CurrentCulture);
+            Data.Rows[row][column] = value;
+            if (!m_Updated.Contains(row))
+                m_Updated.Add(row);
+        }
+
+        internal void ClearUpdated()
+        {
+            m_Updated.Clear();
+        }
+
         public void Select(IEnumerable<int> rows)
         {
             m_Selected.Clear();
@@ -152,6 +183,7 @@ namespace Welririx.UI.Web.Controls
             else
                 Data.Merge(data, false, MissingSchemaAction.Add);
             m_Selected.Clear();
+            m_Updated.Clear();
             return Result.Success;
         }
 

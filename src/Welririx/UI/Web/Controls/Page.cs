@@ -183,6 +183,7 @@ namespace Welririx.UI.Web.Controls
                     if (component != null)
                         Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
                 }
+            Show(Applet.RunPendingCloseCalls());
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
