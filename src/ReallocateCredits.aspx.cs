@@ -8,8 +8,6 @@ namespace Welririx.Billing
 	using Welririx.UI.Web;
 	using Welririx.Core;
 	using Welririx.Core.Business;
-    using Welririx.Search;
-	using Welririx.UI.Web.ServerControls;
 
 	/// <summary>
 	/// Summary description for ReallocateCredits.

@@ -10,7 +10,6 @@ namespace Welririx.Billing
     using Welririx.UI.Web;
     using Welririx.UI.Web.Controls;
 
-    using Welririx.UI.Web.ServerControls;
 
     /// <summary>
     /// Defines the <see cref="Welririx.Billing.ReallocateCreditsApplet"/>.
@@ -361,7 +360,7 @@ namespace Welririx.Billing
                             object totalValueDC = dtGridDataTable.Compute("Sum(gcCreditAmount)"
                                         , "gcTableKey > 0");
 
-                            if (Converter.CastToDouble(dRows[0]["gcCreditAmount"]) >= NullDefault.DoubleDefault)
+                            if (Converter.CastToDouble(dRows[0]["gcCreditAmount"]) >= 0)
                             {
                                 if (Converter.CastToDouble(dRows[0]["gcCreditAmount"])
                                     <= Converter.CastToDouble(dRows[0]["gcAvailableCredit"]))
@@ -726,8 +725,8 @@ namespace Welririx.Billing
                         {
                             string sBillTypeKey = Converter.CastToString(drBillType[0]["gcBillTypeKey"]);
 
-                            ddbBillTypes.AddItem(new DropDownItem(Converter.CastToString(drbtl["gcBillType"])
-                                                , sBillTypeKey, ""));
+                            ddbBillTypes.AddItem(new DropDownItem(sBillTypeKey
+                                                , Converter.CastToString(drbtl["gcBillType"]), ""));
                         }
                     }
 
@@ -821,7 +820,7 @@ namespace Welririx.Billing
                                                         , drAccountCredits["BillType"]
                                                         , drAccountCredits["CreditType"]
                                                         , -Converter.CastToDouble(drAccountCredits["AvailableAmount"])
-                                                        , NullDefault.DoubleDefault
+                                                        , 0.0
                                                     }
                                                     );
 
@@ -849,7 +848,7 @@ namespace Welririx.Billing
                                                             , drAccountCredits["BillType"]
                                                             , drAccountCredits["CreditType"]
                                                             , -Converter.CastToDouble(drAccountCredits["AvailableAmount"])
-                                                            , NullDefault.DoubleDefault
+                                                            , 0.0
                                                         }
                                                         );
 
@@ -950,7 +949,7 @@ namespace Welririx.Billing
                         = Converter.CastToDouble(drCreditDetails["gcCreditAmount"]);
                     // Only rows with a positive amount count, so a credit of the target bill type
                     // left at zero does not block the save.
-                    if (dAmount > NullDefault.DoubleDefault
+                    if (dAmount > 0
                         && Converter.CastToInt(drCreditDetails["gcBillTypeKey"]) == iTargetBillTypeKey)
                     {       
                         r += new Result(this, (int)ResultCodesApplet.SAMEBillType,
