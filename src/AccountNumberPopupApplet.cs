@@ -5,6 +5,7 @@ namespace Welririx.Billing {
     using Welririx.Core.Business;
     using Welririx.Core;
     using Welririx.Core.Data;
+    using Welririx.Search;
     using Welririx.UI.Web;
 
     /// <summary>AccountNumberPopupApplet </summary>

@@ -7,9 +7,9 @@
     <wx:GridColumn ID="gcLien" Caption="Lien" />
     <wx:GridColumn ID="gcBillDate" Caption="Bill Date" />
     <wx:GridColumn ID="gcDueDate" Caption="Due Date" />
-    <wx:GridColumn ID="gcPrincipal" Caption="Principal" Format="0.00" />
-    <wx:GridColumn ID="gcPenalty" Caption="Penalty" Format="0.00" />
-    <wx:GridColumn ID="gcTotalUnpaid" Caption="Total Unpaid" Format="0.00" />
+    <wx:GridColumn ID="gcPrincipal" Caption="Principal" />
+    <wx:GridColumn ID="gcPenalty" Caption="Penalty" />
+    <wx:GridColumn ID="gcTotalUnpaid" Caption="Total Unpaid" />
     <wx:GridColumn ID="gcState" Caption="Pending State" />
 </wx:Grid>
 <wx:Button ID="btnReload" runat="server" Text="Reload" ClickRuleId="OnClickReload" />

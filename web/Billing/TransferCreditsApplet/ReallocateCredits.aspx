@@ -11,7 +11,7 @@
             <wx:GridColumn ID="gcBillType" Caption="Bill Type" />
             <wx:GridColumn ID="gcCreditType" Caption="Credit Type" />
             <wx:GridColumn ID="gcAvailableCredit" Caption="Available Credit" />
-            <wx:GridColumn ID="gcCreditAmount" Caption="Amount to Reallocate" Editable="true" />
+            <wx:GridColumn ID="gcCreditAmount" Caption="Amount to Reallocate" CanUpdate="true" />
         </wx:Grid>
         <p><wx:EditBox ID="ebTotalReAllocatedCredit" runat="server" LabelText="Total to reallocate" ReadOnly="true" Text="0" /></p>
         <p><wx:EditBox ID="ebUnpaidAmount" runat="server" LabelText="Unpaid amount" ReadOnly="true" /></p>

@@ -12,8 +12,8 @@
             <wx:GridColumn ID="gcTableKey" HideAlways="true" />
             <wx:GridColumn ID="gcBillType" Caption="Bill Type" />
             <wx:GridColumn ID="gcCreditType" Caption="Credit Type" />
-            <wx:GridColumn ID="gcAvailableCredit" Caption="Available Credit" Format="0.00" />
-            <wx:GridColumn ID="gcCreditAmount" Caption="Amount to Transfer" Editable="true" />
+            <wx:GridColumn ID="gcAvailableCredit" Caption="Available Credit" />
+            <wx:GridColumn ID="gcCreditAmount" Caption="Amount to Transfer" CanUpdate="true" />
         </wx:Grid>
         <wx:EditBox ID="ebTotalTransferredCredit" runat="server" LabelText="Total to transfer" ReadOnly="true" Text="0" />
     </wx:GroupArea>

@@ -6,11 +6,11 @@ namespace Welririx.Core.Business
     public static class NullDefault
     {
         public const string StringDefault = "";
+        public const bool BoolDefault = false;
         public const int IntDefault = int.MinValue;
         public const long LongDefault = long.MinValue;
         public const decimal DecimalDefault = decimal.MinValue;
         public const double DoubleDefault = double.MinValue;
-        public const bool BoolDefault = false;
         public static readonly DateTime DateTimeDefault = DateTime.MinValue;
     }
 }

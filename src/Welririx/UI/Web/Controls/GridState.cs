@@ -34,7 +34,7 @@ namespace Welririx.UI.Web.Controls
             internal GridRow(GridState state, int index)
             {
                 Index = index;
-                DataRow row = state.Data.Rows[index];
+                DataRow row = state.Table.Rows[index];
                 m_Cells = state.Columns.Select(c => new GridCell
                 {
                     Column = c,
@@ -58,6 +58,11 @@ namespace Welririx.UI.Web.Controls
                 m_Cells = cells;
             }
 
+            public GridCell this[int index]
+            {
+                get { return m_Cells[index]; }
+            }
+
             public GridCell this[string idOrBind]
             {
                 get
@@ -79,10 +84,14 @@ namespace Welririx.UI.Web.Controls
 
         private readonly List<int> m_Selected = new List<int>();
 
+        /// <summary>The keys of the rows that the user deleted from the grid.</summary>
+        public List<object> DeletedKeys { get; private set; }
+
         public GridState()
         {
             Columns = new List<GridColumnInfo>();
-            Data = new DataTable();
+            DeletedKeys = new List<object>();
+            Table = new DataTable();
         }
 
         public List<GridColumnInfo> Columns { get; private set; }
@@ -95,16 +104,23 @@ namespace Welririx.UI.Web.Controls
             get { return Columns.FirstOrDefault(c => c.ID == KeyColumn); }
         }
 
-        public DataTable Data { get; private set; }
+        /// <summary>The rows bound to the grid.</summary>
+        public DataTable Table { get; private set; }
+
+        /// <summary>The rows as a view (its Table is the rows' table).</summary>
+        public DataView Data
+        {
+            get { return Table.DefaultView; }
+        }
 
         public List<GridRow> Rows
         {
-            get { return Enumerable.Range(0, Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return Enumerable.Range(0, Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         public List<GridRow> SelectedRows
         {
-            get { return m_Selected.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return m_Selected.Where(i => i < Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         /// <summary>The key of the first selected row, or null.</summary>
@@ -136,17 +152,17 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The rows whose editable cells the user changed on the last postback.</summary>
         public List<GridRow> UpdatedRows
         {
-            get { return m_Updated.Where(i => i < Data.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+            get { return m_Updated.Where(i => i < Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
         }
 
         /// <summary>Puts a value the user typed into a cell, converted to its column's type; the row counts as updated.</summary>
         internal void UpdateCell(int row, string columnID, string text)
         {
-            DataColumn column = Data.Columns[columnID];
+            DataColumn column = Table.Columns[columnID];
             object value = text.Trim().Length == 0 ? (object)DBNull.Value
                 : column.DataType == typeof(string) || column.DataType == typeof(object) ? text
                 : Convert.ChangeType(text, column.DataType, System.Globalization.CultureInfo.CurrentCulture);
-            Data.Rows[row][column] = value;
+            Table.Rows[row][column] = value;
             if (!m_Updated.Contains(row))
                 m_Updated.Add(row);
         }
@@ -178,10 +194,10 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
         public Result AddData(DataTable data, bool clear)
         {
-            if (clear || data == null || Data.Columns.Count == 0)
-                Data = data ?? new DataTable();
+            if (clear || data == null || Table.Columns.Count == 0)
+                Table = data ?? new DataTable();
             else
-                Data.Merge(data, false, MissingSchemaAction.Add);
+                Table.Merge(data, false, MissingSchemaAction.Add);
             m_Selected.Clear();
             m_Updated.Clear();
             return Result.Success;

@@ -14,13 +14,18 @@ namespace Welririx.UI.Web.Events
             YesNo
         }
 
+        [System.Flags]
         public enum MessageBoxButton
         {
-            OK,
-            Cancel,
-            Yes,
-            No,
-            CancelButton
+            OK = 1,
+            Cancel = 2,
+            OkCancel = OK | Cancel,
+            Yes = 4,
+            yes = Yes,
+            No = 8,
+            no = No,
+            YesNo = Yes | No,
+            CancelButton = 16
         }
 
         public string Message { get; private set; }
