@@ -15,7 +15,28 @@ namespace Welririx.Billing.Tests
     public class Site : IDisposable
     {
         public static readonly Uri Base = new Uri(Environment.GetEnvironmentVariable("WELRIRIX_URL") ?? "http://127.0.0.1:8080/");
-        private readonly HttpClient m_Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base };
+        private readonly HttpClient m_Client;
+        private readonly bool m_Shared;
+
+        public Site()
+        {
+            m_Client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = Base };
+        }
+
+        private Site(HttpClient client)
+        {
+            m_Client = client;
+            m_Shared = true;
+        }
+
+        /// <summary>The window that the page's response opens, as a browser of its own on the same session.</summary>
+        public Site Window()
+        {
+            Match open = Regex.Match(Html, "window\\.open\\('([^']+)'");
+            if (!open.Success)
+                throw new InvalidOperationException("No window opened on " + Url + "\n" + Messages);
+            return new Site(m_Client).Get(open.Groups[1].Value);
+        }
 
         public string Url { get; private set; }
         public string Html { get; private set; }
@@ -107,7 +128,8 @@ namespace Welririx.Billing.Tests
 
         public void Dispose()
         {
-            m_Client.Dispose();
+            if (!m_Shared)
+                m_Client.Dispose();
         }
     }
 }
