@@ -62,6 +62,9 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>With a rule, each row has a Delete link: the row's key goes into DeletedKeys and to the rule.</summary>
+        public string DeleteRuleId { get; set; }
+
         /// <summary>The rule raised when the user changes an editable cell.</summary>
         public string UpdateRuleId { get; set; }
 
@@ -181,6 +184,8 @@ namespace Welririx.UI.Web.Controls
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
+                if (!string.IsNullOrEmpty(DeleteRuleId))
+                    writer.Write("<td><a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "delete:" + i) + "\">Delete</a></td>");
                 writer.Write("</tr>");
             }
         }
@@ -228,6 +233,14 @@ namespace Welririx.UI.Web.Controls
                 return;
             }
             string[] parts = eventArgument.Split(':');
+            if (parts[0] == "delete")
+            {
+                GridState.GridCell keyCell = KeyColumn == null ? null : State.Rows[int.Parse(parts[1])].Cells[KeyColumn];
+                State.DeletedKeys.Clear();
+                State.DeletedKeys.Add(keyCell != null ? keyCell.Value : null);
+                ((Page)Page).RaiseRule(ID, DeleteRuleId, new[] { keyCell != null ? keyCell.Value : null });
+                return;
+            }
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
             if (column == null || row >= State.Table.Rows.Count)
