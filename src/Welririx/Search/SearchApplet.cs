@@ -62,7 +62,7 @@ namespace Welririx.Search
         {
             GridState state = GridID != null ? GetControlValue(GridID) as GridState : null;
             if (state == null || state.SelectedRows.Count == 0)
-                return OpenMessageBox(LocalStrings.Load("SelectRow"), Welririx.UI.Web.Events.CmdShowMessageBox.MessageBoxType.Ok);
+                return OpenMessageBox(LocalStrings.Load("SelectRow"));
             return CloseModalView(state);
         }
 

@@ -31,6 +31,8 @@ namespace Welririx.Core.Business
             get { return TableName + "Key"; }
         }
 
+        public Welririx.Core.Security.SignedInUser UserInfo { get; set; }
+
         public int PrimaryKey
         {
             get { return Get<int>(KeyColumn); }
@@ -69,6 +71,12 @@ namespace Welririx.Core.Business
             m_Values[column] = IsNullDefault(value) ? null : value;
             m_Loaded.Remove(column);
             IsDirty = true;
+        }
+
+        internal static object NullValueOf(Type type)
+        {
+            return typeof(BusinessComponent).GetMethod("NullValue", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .MakeGenericMethod(type).Invoke(null, null);
         }
 
         internal static bool IsNullDefault(object value)

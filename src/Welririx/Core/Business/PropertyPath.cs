@@ -6,7 +6,8 @@ namespace Welririx.Core.Business
 {
     /// <summary>
     /// Reads and writes a component's value by a bind's property path: "ServiceRequest.RequestType.RequestType"
-    /// is the RequestType of the component's RequestType (the first step names the component).
+    /// is the RequestType of the component's RequestType (the first step names the component). A path
+    /// through a property the component lacks reads null and writes nothing.
     /// </summary>
     internal static class PropertyPath
     {
@@ -14,9 +15,14 @@ namespace Welririx.Core.Business
         {
             string[] steps = bind.Split('.');
             object owner = component;
-            for (int i = 1; i < steps.Length - 1; i++)
-                owner = owner.GetType().GetProperty(steps[i]).GetValue(owner);
-            property = owner.GetType().GetProperty(steps[steps.Length - 1]);
+            property = null;
+            for (int i = 1; i < steps.Length - 1 && owner != null; i++)
+            {
+                PropertyInfo step = owner.GetType().GetProperty(steps[i]);
+                owner = step != null ? step.GetValue(owner) : null;
+            }
+            if (owner != null)
+                property = owner.GetType().GetProperty(steps[steps.Length - 1]);
             return owner;
         }
 
@@ -24,7 +30,7 @@ namespace Welririx.Core.Business
         {
             PropertyInfo property;
             object owner = Owner(component, bind, out property);
-            return property.GetValue(owner);
+            return property != null ? property.GetValue(owner) : null;
         }
 
         /// <summary>Sets the value, converted to the property's type; an empty text leaves a non-text property as it is.</summary>
@@ -32,6 +38,8 @@ namespace Welririx.Core.Business
         {
             PropertyInfo property;
             object owner = Owner(component, bind, out property);
+            if (property == null)
+                return;
             Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             if (type == typeof(string))
                 property.SetValue(owner, Converter.CastToString(value));

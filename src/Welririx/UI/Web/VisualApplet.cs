@@ -75,12 +75,12 @@ namespace Welririx.UI.Web
         }
 
         /// <summary>The page that shows this applet, when the current request is for its view.</summary>
-        public Controls.Page Page
+        public virtual Controls.Page Page
         {
             get
             {
                 Controls.Page page = CurrentPage;
-                return page != null && page.Applet == this ? page : null;
+                return page != null && page.Shows(this) ? page : null;
             }
         }
 
@@ -111,10 +111,18 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>Names the view; with openWindow, also opens it in a window of its own.</summary>
-        protected Result SetViewPage(string url, bool openWindow)
+        /// <summary>Names the view; unless the view is kept, it is shown anew: as its markup, without
+        /// the user controls loaded into it and the controls added at run time.</summary>
+        protected Result SetViewPage(string url, bool keepView)
         {
-            return openWindow ? OpenWindow(url, 1024, 768) : SetViewPage(url);
+            Result result = SetViewPage(url);
+            if (!keepView)
+            {
+                Swaps.Clear();
+                if (Page != null)
+                    Page.ResetView();
+            }
+            return result;
         }
 
         /// <summary>Shows the view in a new browser window, opened by the page of the current request.</summary>
@@ -204,6 +212,13 @@ namespace Welririx.UI.Web
                 VisualApplet parent = AppletManager.Get(m_Record.ParentID);
                 return parent != null ? new VisualDelegate(parent.AppletID, parent.Moniker, null) : null;
             }
+        }
+
+        /// <summary>Whether the view of a contained applet has had its first show.</summary>
+        internal bool Shown
+        {
+            get { return true.Equals(GetStateValue("Welririx.Shown")); }
+            set { SaveStateValue("Welririx.Shown", value); }
         }
 
         private void AddCommandToCurrentPage(Command command)
@@ -333,6 +348,11 @@ namespace Welririx.UI.Web
             return m_Record.State.TryGetValue(name, out value) ? value : null;
         }
 
+        public T GetStateValue<T>(string name)
+        {
+            return (T)GetStateValue(name);
+        }
+
         public void ClearStateValue(string name)
         {
             m_Record.State.Remove(name);
@@ -394,6 +414,15 @@ namespace Welririx.UI.Web
             return ServerApplication.NewComponent<T>();
         }
 
+        /// <summary>A new component of the interface's class, working for the user.</summary>
+        public T NewComponent<T>(object user)
+        {
+            T component = ServerApplication.NewComponent<T>();
+            if (component is IComponent)
+                ((IComponent)component).UserInfo = user as SignedInUser;
+            return component;
+        }
+
         #endregion
 
         #region Child applets and rules
@@ -416,6 +445,8 @@ namespace Welririx.UI.Web
             Result result = child.Invoke("InitView", args ?? new object[0]);
             if (result.HasFailed)
                 child.Leave();
+            else
+                child.SaveStateSettings();
             return result;
         }
 

@@ -40,6 +40,13 @@ namespace Welririx.UI.Web.Controls
                 base.InsertItem(index, item);
                 m_Grid.Controls.Add(item);
             }
+
+            protected override void ClearItems()
+            {
+                foreach (GridColumn column in this)
+                    m_Grid.Controls.Remove(column);
+                base.ClearItems();
+            }
         }
 
         private GridState m_State;
@@ -86,7 +93,7 @@ namespace Welririx.UI.Web.Controls
         private void SyncColumns()
         {
             m_State.Columns.Clear();
-            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = c.ID, Bind = c.Bind }));
+            m_State.Columns.AddRange(m_Columns.Select(c => new GridState.GridColumnInfo { ID = UseBindForId ? c.Bind : c.ID, Bind = c.Bind }));
             m_State.KeyColumn = KeyColumn;
         }
 
@@ -157,7 +164,7 @@ namespace Welririx.UI.Web.Controls
             List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
-                writer.Write("<th>" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
+                writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Table;
             List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
@@ -180,7 +187,7 @@ namespace Welririx.UI.Web.Controls
                     if (column.CanUpdate)
                         text = "<input type=\"text\" name=\"" + UniqueID + "$" + i + "$" + column.ID + "\" value=\"" + text + "\""
                             + (string.IsNullOrEmpty(UpdateRuleId) ? "" : " onchange=\"" + Page.ClientScript.GetPostBackEventReference(this, "update") + "\"") + " />";
-                    if (column.DataType == DataType.Zoom || !string.IsNullOrEmpty(column.ZoomRule))
+                    if ((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule))
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
@@ -243,7 +250,7 @@ namespace Welririx.UI.Web.Controls
             }
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
-            if (column == null || row >= State.Table.Rows.Count)
+            if (column == null || row >= State.Table.Rows.Count || (column.ZoomAccessID != 0 && !Welririx.Core.Security.SignedInUser.Current.HasAccess(column.ZoomAccessID)))
                 return;
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;

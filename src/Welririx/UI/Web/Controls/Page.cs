@@ -65,6 +65,34 @@ namespace Welririx.UI.Web.Controls
             return Result.Success;
         }
 
+        /// <summary>Makes the tab page of a fill command the current page of its tab pane.</summary>
+        public Result AddCommand(CmdFillTab fill)
+        {
+            TabPage tab = fill.FindTabPage();
+            if (tab != null)
+                ((TabPane)tab.Parent).Current = tab;
+            return Result.Success;
+        }
+
+        /// <summary>The child of a moniker of this page's applet, which the page hosts (a plug-in of its
+        /// screen), or null; the page is then that applet's page too.</summary>
+        public VisualApplet HostedApplet(string moniker)
+        {
+            VisualApplet applet = Applet == null ? null : AppletManager.Children(Applet.AppletID).Select(AppletManager.Get)
+                .FirstOrDefault(a => a != null && a.Moniker == moniker);
+            if (applet != null)
+                m_Hosted.Add(applet);
+            return applet;
+        }
+
+        private readonly HashSet<VisualApplet> m_Hosted = new HashSet<VisualApplet>();
+
+        /// <summary>Whether the page shows the applet's view: its own applet's or one it hosts.</summary>
+        internal bool Shows(VisualApplet applet)
+        {
+            return Applet == applet || m_Hosted.Contains(applet);
+        }
+
         protected override void OnPreInit(EventArgs e)
         {
             base.OnPreInit(e);
@@ -92,6 +120,12 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The applets contained in this page's applet, whose views are on this page too.</summary>
+        private List<VisualApplet> ContainedApplets()
+        {
+            return AppletManager.Children(Applet.AppletID).Select(AppletManager.Get).OfType<ContainedVisualApplet>().Cast<VisualApplet>().ToList();
+        }
+
         /// <summary>After the markup's controls: the controls the applet added at run time come back.</summary>
         protected override void OnInit(EventArgs e)
         {
@@ -99,8 +133,9 @@ namespace Welririx.UI.Web.Controls
             if (Form != null)
                 Form.Controls.AddAt(0, m_MessageBox);
             if (Applet != null)
-                foreach (KeyValuePair<string, string> swap in Applet.Swaps)
-                    LoadSwap(swap.Key, swap.Value);
+                foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
+                    foreach (KeyValuePair<string, string> swap in applet.Swaps)
+                        LoadSwap(swap.Key, swap.Value);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
             List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
@@ -123,7 +158,7 @@ namespace Welririx.UI.Web.Controls
             List<DynamicEntry> entries = new List<DynamicEntry>();
             foreach (Control control in AllControls(this))
             {
-                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control))
+                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control) || InRunTimeUserControl(control))
                     continue;
                 entries.Add(new DynamicEntry
                 {
@@ -134,6 +169,15 @@ namespace Welririx.UI.Web.Controls
                 });
             }
             return entries;
+        }
+
+        /// <summary>Whether the control is, or is in, a user control loaded at run time: what loads it loads it again.</summary>
+        private bool InRunTimeUserControl(Control control)
+        {
+            for (; control != null; control = control.Parent)
+                if (control is UserControl && !m_MarkupControls.Contains(control))
+                    return true;
+            return false;
         }
 
         private bool HasDynamicAncestorWithoutID(Control control)
@@ -164,6 +208,8 @@ namespace Welririx.UI.Web.Controls
             if (Applet == null)
                 return;
             Show(Applet.RunRetrieveState());
+            foreach (VisualApplet contained in ContainedApplets())
+                Show(contained.RunRetrieveState());
             if (!IsPostBack)
             {
                 Show(Applet.RunFirstShow());
@@ -228,10 +274,10 @@ namespace Welririx.UI.Web.Controls
                 .FirstOrDefault(c => c.ID == containerID || c.ClientID == containerID);
             if (container == null)
                 return null;
-            Control loaded = container.LoadUserControl(url);
-            // What a swap loads comes back with the swap, not as run-time controls.
+            container.LoadUserControl(url);
+            // The user control's own controls are its markup, built again from the file on each request.
             if (m_MarkupControls != null)
-                m_MarkupControls.UnionWith(new[] { loaded }.Concat(AllControls(loaded)));
+                m_MarkupControls.UnionWith(AllControls(container));
             return container.ClientID;
         }
 
@@ -248,14 +294,43 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>Takes the view back to its markup: run-time controls and loaded user controls go.</summary>
+        internal void ResetView()
+        {
+            foreach (UserControlContainer container in ViewControls().OfType<UserControlContainer>().ToList())
+                if (container.Controls.OfType<UserControl>().Any() && container.ID != "uccView")
+                    container.Controls.Clear();
+            foreach (Control control in AllControls(this).Where(c => !m_MarkupControls.Contains(c)).ToList())
+                if (control.Parent != null && m_MarkupControls.Contains(control.Parent))
+                    control.Parent.Controls.Remove(control);
+        }
+
+        /// <summary>The controls show the values of the components they are bound to.</summary>
+        private void BindFromComponents()
+        {
+            foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind) && f.Bind.Contains(".")))
+            {
+                object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
+                object value = component != null ? Core.Business.PropertyPath.Get(component, field.Bind) : null;
+                if (value != null && (value is string || value.GetType().IsValueType))
+                    field.Value = value;
+            }
+        }
+
         /// <summary>Raises an applet rule for a control: the applet's public method of that name.</summary>
         public void RaiseRule(string sourceID, string rule, object[] args)
         {
-            if (Applet == null || string.IsNullOrEmpty(rule))
+            RaiseRule(Applet, sourceID, rule, args);
+        }
+
+        /// <summary>Raises a rule of the given applet (the page's or one it contains).</summary>
+        public void RaiseRule(VisualApplet applet, string sourceID, string rule, object[] args)
+        {
+            if (applet == null || string.IsNullOrEmpty(rule))
                 return;
-            Applet.VContext.SourceID = sourceID;
-            Applet.VContext.Data = args;
-            Show(Applet.InvokeRule(rule, args));
+            applet.VContext.SourceID = sourceID;
+            applet.VContext.Data = args;
+            Show(applet.InvokeRule(rule, args));
         }
 
         /// <summary>Opens another applet as a child of this page's applet (a grid's zoom).</summary>
@@ -320,6 +395,14 @@ namespace Welririx.UI.Web.Controls
             base.OnPreRender(e);
             if (Applet != null)
             {
+                foreach (VisualApplet contained in ContainedApplets())
+                {
+                    if (!contained.Shown)
+                        Show(contained.RunFirstShow());
+                    contained.Shown = true;
+                    contained.RunSaveState();
+                }
+                BindFromComponents();
                 Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
