@@ -6,7 +6,6 @@ namespace Welririx.Billing {
     using Welririx.Core;
     using Welririx.Core.Data;
     using Welririx.Search;
-    using Welririx.UI.Web;
 
     /// <summary>AccountNumberPopupApplet </summary>
     public class AccountNumberPopupApplet : SearchApplet {
