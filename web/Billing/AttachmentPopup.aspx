@@ -12,7 +12,7 @@
         <wxp:AddressControl ID="AddressControl1" runat="server" Bind="Account.Address" />
     </wx:GroupArea>
     <wx:GroupArea ID="gaLogGrid" runat="server" Title="Attachments">
-        <wx:Grid ID="grdDisplayLogs" runat="server">
+        <wx:Grid ID="grdDisplayLogs" runat="server" Bind="AccountAttachmentCollection">
             <wx:GridColumn ID="gcLogType" Bind="AccountAttachmentCollection.AttachmentType" Caption="Type" />
             <wx:GridColumn ID="gcFileName" Bind="AccountAttachmentCollection.FileName" Caption="File" />
             <wx:GridColumn ID="gcDescription" Bind="AccountAttachmentCollection.Description" Caption="Description" />

@@ -11,7 +11,7 @@
         <wxp:AddressControl ID="AddressControl1" runat="server" Bind="Account.Address" />
     </wx:GroupArea>
     <wx:GroupArea ID="gaContactArea" runat="server" Title="Select the contact of the service request">
-        <wx:Grid ID="grdContactList" runat="server" KeyColumn="gcContactKey" MultiSelect="true">
+        <wx:Grid ID="grdContactList" runat="server" Bind="ContactCollection" KeyColumn="gcContactKey" MultiSelect="true">
             <wx:GridColumn ID="gcContactKey" Bind="ContactCollection.PrimaryKey" HideAlways="true" />
             <wx:GridColumn ID="gcIdentity" Bind="ContactCollection.Identity.FullName" Caption="Contact" />
             <wx:GridColumn ID="gcRelationship" Bind="ContactCollection.Relationship" Caption="Relationship" />

@@ -4,12 +4,10 @@ using Welririx.UI.Web.Controls;
 
 namespace Welririx.Property
 {
-    /// <summary>Shows the address that Bind names from a component of the applet's CompList
-    /// ("Account.Address"): its street and city.</summary>
-    public class AddressControl : System.Web.UI.WebControls.WebControl
+    /// <summary>The address area of a page: the markup places it and gives it its content. With a Bind
+    /// ("Account.Address") it shows the street and city of that address of a component of the applet's CompList.</summary>
+    public class AddressControl : System.Web.UI.WebControls.Panel
     {
-        public AddressControl() : base(HtmlTextWriterTag.Span) { }
-
         public string Bind { get; set; }
 
         protected override void RenderContents(HtmlTextWriter writer)
@@ -18,11 +16,13 @@ namespace Welririx.Property
             object component = page == null || page.Applet == null || string.IsNullOrEmpty(Bind) ? null
                 : page.Applet.CompList.GetByID(Bind.Split('.')[0]);
             object address = component == null ? null : GridState.PropertyPath(component, Bind);
-            if (address == null)
-                return;
-            string street = Core.Converter.CastToString(GridState.PropertyPath(address, "Address.Street"));
-            string city = Core.Converter.CastToString(GridState.PropertyPath(address, "Address.City"));
-            writer.Write(HttpUtility.HtmlEncode(string.Join(", ", new[] { street, city }).Trim(' ', ',')));
+            if (address != null)
+            {
+                string street = Core.Converter.CastToString(GridState.PropertyPath(address, "Address.Street"));
+                string city = Core.Converter.CastToString(GridState.PropertyPath(address, "Address.City"));
+                writer.Write(HttpUtility.HtmlEncode(string.Join(", ", new[] { street, city }).Trim(' ', ',')));
+            }
+            base.RenderContents(writer);
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Welririx.UI.Web.Controls
     /// <summary>
     /// A table of rows bound by the columns' IDs, shown in the order of SortColumn when it has one.
     /// Its model (GridState) is kept with the applet's state; with MultiSelect the user ticks rows,
-    /// and a zoom cell raises its rule.
+    /// and a zoom cell raises its rule (without MultiSelect, its row becomes the selected one).
     /// </summary>
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
@@ -113,9 +113,9 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(data);
         }
 
-        public Result AddData(DataTable data, bool clear)
+        public Result AddData(DataTable data, bool append)
         {
-            return State.AddData(data, clear);
+            return State.AddData(data, append);
         }
 
         /// <summary>Binds the components of a collection by the columns' binds.</summary>
@@ -127,6 +127,7 @@ namespace Welririx.UI.Web.Controls
         public string SortColumn { get; set; }
         public string Title { get; set; }
         public string TitleContainerId { get; set; }
+        /// <summary>The CompList ID of the collection the grid lists.</summary>
         public string Bind { get; set; }
         public bool UseBindForId { get; set; }
         public string Top { get; set; }
@@ -252,6 +253,8 @@ namespace Welririx.UI.Web.Controls
             int row = int.Parse(parts[1]);
             if (column == null || row >= State.Table.Rows.Count || (column.ZoomAccessID != 0 && !Welririx.Core.Security.SignedInUser.Current.HasAccess(column.ZoomAccessID)))
                 return;
+            if (!MultiSelect)
+                State.Select(new[] { row });
             GridState.GridCell cell = State.Rows[row].Cells[column.ZoomColumn ?? column.ID];
             object key = cell != null ? cell.Value : null;
             Page page = (Page)Page;

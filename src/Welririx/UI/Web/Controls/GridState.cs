@@ -188,13 +188,13 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Replaces the rows with the table's; its columns are matched by the grid columns' IDs.</summary>
         public Result AddData(DataTable data)
         {
-            return AddData(data, true);
+            return AddData(data, false);
         }
 
-        /// <summary>Binds a table's rows; without clear they are added after the rows already there.</summary>
-        public Result AddData(DataTable data, bool clear)
+        /// <summary>Binds a table's rows; with append they are added after the rows already there.</summary>
+        public Result AddData(DataTable data, bool append)
         {
-            if (clear || data == null || Table.Columns.Count == 0)
+            if (!append || data == null || Table.Columns.Count == 0)
                 Table = data ?? new DataTable();
             else
                 Table.Merge(data, false, MissingSchemaAction.Add);
@@ -218,7 +218,7 @@ namespace Welririx.UI.Web.Controls
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
                 table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
-            return AddData(table, clear || !append);
+            return AddData(table, append && !clear);
         }
 
         /// <summary>The value a property path names from its component ("Account.Address.Street"); a

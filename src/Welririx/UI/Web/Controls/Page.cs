@@ -213,7 +213,7 @@ namespace Welririx.UI.Web.Controls
             if (!IsPostBack)
             {
                 Show(Applet.RunFirstShow());
-                ShowComponents();
+                ShowBoundComponents();
             }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
@@ -236,7 +236,7 @@ namespace Welririx.UI.Web.Controls
                     if (component != null)
                         Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
                 }
-            Show(Applet.RunPendingCloseCalls());
+            Show(Applet.RunPendingCloses());
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
             if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
             {
@@ -245,17 +245,15 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>Shows the applet's components in the empty controls bound to them: a grid whose
-        /// columns bind a collection of its CompList, an edit box that binds a component's property.</summary>
-        private void ShowComponents()
+        /// <summary>On the first show, a grid whose Bind names a collection of the applet's CompList lists it,
+        /// and an empty edit box whose Bind names a component's property shows it.</summary>
+        private void ShowBoundComponents()
         {
-            foreach (Grid grid in ViewControls().OfType<Grid>())
+            foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
             {
-                GridColumn column = grid.Columns.FirstOrDefault(c => !string.IsNullOrEmpty(c.Bind));
-                Core.Business.IComponentCollection collection = column == null ? null
-                    : Applet.CompList.GetByID(column.Bind.Split('.')[0]) as Core.Business.IComponentCollection;
-                if (collection != null && grid.State.Table.Rows.Count == 0)
-                    grid.AddData(collection);
+                System.Collections.IEnumerable collection = Applet.CompList.GetByID(grid.Bind) as System.Collections.IEnumerable;
+                if (collection != null)
+                    Show(grid.AddData(collection));
             }
             foreach (EditBox box in ViewControls().OfType<EditBox>().Where(b => !string.IsNullOrEmpty(b.Bind) && b.Text.Length == 0))
             {
@@ -267,7 +265,8 @@ namespace Welririx.UI.Web.Controls
         }
 
         /// <summary>Loads a user control into the container of an ID or client ID; the container's
-        /// client ID, or null when the view has no such container.</summary>
+        /// client ID, or null when the view has no such container. The control's controls come back
+        /// with the swap on the requests that follow, not as run-time controls.</summary>
         internal string LoadSwap(string containerID, string url)
         {
             UserControlContainer container = ViewControls().OfType<UserControlContainer>()
@@ -275,7 +274,6 @@ namespace Welririx.UI.Web.Controls
             if (container == null)
                 return null;
             container.LoadUserControl(url);
-            // The user control's own controls are its markup, built again from the file on each request.
             if (m_MarkupControls != null)
                 m_MarkupControls.UnionWith(AllControls(container));
             return container.ClientID;
@@ -344,7 +342,7 @@ namespace Welririx.UI.Web.Controls
         public void Show(Result result)
         {
             foreach (Result message in result.Messages)
-                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning)
+                if (!string.IsNullOrEmpty(message.Description) && message.Severity >= ResultSeverity.Warning && !m_Messages.Contains(message.Description))
                     m_Messages.Add(message.Description);
         }
 
