@@ -156,12 +156,12 @@ namespace Welririx.Billing.Tests
 
             popup = viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window();
             Assert.Equal("P-1", popup.Value("ebPolicyNumber"));
-            Assert.Equal("500.00", popup.Value("ebPolicyAmount"));
+            Assert.Equal("$500.00", popup.Value("ebPolicyAmount"));
             popup.Click("btnSave", "ebPolicyAmount", "750", "ebCollectedAmount", "100", "ebCollectedOn", "2026-02-01");
             Assert.Contains("The surety bond was updated.", popup.Html);
 
             Assert.Equal(1L, Sql("SELECT count(*) FROM SuretyBond WHERE Account = @p0", m_Account));
-            Assert.Equal("750.00", viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window().Value("ebPolicyAmount"));
+            Assert.Equal("$750.00", viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window().Value("ebPolicyAmount"));
         }
 
         [Fact]

@@ -43,6 +43,8 @@ namespace Welririx.Core.Business
             Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             if (type == typeof(string))
                 property.SetValue(owner, Converter.CastToString(value));
+            else if (type == typeof(decimal) && value is string && ((string)value).Length > 0)
+                property.SetValue(owner, decimal.Parse(((string)value).Replace("$", ""), NumberStyles.Number, CultureInfo.InvariantCulture));
             else if (!"".Equals(value))
                 property.SetValue(owner, Convert.ChangeType(value, type, CultureInfo.CurrentCulture));
         }

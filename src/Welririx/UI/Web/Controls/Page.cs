@@ -245,8 +245,7 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>On the first show, a grid whose Bind names a collection of the applet's CompList lists it,
-        /// and an empty edit box whose Bind names a component's property shows it.</summary>
+        /// <summary>On the first show, a grid whose Bind names a collection of the applet's CompList lists it.</summary>
         private void ShowBoundComponents()
         {
             foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
@@ -254,13 +253,6 @@ namespace Welririx.UI.Web.Controls
                 System.Collections.IEnumerable collection = Applet.CompList.GetByID(grid.Bind) as System.Collections.IEnumerable;
                 if (collection != null)
                     Show(grid.AddData(collection));
-            }
-            foreach (EditBox box in ViewControls().OfType<EditBox>().Where(b => !string.IsNullOrEmpty(b.Bind) && b.Text.Length == 0))
-            {
-                object component = Applet.CompList.GetByID(box.Bind.Split('.')[0]);
-                object value = component == null ? null : GridState.PropertyPath(component, box.Bind);
-                if (!Core.Business.BusinessComponent.IsNullDefault(value))
-                    box.Value = value;
             }
         }
 
@@ -311,7 +303,7 @@ namespace Welririx.UI.Web.Controls
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
                 object component = bind != null && bind.Contains(".") ? Applet.CompList.GetByID(bind.Split('.')[0]) : null;
                 object value = component != null ? Core.Business.PropertyPath.Get(component, bind) : null;
-                if (value != null && (value is string || value.GetType().IsValueType))
+                if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNullDefault(value))
                     field.Value = value is decimal ? "$" + ((decimal)value).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : value;
             }
         }
