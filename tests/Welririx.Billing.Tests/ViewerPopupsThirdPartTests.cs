@@ -8,8 +8,7 @@ namespace Welririx.Billing.Tests
     /// Jobs 30 to 37: popups that the Account Information Viewer opens (attachments, contacts,
     /// bankruptcy, surety bond, transfer and reallocate credits, penalty and delinquency
     /// exemptions), each from the start page through Lookup and the viewer, and the rules they
-    /// rest on. The viewer takes keys at or below 1 for no entity, so each table that a popup
-    /// keys on gets a first row of its own.
+    /// rest on.
     /// </summary>
     public class ViewerPopupsThirdPartTests : IDisposable
     {
@@ -19,7 +18,6 @@ namespace Welririx.Billing.Tests
         public ViewerPopupsThirdPartTests()
         {
             TestDb.Clear();
-            TestDb.Account("0", "First row");
             m_Account = TestDb.Account("1001", "John Smith", street: "12 Oak Street");
         }
 
@@ -79,8 +77,6 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void TheChosenContactGoesToTheServiceRequestWhichIsNotInThisProgram()
         {
-            object first = Sql("INSERT INTO ContactIdentity (FirstName, LastName) VALUES ('First', 'Row') RETURNING ContactIdentityKey");
-            Sql("INSERT INTO Contact (Identity) VALUES (@p0)", first);
             foreach (string name in new[] { "Ann", "Bob" })
             {
                 object identity = Sql("INSERT INTO ContactIdentity (FirstName, LastName) VALUES (@p0, 'Smith') RETURNING ContactIdentityKey", name);
@@ -147,7 +143,6 @@ namespace Welririx.Billing.Tests
         [Fact]
         public void ASuretyBondIsAddedThenEditedAndShowsItsValuesAgain()
         {
-            Sql("INSERT INTO SuretyBond (PolicyNumber) VALUES ('first row')");
             Site viewer = Viewer();
             Site popup = viewer.Rule("OnSuretyBondAddItem").Window();
             popup.Click("btnSave", "ebPolicyNumber", "P-1", "ebPolicyAmount", "500", "ebEffectiveDate", "2026-01-01", "ebExpiryDate", "2027-01-01");
