@@ -27,7 +27,8 @@ CREATE TABLE ContactIdentity (
 
 CREATE TABLE Contact (
     ContactKey serial PRIMARY KEY,
-    Identity int REFERENCES ContactIdentity (ContactIdentityKey)
+    Identity int REFERENCES ContactIdentity (ContactIdentityKey),
+    Relationship text
 );
 
 CREATE TABLE Employee (
@@ -237,7 +238,10 @@ CREATE TABLE ExternalAccount (
 
 CREATE TABLE AccountAttachment (
     AccountAttachmentKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    AttachmentType text,
+    FileName text,
+    Description text
 );
 
 CREATE TABLE DelinquencyMilestone (

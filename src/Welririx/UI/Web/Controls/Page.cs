@@ -40,6 +40,9 @@ namespace Welririx.UI.Web.Controls
 
         public VisualApplet Applet { get; private set; }
 
+        /// <summary>The applet's view when the request came.</summary>
+        private string m_ShownView;
+
         private readonly ScriptManager m_ScriptMgr = new ScriptManager();
 
         public ScriptManager ScriptMgr
@@ -94,6 +97,7 @@ namespace Welririx.UI.Web.Controls
         {
             base.OnPreInit(e);
             Applet = AppletManager.Get(Request.QueryString["applet"]);
+            m_ShownView = Applet != null ? Applet.ViewUrl : null;
             if (Applet == null && StartMoniker != null && !IsPostBack)
             {
                 VisualApplet start = AppletManager.Create(StartMoniker, null);
@@ -305,7 +309,7 @@ namespace Welririx.UI.Web.Controls
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
                 object component = bind != null && bind.Contains(".") ? Applet.CompList.GetByID(bind.Split('.')[0]) : null;
                 object value = component != null ? Core.Business.PropertyPath.Get(component, bind) : null;
-                if (value != null && (value is string || value.GetType().IsValueType))
+                if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNullDefault(value))
                     field.Value = value is decimal ? "$" + ((decimal)value).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : value;
             }
         }
@@ -407,6 +411,13 @@ namespace Welririx.UI.Web.Controls
                 Applet.KeepValues(ViewControls().OfType<IValueControl>());
                 m_Commands.InsertRange(0, Applet.PendingCommands);
                 Applet.PendingCommands.Clear();
+            }
+            // A rule that named another page as the applet's view (SetViewPage) moves the window there.
+            if (Applet != null && IsPostBack && Applet.ViewUrl != m_ShownView && Applet.ViewUrl != null
+                && Applet.ViewUrl.EndsWith(".aspx", StringComparison.OrdinalIgnoreCase) && AppletManager.Get(Applet.AppletID) != null)
+            {
+                Applet.PendingCommands.AddRange(m_Commands);
+                Response.Redirect(VirtualPathUtility.ToAbsolute(Applet.ViewUrl) + "?applet=" + Applet.AppletID, true);
             }
             if (Applet != null && Applet.ViewTitle != null)
                 Title = Applet.ViewTitle;

@@ -1,4 +1,6 @@
-namespace Welririx.UI.Web.Events
+using Welririx.UI.Web.Events;
+
+namespace Welririx.UI.Web.Controls
 {
     /// <summary>Shows a validation message beside a control in the browser.</summary>
     public class CmdSetValidationMsg : Command
@@ -14,7 +16,7 @@ namespace Welririx.UI.Web.Events
 
         public override string ToScript()
         {
-            return "wxValidationMsg(" + Quote(ControlID) + "," + Quote(Message) + ");";
+            return "wxSetValidationMsg(" + Quote(ControlID) + "," + Quote(Message) + ");";
         }
     }
 }
