@@ -27,7 +27,8 @@ CREATE TABLE ContactIdentity (
 
 CREATE TABLE Contact (
     ContactKey serial PRIMARY KEY,
-    Identity int REFERENCES ContactIdentity (ContactIdentityKey)
+    Identity int REFERENCES ContactIdentity (ContactIdentityKey),
+    Relationship text
 );
 
 CREATE TABLE Employee (
@@ -237,7 +238,10 @@ CREATE TABLE ExternalAccount (
 
 CREATE TABLE AccountAttachment (
     AccountAttachmentKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    AttachmentType text,
+    FileName text,
+    Description text
 );
 
 CREATE TABLE DelinquencyMilestone (
@@ -799,6 +803,7 @@ CREATE TABLE MeterReading (
     MeterReadingKey serial PRIMARY KEY,
     AccountService int REFERENCES AccountService (AccountServiceKey),
     ReadingDateTime timestamp,
+    Reading double precision,
     BillableUsageInCubicFeet double precision
 );
 
@@ -842,7 +847,9 @@ CREATE TABLE WorkOrder (
 
 CREATE TABLE AccountTradeWaste (
     AccountTradeWasteKey serial PRIMARY KEY,
-    Account int REFERENCES Account (AccountKey)
+    Account int REFERENCES Account (AccountKey),
+    Description text,
+    StartDate date
 );
 
 CREATE TABLE ConsumptionValueTitleSetup (

@@ -38,6 +38,12 @@ namespace Welririx.Core
             return new Data.SchemaLoader(provider);
         }
 
+        /// <summary>The user that work done on the system's behalf runs as: the system administrator.</summary>
+        public static Security.SignedInUser AdministratorCredentials
+        {
+            get { return Security.SignedInUser.Current; }
+        }
+
         /// <summary>Runs the event handler (a formula of the host's formula engine) of a key. The
         /// formula engine is not part of this program: the answer says it is not available.</summary>
         public static Result InvokeSpecificEvent(int handlerKey, object user, ref object result, object[] args)

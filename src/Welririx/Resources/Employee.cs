@@ -11,6 +11,11 @@ namespace Welririx.Resources
 
         public IContact Contact { get { return Ref<Contact>(); } set { SetRef(value); } }
 
+        public Core.Result LoadByID()
+        {
+            return Billing.BillingQuery.LoadFirst(this, Billing.BillingQuery.Where(Billing.BillingQuery.Is("Employee.EmployeeID", EmployeeID)), null);
+        }
+
         /// <summary>Whether this stands for no employee (no row was loaded).</summary>
         public bool IsNullRec { get { return PrimaryKey == NullDefault.IntDefault; } }
     }

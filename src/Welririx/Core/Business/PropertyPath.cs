@@ -38,11 +38,13 @@ namespace Welririx.Core.Business
         {
             PropertyInfo property;
             object owner = Owner(component, bind, out property);
-            if (property == null)
+            if (property == null || !property.CanWrite)
                 return;
             Type type = Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
             if (type == typeof(string))
                 property.SetValue(owner, Converter.CastToString(value));
+            else if (type == typeof(decimal) && value is string && ((string)value).Length > 0)
+                property.SetValue(owner, decimal.Parse(((string)value).Replace("$", ""), NumberStyles.Number, CultureInfo.InvariantCulture));
             else if (!"".Equals(value))
                 property.SetValue(owner, Convert.ChangeType(value, type, CultureInfo.CurrentCulture));
         }

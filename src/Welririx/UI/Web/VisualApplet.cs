@@ -205,6 +205,16 @@ namespace Welririx.UI.Web
             return result;
         }
 
+        /// <summary>The parent that opened this applet, as the child calls it back.</summary>
+        public VisualDelegate ParentDelegate
+        {
+            get
+            {
+                VisualApplet parent = AppletManager.Get(m_Record.ParentID);
+                return parent != null ? new VisualDelegate(parent.AppletID, parent.Moniker, null) : null;
+            }
+        }
+
         /// <summary>Whether the view of a contained applet has had its first show.</summary>
         internal bool Shown
         {
@@ -385,6 +395,15 @@ namespace Welririx.UI.Web
             }
         }
 
+        /// <summary>The rule of a view's save button: writes the applet's components.</summary>
+        public virtual Result DefaultSaveRule()
+        {
+            Result result = Result.Success;
+            foreach (IComponent component in CompList.Components.OfType<IComponent>())
+                result += component.Update();
+            return result;
+        }
+
         public object NewComponent(string moniker)
         {
             return ServerApplication.NewComponent(moniker);
@@ -457,9 +476,15 @@ namespace Welririx.UI.Web
         {
             MethodInfo[] methods = GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => string.Equals(m.Name, name, StringComparison.OrdinalIgnoreCase)).ToArray();
-            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 && args.Length > 0 ? 1 : 0))
+            foreach (MethodInfo method in methods.OrderBy(m => m.Name == name ? 0 : 1).ThenBy(m => m.GetParameters().Length == 0 && args.Length > 0 ? 1 : 0)
+                .ThenBy(m => m.DeclaringType == GetType() ? 0 : 1))
             {
-                object[] call = Arguments(method.GetParameters(), args);
+                ParameterInfo[] parameters = method.GetParameters();
+                object[] call = Arguments(parameters, args);
+                // The applet's own method called with fewer arguments gets null for the reference parameters left.
+                if (call == null && method.DeclaringType == GetType() && parameters.Length > args.Length
+                    && parameters.Skip(args.Length).All(p => !p.ParameterType.IsValueType))
+                    call = Arguments(parameters, args.Concat(new object[parameters.Length - args.Length]).ToArray());
                 if (call == null || (call.Length < args.Length && method.DeclaringType.Namespace == typeof(VisualApplet).Namespace))
                     continue;
                 object returned = method.Invoke(this, call);
@@ -589,10 +614,12 @@ namespace Welririx.UI.Web
         {
             if (Page != null)
             {
-                System.Web.UI.Control control = Page.ViewControls().FirstOrDefault(c => c.ID.Contains(part));
+                System.Web.UI.Control control = Page.ViewControls().FirstOrDefault(c => c.ID == part)
+                    ?? Page.ViewControls().FirstOrDefault(c => c.ID.Contains(part));
                 return control != null ? control.ID : null;
             }
-            return KeptValues.Keys.Concat(PendingValues.Keys).FirstOrDefault(k => k.Contains(part));
+            List<string> keys = KeptValues.Keys.Concat(PendingValues.Keys).ToList();
+            return keys.Contains(part) ? part : keys.FirstOrDefault(k => k.Contains(part));
         }
 
         public object GetControlValueContaining(string part)
@@ -640,6 +667,18 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title)
+        {
+            return OpenMessageBox(title + ": " + message, type);
+        }
+
+        /// <summary>Shows a message beside a control of the view.</summary>
+        public Result SetValidationMessage(string controlID, string message)
+        {
+            AddCommand(new CmdSetValidationMsg(controlID, message));
+            return Result.Success;
+        }
+
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
         {
             return OpenMessageBox(message, type, answer);
@@ -656,6 +695,19 @@ namespace Welririx.UI.Web
             bool modal, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
         {
             AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
+            return Result.Success;
+        }
+
+        public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon,
+            EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
+        {
+            return OpenMessageBox(message, type, title, icon, 0, 0, true, answer, defaultButton);
+        }
+
+        /// <summary>A message box with a title.</summary>
+        public Result OpenMessageBox(string title, string message)
+        {
+            AddCommand(new CmdShowMessageBox(title + ": " + message, CmdShowMessageBox.MessageBoxType.Ok));
             return Result.Success;
         }
 
@@ -841,6 +893,16 @@ namespace Welririx.UI.Web
             if (empty != null)
                 Page.ShowMessage(LocalStrings.Load("RequiredField", empty.LabelText ?? empty.ID));
             return empty == null;
+        }
+
+        /// <summary>Whether the views of the open child applets hold every required value.</summary>
+        public Result ValidateChildApplets()
+        {
+            Result result = Result.Success;
+            foreach (VisualApplet child in AppletManager.Children(AppletID).Select(AppletManager.Get).Where(a => a != null))
+                if (!child.ValidatePageControls())
+                    result += new Result(this, 0, ResultSeverity.Warning, null);
+            return result;
         }
 
         /// <summary>Calls a rule of the applet of an id, as that applet's page would; an applet that

@@ -69,6 +69,12 @@ namespace Welririx.UI.Web.Controls
 
         public bool MultiSelect { get; set; }
 
+        /// <summary>With a rule, each row has a Delete link: the row's key goes into DeletedKeys and to the rule.</summary>
+        public string DeleteRuleId { get; set; }
+
+        /// <summary>The rule raised when the user changes an editable cell.</summary>
+        public string UpdateRuleId { get; set; }
+
         /// <summary>The grid's model, as the applet last left it.</summary>
         public GridState State
         {
@@ -118,8 +124,18 @@ namespace Welririx.UI.Web.Controls
             return State.AddData(components);
         }
 
-        public string SortColumn { get; set; }
-        public string Title { get; set; }
+        public string SortColumn
+        {
+            get { return (string)ViewState["SortColumn"]; }
+            set { ViewState["SortColumn"] = value; }
+        }
+
+        public string Title
+        {
+            get { return (string)ViewState["Title"]; }
+            set { ViewState["Title"] = value; }
+        }
+
         public string TitleContainerId { get; set; }
         /// <summary>The CompList ID of the collection the grid lists.</summary>
         public string Bind { get; set; }
@@ -150,13 +166,15 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (MultiSelect)
+            if (MultiSelect || m_Columns.Any(c => c.CanUpdate))
                 Page.RegisterRequiresPostBack(this);
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
             List<GridColumn> shown = m_Columns.Where(c => !c.HideAlways).ToList();
+            if (!string.IsNullOrEmpty(Title))
+                writer.Write("<caption>" + HttpUtility.HtmlEncode(Title) + "</caption>");
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
                 writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
@@ -179,10 +197,15 @@ namespace Welririx.UI.Web.Controls
                     object value = data.Columns.Contains(column.ID) ? data.Rows[i][column.ID] : null;
                     string text = Display(value, column.Format);
                     text = HttpUtility.HtmlEncode(text);
-                    if ((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule))
+                    if (column.CanUpdate)
+                        text = "<input type=\"text\" name=\"" + UniqueID + "$" + i + "$" + column.ID + "\" value=\"" + text + "\""
+                            + (string.IsNullOrEmpty(UpdateRuleId) ? "" : " onchange=\"" + Page.ClientScript.GetPostBackEventReference(this, "update") + "\"") + " />";
+                    else if (((column.DataType == DataType.Zoom && column.Zoom != null) || !string.IsNullOrEmpty(column.ZoomRule)) && text.Length > 0)
                         text = "<a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "zoom:" + i + ":" + column.ID) + "\">" + text + "</a>";
                     writer.Write("<td>" + text + "</td>");
                 }
+                if (!string.IsNullOrEmpty(DeleteRuleId))
+                    writer.Write("<td><a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "delete:" + i) + "\">Delete</a></td>");
                 writer.Write("</tr>");
             }
         }
@@ -201,17 +224,44 @@ namespace Welririx.UI.Web.Controls
 
         public bool LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
-            string selected = postCollection[UniqueID + "$sel"];
-            State.Select(string.IsNullOrEmpty(selected) ? new int[0] : selected.Split(',').Select(int.Parse));
+            if (MultiSelect)
+            {
+                string selected = postCollection[UniqueID + "$sel"];
+                State.Select(string.IsNullOrEmpty(selected) ? new int[0] : selected.Split(',').Select(int.Parse));
+            }
+            State.ClearUpdated();
+            foreach (GridColumn column in m_Columns.Where(c => c.CanUpdate && State.Table.Columns.Contains(c.ID)))
+                for (int i = 0; i < State.Table.Rows.Count; i++)
+                {
+                    string posted = postCollection[UniqueID + "$" + i + "$" + column.ID];
+                    object value = State.Table.Rows[i][column.ID];
+                    string shown = Display(value, column.Format);
+                    if (posted != null && posted != shown)
+                        State.UpdateCell(i, column.ID, posted);
+                }
             return false;
         }
 
         public void RaisePostDataChangedEvent() { }
 
-        /// <summary>"zoom:row:column": opens the column's applet, or raises its rule, with the row's zoom value.</summary>
+        /// <summary>"zoom:row:column": selects the row and opens the column's applet, or raises its rule, with
+        /// the row's zoom value.</summary>
         public void RaisePostBackEvent(string eventArgument)
         {
+            if (eventArgument == "update")
+            {
+                ((Page)Page).RaiseRule(ID, UpdateRuleId, null);
+                return;
+            }
             string[] parts = eventArgument.Split(':');
+            if (parts[0] == "delete")
+            {
+                GridState.GridCell keyCell = KeyColumn == null ? null : State.Rows[int.Parse(parts[1])].Cells[KeyColumn];
+                State.DeletedKeys.Clear();
+                State.DeletedKeys.Add(keyCell != null ? keyCell.Value : null);
+                ((Page)Page).RaiseRule(ID, DeleteRuleId, new[] { keyCell != null ? keyCell.Value : null });
+                return;
+            }
             GridColumn column = m_Columns.FirstOrDefault(c => c.ID == parts[2]);
             int row = int.Parse(parts[1]);
             if (column == null || row >= State.Table.Rows.Count || (column.ZoomAccessID != 0 && !Welririx.Core.Security.SignedInUser.Current.HasAccess(column.ZoomAccessID)))

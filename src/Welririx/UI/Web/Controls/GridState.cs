@@ -72,6 +72,13 @@ namespace Welririx.UI.Web.Controls
                 }
             }
 
+            /// <summary>The cell of the column bound to a property of that name ("AccountTradeWasteKey").</summary>
+            public GridCell GetByInternalColumnID(string name)
+            {
+                return m_Cells.FirstOrDefault(c => c.Column.Bind != null
+                    && string.Equals(c.Column.Bind.Substring(c.Column.Bind.LastIndexOf('.') + 1), name, StringComparison.OrdinalIgnoreCase));
+            }
+
             public IEnumerator<GridCell> GetEnumerator() { return m_Cells.GetEnumerator(); }
             System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
         }
@@ -128,6 +135,44 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The selected rows by their key: each key column value with its row's index.</summary>
+        public System.Collections.Hashtable GetSelectedList()
+        {
+            System.Collections.Hashtable list = new System.Collections.Hashtable();
+            foreach (GridRow row in SelectedRows)
+            {
+                GridCell cell = KeyColumn == null ? null : row.Cells[KeyColumn];
+                if (cell != null && cell.Value != null)
+                    list[cell.Value] = row.Index;
+            }
+            return list;
+        }
+
+        private readonly List<int> m_Updated = new List<int>();
+
+        /// <summary>The rows whose editable cells the user changed on the last postback.</summary>
+        public List<GridRow> UpdatedRows
+        {
+            get { return m_Updated.Where(i => i < Table.Rows.Count).Select(i => new GridRow(this, i)).ToList(); }
+        }
+
+        /// <summary>Puts a value the user typed into a cell, converted to its column's type; the row counts as updated.</summary>
+        internal void UpdateCell(int row, string columnID, string text)
+        {
+            DataColumn column = Table.Columns[columnID];
+            object value = text.Trim().Length == 0 ? (object)DBNull.Value
+                : column.DataType == typeof(string) || column.DataType == typeof(object) ? text
+                : Convert.ChangeType(text, column.DataType, System.Globalization.CultureInfo.CurrentCulture);
+            Table.Rows[row][column] = value;
+            if (!m_Updated.Contains(row))
+                m_Updated.Add(row);
+        }
+
+        internal void ClearUpdated()
+        {
+            m_Updated.Clear();
+        }
+
         public void Select(IEnumerable<int> rows)
         {
             m_Selected.Clear();
@@ -155,6 +200,7 @@ namespace Welririx.UI.Web.Controls
             else
                 Table.Merge(data, false, MissingSchemaAction.Add);
             m_Selected.Clear();
+            m_Updated.Clear();
             return Result.Success;
         }
 
@@ -176,6 +222,8 @@ namespace Welririx.UI.Web.Controls
             return AddData(table, append && !clear);
         }
 
+        /// <summary>The value a property path names from its component ("Account.Address.Street"); a
+        /// step that no property names is the component's column of that name.</summary>
         internal static object PropertyPath(object component, string bind)
         {
             if (string.IsNullOrEmpty(bind))
@@ -184,10 +232,20 @@ namespace Welririx.UI.Web.Controls
             object value = component;
             for (int i = 1; i < steps.Length && value != null; i++)
             {
-                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i]);
-                value = property != null ? property.GetValue(value) : null;
+                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i])
+                    ?? value.GetType().GetInterfaces().Select(t => t.GetProperty(steps[i])).FirstOrDefault(p => p != null);
+                if (property != null)
+                    value = property.GetValue(value);
+                else
+                    value = value is Core.Business.BusinessComponent ? ((Core.Business.BusinessComponent)value).ColumnValue(steps[i]) : null;
             }
             return value;
+        }
+
+        /// <summary>Empties the rows and the selection.</summary>
+        public Result ClearData()
+        {
+            return AddData((DataTable)null);
         }
 
         /// <summary>Empties the rows and the selection.</summary>

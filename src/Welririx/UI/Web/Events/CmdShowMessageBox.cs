@@ -24,7 +24,8 @@ namespace Welririx.UI.Web.Events
             yes = Yes,
             No = 8,
             no = No,
-            YesNo = Yes | No
+            YesNo = Yes | No,
+            CancelButton = 16
         }
 
         public string Message { get; private set; }
