@@ -188,7 +188,7 @@ namespace Welririx.Billing.Tests
             Assert.Equal(false, TestDb.Exec("SELECT IsDelinquencyExempt FROM Account WHERE AccountKey = @p0", account));
             Assert.Equal(DBNull.Value, TestDb.Exec("SELECT DelinquencyExempt FROM Account WHERE AccountKey = @p0", account));
             m_Site.Rule("OnClickToggleDelinquencyExemptState");
-            Assert.Contains("Welririx.Billing.SetDelinquencyExemptApplet is not available", m_Site.Messages);
+            Assert.Contains("SetDelinquencyExempt", System.Text.RegularExpressions.Regex.Match(m_Site.Html, "window\\.open\\('([^']+)'").Groups[1].Value);
 
             m_Site.Rule("OnClickToggleCollectionsExemptState");
             Assert.Equal(true, TestDb.Exec("SELECT IsExemptFromCollections FROM Account WHERE AccountKey = @p0", account));
