@@ -113,6 +113,10 @@ namespace Welririx.Billing.Tests
             OpenTab("smith", "Custom");
             Assert.Equal("Tenant A", m_Site.Value("ebOccupant"));
             Assert.Matches("<input[^>]*ebOccupant\"[^>]*disabled", m_Site.Html);
+            m_Site.Rule("Rule_swpMaintenance", "tbMaintenance", "tpAccountInfo");
+            m_Site.Rule("OnClickToggleSendBillsFlag");
+            Assert.Equal("A", TestDb.Exec("SELECT Status FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal("Tenant A", TestDb.Exec("SELECT Occupant FROM Account WHERE AccountKey = @p0", account));
 
             m_Site.Rule("OnClickEditCustomTab");
             string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;

@@ -235,8 +235,10 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            // A box that was not posted (disabled, or not shown) leaves its component as it is.
             if (IsPostBack)
-                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)
+                    && (f is CheckBox || Request.Form[((Control)f).UniqueID] != null)))
                 {
                     object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
                     if (component != null)
