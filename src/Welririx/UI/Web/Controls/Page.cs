@@ -28,7 +28,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>A control that the applet added at run time, as the next request builds it again.</summary>
         private class DynamicEntry
         {
-            public string ParentID; // the parent's UniqueID
+            public string ParentUniqueID;
             public int Index;
             public Type Type;
             public Dictionary<string, object> Properties;
@@ -144,7 +144,7 @@ namespace Welririx.UI.Web.Controls
                 return;
             foreach (DynamicEntry entry in entries)
             {
-                Control parent = entry.ParentID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentID);
+                Control parent = entry.ParentUniqueID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentUniqueID);
                 if (parent == null)
                     continue;
                 Control control = (Control)Activator.CreateInstance(entry.Type);
@@ -168,7 +168,7 @@ namespace Welririx.UI.Web.Controls
                     continue;
                 entries.Add(new DynamicEntry
                 {
-                    ParentID = control.Parent == Form ? null : control.Parent.UniqueID,
+                    ParentUniqueID = control.Parent == Form ? null : control.Parent.UniqueID,
                     Index = control.Parent.Controls.IndexOf(control),
                     Type = control.GetType(),
                     Properties = Settings(control)
