@@ -96,6 +96,10 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreInit(EventArgs e)
         {
             base.OnPreInit(e);
+            // Amounts are in dollars, as the applets write them ("$" + amount); dates stay in the invariant form.
+            System.Globalization.CultureInfo culture = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+            culture.NumberFormat.CurrencySymbol = "$";
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             Applet = AppletManager.Get(Request.QueryString["applet"]);
             m_ShownView = Applet != null ? Applet.ViewUrl : null;
             if (Applet == null && StartMoniker != null && !IsPostBack)
@@ -312,7 +316,7 @@ namespace Welririx.UI.Web.Controls
                 object component = bind != null && bind.Contains(".") ? Applet.CompList.GetByID(bind.Split('.')[0]) : null;
                 object value = component != null ? Core.Business.PropertyPath.Get(component, bind) : null;
                 if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNullDefault(value))
-                    field.Value = value is decimal ? "$" + ((decimal)value).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) : value;
+                    field.Value = value is decimal ? ((decimal)value).ToString("C") : value;
             }
         }
 
