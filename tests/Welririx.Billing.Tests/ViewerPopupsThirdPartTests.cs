@@ -127,6 +127,7 @@ namespace Welririx.Billing.Tests
             Assert.Equal("BK-7|180.00|Chapter 7|Pending|Y", Sql(
                 "SELECT b.BankruptcyNumber || '|' || b.BankruptcyInitialAmount || '|' || b.Comments || '|' || b.BankruptcyStatus || '|' || a.IsBankrupt " +
                 "FROM Bankruptcy b JOIN Account a ON a.AccountKey = b.Account WHERE b.Account = @p0", m_Account));
+            Assert.Contains("Welririx.Billing.BankruptcyInfoViewerApplet is not available", Viewer().Rule("OnClickRecordBankruptcy").Messages);
         }
 
         [Fact]
@@ -213,6 +214,7 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal(30m, Adjusted(bills[0]));
             Assert.Equal(-30m, Adjusted(bills[1]));
+            Assert.Equal("20", Viewer().Rule("OnClickTransferCredits").Window().Rows("grdTransferredCredit")[0][2]);
         }
 
         [Fact]
@@ -252,6 +254,7 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal(40m, Adjusted(credit));
             Assert.Equal(-40m, Adjusted(owed));
+            Assert.Equal("10", Viewer().Rule("OnClickReallocateCredits").Window().Rows("grdReAllocateCredits")[0][2]);
         }
 
         [Fact]
