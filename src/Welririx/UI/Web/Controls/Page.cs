@@ -28,7 +28,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>A control that the applet added at run time, as the next request builds it again.</summary>
         private class DynamicEntry
         {
-            public string ParentID;
+            public string ParentUniqueID;
             public int Index;
             public Type Type;
             public Dictionary<string, object> Properties;
@@ -144,7 +144,7 @@ namespace Welririx.UI.Web.Controls
                 return;
             foreach (DynamicEntry entry in entries)
             {
-                Control parent = entry.ParentID == null ? (Control)Form : FindViewControl(entry.ParentID);
+                Control parent = entry.ParentUniqueID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentUniqueID);
                 if (parent == null)
                     continue;
                 Control control = (Control)Activator.CreateInstance(entry.Type);
@@ -168,7 +168,7 @@ namespace Welririx.UI.Web.Controls
                     continue;
                 entries.Add(new DynamicEntry
                 {
-                    ParentID = control.Parent == Form ? null : control.Parent.ID,
+                    ParentUniqueID = control.Parent == Form ? null : control.Parent.UniqueID,
                     Index = control.Parent.Controls.IndexOf(control),
                     Type = control.GetType(),
                     Properties = Settings(control)
@@ -235,8 +235,10 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
+            // A box that was not posted (disabled, or not shown) leaves its component as it is.
             if (IsPostBack)
-                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)))
+                foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)
+                    && (f is CheckBox || Request.Form[((Control)f).UniqueID] != null)))
                 {
                     object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
                     if (component != null)
