@@ -6,20 +6,20 @@ using Xunit;
 namespace Welririx.Billing.Tests
 {
     /// <summary>
-    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period and
-    /// the multiple meter popup hang off the viewer's consumption and services groups, which the
+    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period, the
+    /// multiple meter popup and the one-off charges popup hang off parts of the viewer that the
     /// Utility Billing licence opens; the licence server refuses it, so no user reaches them.
     /// </summary>
     public class ViewerPopupsTests : IDisposable
     {
-        private const string TabsMissing = "Waits for the viewer's transactions and maintenance tabs (issue 5).";
         private readonly Site m_Site = new Site();
         private readonly int m_Account;
+        private readonly int m_Other;
 
         public ViewerPopupsTests()
         {
             TestDb.Clear();
-            TestDb.Account("1", "Someone Else");
+            m_Other = TestDb.Account("1", "Someone Else");
             m_Account = TestDb.Account("1001", "John Smith", street: "12 Oak Street");
         }
 
@@ -54,6 +54,7 @@ namespace Welririx.Billing.Tests
                 "VALUES (2, @p0, 1, 50, 'clerk1', '2026-01-05'), (3, @p0, 1, 75, 'clerk2', '2026-02-05')", m_Account);
             TestDb.Exec("INSERT INTO DepositTransaction (Account, LineItem, DepositCharge) VALUES (@p0, 2, 2), (@p0, 3, 3)", m_Account);
             TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E7', 'Mary Major')");
+            TestDb.Exec("INSERT INTO FeatureSwitch (Name, IsActivated) VALUES ('Deposits', true)");
         }
 
         [Fact]
@@ -92,7 +93,7 @@ namespace Welririx.Billing.Tests
             Assert.DoesNotContain("lblPendBillMessageLink_5", m_Site.Html);
         }
 
-        [Fact(Skip = TabsMissing)]
+        [Fact]
         public void DepositChargesListTheAccountsChargesWithTheirBillsAndOfferTheWaiver()
         {
             DepositCharges();
@@ -102,7 +103,7 @@ namespace Welririx.Billing.Tests
             Assert.Equal("B-4", popup.Rows("grdDepositCharge")[1][5]);
         }
 
-        [Fact(Skip = TabsMissing)]
+        [Fact]
         public void WaivingADepositChargeSavesWhoWaivedItAndTheComments()
         {
             DepositCharges();
@@ -110,7 +111,7 @@ namespace Welririx.Billing.Tests
                 .Post("grdDepositCharge", "zoom:1:gcWaiveDepositCharge").OpenWindow();
 
             waiver.Post("ebWaivedBy", "", "ebWaivedBy", "E9");
-            Assert.Contains("wxValidationMsg('ebWaivedByName','No employee has this ID.')", waiver.Html);
+            Assert.Contains("wxSetValidationMsg('ebWaivedByName','No employee has this ID.')", waiver.Html);
             waiver.Post("ebWaivedBy", "", "ebWaivedBy", "E7");
             Assert.Contains("value=\"Mary Major\"", waiver.Html);
             waiver.Click("btnSave", "htDepositComments", "Pensioner");
@@ -120,29 +121,30 @@ namespace Welririx.Billing.Tests
                 "JOIN Comments c ON c.CommentsKey = d.Comments WHERE d.DepositChargeKey = 3 AND d.IsWaived"));
         }
 
-        [Fact(Skip = TabsMissing)]
-        public void OneOffChargesListTheAccountsChargesNewestFirst()
-        {
-            TestDb.Exec("INSERT INTO LineItemSetup (LineItemSetupKey, Code, Description) VALUES (2, 'RECON', 'Reconnection fee')");
-            TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES " +
-                "(@p0, 2, 30, 1, 'clerk1', '2026-03-01'), (@p0, 2, 60, 2, 'clerk1', '2026-04-01')", m_Account);
-            Site popup = Tab("Maintenance").Post("viewOneOffCharges_0", "click").OpenWindow();
-
-            Assert.Equal(new[] { "60", "30" }, popup.Rows("grdServiceCharge").Select(r => r[5]).ToArray());
-        }
-
-        [Fact(Skip = TabsMissing)]
+        [Fact]
         public void TradeWasteListsTheAccountsRowsAndHandsARowToItsMaintenance()
         {
-            TestDb.Exec("INSERT INTO AccountTradeWaste (Account, Description, StartDate) VALUES (@p0, 'Grease trap', '2025-04-01'), (1, 'Other', '2025-01-01')", m_Account);
-            Site popup = Tab("Maintenance").Post("viewAllTradeWastes_0", "click").OpenWindow();
+            TestDb.Exec("INSERT INTO AccountTradeWaste (Account, Description, StartDate) VALUES (@p0, 'Other account', '2025-01-01')", m_Other);
+            TestDb.Exec("INSERT INTO AccountTradeWaste (Account, Description, StartDate) VALUES (@p0, 'Grease trap', '2025-04-01')", m_Account);
+            Site popup = Tab("Transactions").Post("ttViewAllUTradeWasteLink_0", "click").OpenWindow();
 
             Assert.Equal("Grease trap", popup.Rows("gdAccountTradeWaste").Single()[1]);
             popup.Post("gdAccountTradeWaste", "zoom:0:gcAccountTradeWasteKey");
             Assert.Contains("ManageAccountTradeWasteInformationApplet is not available", popup.Messages);
         }
 
-        [Fact(Skip = TabsMissing)]
+        [Fact]
+        public void ANewBillMessageTheAccountHasAlreadyIsRefused()
+        {
+            PendingBillMessage();
+            Site popup = Tab("Maintenance").Post("ttCreateBillMessage_0", "click").OpenWindow();
+
+            popup.Post("ebMessageCode", "", "ebMessageCode", "RATE").Click("btnSave");
+            Assert.Contains("This message is already on the account.", popup.Html);
+            Assert.Equal(1L, TestDb.Exec("SELECT count(*) FROM BillTypeMessagesSetup"));
+        }
+
+        [Fact]
         public void BudgetBillingHistoryListsThePlansNewestFirst()
         {
             TestDb.Exec("INSERT INTO BillType (BillTypeKey, BillType) VALUES (1, 'Utility')");
