@@ -142,8 +142,10 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
-        public void ASuretyBondIsAddedThenEditedAndShowsItsValuesAgain()
+        public void ASuretyBondIsAddedThenEditedAndShowsItsValuesAgainThenDeleted()
         {
+            object suretyClass = Sql("INSERT INTO AccountClass (Code, AllowSuretyBond) VALUES ('RES', true) RETURNING AccountClassKey");
+            Sql("UPDATE Account SET Class = @p0 WHERE AccountKey = @p1", suretyClass, m_Account);
             Site viewer = Viewer();
             Site popup = viewer.Rule("OnSuretyBondAddItem").Window();
             popup.Click("btnSave", "ebPolicyNumber", "P-1", "ebPolicyAmount", "500", "ebEffectiveDate", "2026-01-01", "ebExpiryDate", "2027-01-01");
@@ -158,6 +160,10 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal(1L, Sql("SELECT count(*) FROM SuretyBond WHERE Account = @p0", m_Account));
             Assert.Equal("$750.00", viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window().Value("ebPolicyAmount"));
+
+            // The delinquency tab lists the bonds of an account whose class allows them; Delete deletes.
+            viewer.Post().Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo").Post("gdSuretyBonds", "delete:0");
+            Assert.Equal(0L, Sql("SELECT count(*) FROM SuretyBond WHERE Account = @p0", m_Account));
         }
 
         [Fact]

@@ -106,7 +106,7 @@
 </wx:Grid>
 <wx:GroupArea ID="gaSuretyBond" runat="server" Title="Surety Bonds">
     <%-- Bound from the SuretyBondCollection component (no DataTable); edit and delete by the row key. --%>
-    <wx:Grid ID="gdSuretyBonds" runat="server" KeyColumn="gcSuretyBondKey" DeleteRuleId="OnDeleteSuretyBond">
+    <wx:Grid ID="gdSuretyBonds" runat="server" Bind="SuretyBondCollection" KeyColumn="gcSuretyBondKey" DeleteRuleId="OnDeleteSuretyBond">
         <wx:GridColumn ID="gcSuretyBondKey" Bind="SuretyBond.SuretyBondKey" Caption="Surety Bond" ZoomRule="OnEditSuretyBond" ZoomColumn="gcSuretyBondKey" />
     </wx:Grid>
 </wx:GroupArea>

@@ -221,10 +221,7 @@ namespace Welririx.UI.Web.Controls
             foreach (VisualApplet contained in ContainedApplets())
                 Show(contained.RunRetrieveState());
             if (!IsPostBack)
-            {
                 Show(Applet.RunFirstShow());
-                ShowBoundComponents();
-            }
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
                 IValueControl control = FindViewControl(pending.Key) as IValueControl;
@@ -257,7 +254,7 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>On the first show, a grid whose Bind names a collection of the applet's CompList lists it.</summary>
+        /// <summary>After the rules, a grid whose Bind names a collection of the applet's CompList lists it as it is now.</summary>
         private void ShowBoundComponents()
         {
             foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
@@ -287,6 +284,8 @@ namespace Welririx.UI.Web.Controls
         protected override void OnLoadComplete(EventArgs e)
         {
             base.OnLoadComplete(e);
+            if (Applet != null)
+                ShowBoundComponents();
             foreach (TabPane pane in ViewControls().OfType<TabPane>().ToList())
             {
                 TabPage current = pane.Current;
