@@ -203,12 +203,20 @@ namespace Welririx.Core.Business
             {
                 if (target == null)
                     return null;
-                System.Reflection.PropertyInfo property = target.GetType().GetProperty(step);
-                if (property == null)
-                    property = target.GetType().GetInterfaces().Select(i => i.GetProperty(step)).FirstOrDefault(p => p != null);
-                target = property != null ? property.GetValue(target) : null;
+                bool found;
+                target = PropertyValue(target, step, out found);
             }
             return target;
+        }
+
+        /// <summary>The value of a property of an object, found on its class or on one of its
+        /// interfaces; found says whether it has one of that name.</summary>
+        internal static object PropertyValue(object target, string name, out bool found)
+        {
+            System.Reflection.PropertyInfo property = target.GetType().GetProperty(name)
+                ?? target.GetType().GetInterfaces().Select(i => i.GetProperty(name)).FirstOrDefault(p => p != null);
+            found = property != null;
+            return found ? property.GetValue(target) : null;
         }
 
         /// <summary>The columns of the table that the component holds values for.</summary>

@@ -232,10 +232,10 @@ namespace Welririx.UI.Web.Controls
             object value = component;
             for (int i = 1; i < steps.Length && value != null; i++)
             {
-                System.Reflection.PropertyInfo property = value.GetType().GetProperty(steps[i])
-                    ?? value.GetType().GetInterfaces().Select(t => t.GetProperty(steps[i])).FirstOrDefault(p => p != null);
-                if (property != null)
-                    value = property.GetValue(value);
+                bool found;
+                object next = Core.Business.BusinessComponent.PropertyValue(value, steps[i], out found);
+                if (found)
+                    value = next;
                 else
                     value = value is Core.Business.BusinessComponent ? ((Core.Business.BusinessComponent)value).ColumnValue(steps[i]) : null;
             }
