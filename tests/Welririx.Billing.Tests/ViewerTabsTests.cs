@@ -74,6 +74,30 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AssignWindowSavesTheAssigneeAndResponsibilityAndTheViewerShowsThem()
+        {
+            object first = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E1', 'Ann Lee') RETURNING EmployeeKey");
+            object second = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E2', 'Bob Ray') RETURNING EmployeeKey");
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", first, account);
+            m_Site.Get("/").Click("btSearch", "ebCustomer", "smith");
+            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            Assert.Contains("Assigned to Ann Lee", m_Site.Html);
+
+            m_Site.Rule("OnClickAssignResponsibility");
+            string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
+            m_Site.OpenWindow();
+            Assert.Contains("AccountInformationViewerAssign.aspx", m_Site.Url);
+            m_Site.Click("btSave", "ddAssignedTo", second.ToString(), "ebResponsibility", "Billing");
+            Assert.Contains("window.close()", m_Site.Html);
+
+            Assert.Equal(second, TestDb.Exec("SELECT AssignedTo FROM Account WHERE AccountKey = @p0", account));
+            Assert.Equal("Billing", TestDb.Exec("SELECT Responsibility FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Back(viewerUrl, viewerHtml).Post();
+            Assert.Contains("Billing, assigned to Bob Ray", m_Site.Html);
+        }
+
+        [Fact]
         public void DelinquencyTabIncrementsTheChosenDelinquency()
         {
             int account = TestDb.Account("1001", "John Smith", flags: "D");

@@ -31,6 +31,7 @@ namespace Welririx.UI.Web
         private const string m_SVValues = "Welririx.ControlValues";
         private const string m_SVPending = "Welririx.PendingValues";
         private const string m_SVCommands = "Welririx.PendingCommands";
+        private const string m_SVModalView = "Welririx.ModalView";
 
         private AppletManager.Record m_Record;
         private readonly ViewContext m_VContext = new ViewContext();
@@ -141,7 +142,11 @@ namespace Welririx.UI.Web
 
         public Result OpenModalWindow(string url, int width, int height, string title)
         {
-            SetViewPage(url);
+            // From its own shown view, the applet opens a second window on another page of its own.
+            if (Page != null && ViewUrl != null && url != ViewUrl)
+                SaveStateValue(m_SVModalView, url);
+            else
+                SetViewPage(url);
             string address = VirtualPathUtility.ToAbsolute(url.EndsWith(".ascx") ? Controls.Page.HostPage : url) + "?applet=" + AppletID;
             AddCommandToCurrentPage(new CmdOpenWindow(address, width, height, true));
             return Result.Success;
@@ -157,10 +162,31 @@ namespace Welririx.UI.Web
             return CloseModalView(true, args);
         }
 
-        /// <summary>As CloseModalView(args), the window closing only when asked.</summary>
+        /// <summary>The page of the second window that the applet opened from its own view, or null.</summary>
+        internal string ModalView
+        {
+            get { return (string)GetStateValue(m_SVModalView); }
+        }
+
+        /// <summary>Whether the current request is from that second window.</summary>
+        internal bool InModalView
+        {
+            get { return Page != null && Page.IsModalView; }
+        }
+
+        /// <summary>As CloseModalView(args), the window closing only when asked. The applet's second
+        /// window only closes, and the rule that args[0] names runs when the applet's view next shows.</summary>
         public Result CloseModalView(bool closeWindow, params object[] args)
         {
             Result result = Result.Success;
+            if (InModalView)
+            {
+                SaveStateValue(m_SVModalView, null);
+                AddCommandToCurrentPage(new CmdCloseWindow());
+                if (args.Length > 0 && args[0] is string)
+                    PendingCloses.Add(new object[] { args[0], null, new object[0] });
+                return result;
+            }
             if (closeWindow)
                 AddCommandToCurrentPage(new CmdCloseWindow());
             VisualApplet parent = AppletManager.Get(m_Record.ParentID);
@@ -878,6 +904,8 @@ namespace Welririx.UI.Web
         /// <summary>Closes this applet's window without answering its parent.</summary>
         public Result CloseWindow()
         {
+            if (InModalView)
+                return CloseModalView(true);
             AddCommandToCurrentPage(new CmdCloseWindow());
             Leave();
             return Result.Success;

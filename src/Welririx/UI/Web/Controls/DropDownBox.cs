@@ -34,6 +34,19 @@ namespace Welririx.UI.Web.Controls
                 Items.Add(new DropDownItem(name, name, ""));
         }
 
+        /// <summary>"Table.Column": the items are the table's rows, each row's key the value and the column the text.</summary>
+        public string ListBind { get; set; }
+
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            if (string.IsNullOrEmpty(ListBind) || Items.Count > 0)
+                return;
+            string[] steps = ListBind.Split('.');
+            foreach (System.Data.DataRow row in Database.Query("SELECT " + steps[0] + "Key, " + steps[1] + " FROM " + steps[0] + " ORDER BY " + steps[1]).Rows)
+                Items.Add(new DropDownItem(Converter.CastToString(row[0]), Converter.CastToString(row[1]), ""));
+        }
+
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
         public List<DropDownItem> Items
         {

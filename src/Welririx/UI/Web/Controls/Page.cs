@@ -43,6 +43,10 @@ namespace Welririx.UI.Web.Controls
         /// <summary>The applet's view when the request came.</summary>
         private string m_ShownView;
 
+        /// <summary>Whether this page is the second window that its applet opened from its view
+        /// (VisualApplet.ModalView): the view's run-time controls, values and commands stay the view's.</summary>
+        internal bool IsModalView { get; private set; }
+
         private readonly ScriptManager m_ScriptMgr = new ScriptManager();
 
         public ScriptManager ScriptMgr
@@ -102,6 +106,8 @@ namespace Welririx.UI.Web.Controls
             System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             Applet = AppletManager.Get(Request.QueryString["applet"]);
             m_ShownView = Applet != null ? Applet.ViewUrl : null;
+            IsModalView = Applet != null && Applet.ModalView != null
+                && string.Equals(VirtualPathUtility.ToAbsolute(Applet.ModalView), Request.Path, StringComparison.OrdinalIgnoreCase);
             if (Applet == null && StartMoniker != null && !IsPostBack)
             {
                 VisualApplet start = AppletManager.Create(StartMoniker, null);
@@ -137,13 +143,13 @@ namespace Welririx.UI.Web.Controls
             if (Form != null)
                 Form.Controls.AddAt(0, m_MessageBox);
             List<KeyValuePair<string, string>> waiting = new List<KeyValuePair<string, string>>();
-            if (Applet != null)
+            if (Applet != null && !IsModalView)
                 foreach (VisualApplet applet in new[] { Applet }.Concat(ContainedApplets()))
                     foreach (KeyValuePair<string, string> swap in applet.Swaps)
                         if (LoadSwap(swap.Key, swap.Value) == null)
                             waiting.Add(swap);
             m_MarkupControls = new HashSet<Control>(AllControls(this));
-            List<DynamicEntry> entries = Applet != null ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
+            List<DynamicEntry> entries = Applet != null && !IsModalView ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
                 return;
             foreach (DynamicEntry entry in entries)
@@ -220,7 +226,7 @@ namespace Welririx.UI.Web.Controls
             Show(Applet.RunRetrieveState());
             foreach (VisualApplet contained in ContainedApplets())
                 Show(contained.RunRetrieveState());
-            if (!IsPostBack)
+            if (!IsPostBack && !IsModalView)
                 Show(Applet.RunFirstShow());
             foreach (KeyValuePair<string, object> pending in Applet.PendingValues.ToList())
             {
@@ -411,11 +417,15 @@ namespace Welririx.UI.Web.Controls
                     contained.RunSaveState();
                 }
                 BindFromComponents();
-                Applet.SaveStateValue(m_SVDynamic, DynamicControls());
+                if (!IsModalView)
+                    Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
-                Applet.KeepValues(ViewControls().OfType<IValueControl>());
-                m_Commands.InsertRange(0, Applet.PendingCommands);
-                Applet.PendingCommands.Clear();
+                if (!IsModalView)
+                {
+                    Applet.KeepValues(ViewControls().OfType<IValueControl>());
+                    m_Commands.InsertRange(0, Applet.PendingCommands);
+                    Applet.PendingCommands.Clear();
+                }
             }
             // A rule that named another page as the applet's view (SetViewPage) moves the window there.
             if (Applet != null && IsPostBack && Applet.ViewUrl != m_ShownView && Applet.ViewUrl != null
