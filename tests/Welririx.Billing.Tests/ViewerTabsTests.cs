@@ -158,13 +158,16 @@ namespace Welririx.Billing.Tests
             Assert.Equal("Tenant B", m_Site.Value("ebOccupant"));
         }
             [Fact]
-        public void TransactionsTabShowsTheChargesTransactionsAndTradeWasteAndStaysAfterAPostback()
+        public void TransactionsTabShowsTheChargesTransactionsTradeWasteAndRefundsAndStaysAfterAPostback()
         {
             int account = TestDb.Account("1001", "John Smith");
             object setup = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('RECON', 'Reconnection fee') RETURNING LineItemSetupKey");
             TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, 35, 1, 'clerk', '2026-11-20')", account, setup);
             TestDb.Exec("INSERT INTO AccountTradeWaste (Account) VALUES (@p0)", account);
+            TestDb.Exec("INSERT INTO Refund (Account, RefundAmount, Status, StatusDateTime) VALUES (@p0, 40, 'Approved', '2026-11-25')", account);
             OpenTab("smith", "Transactions");
+
+            Assert.Equal(new[] { "40.00", "Approved", "11/25/2026" }, m_Site.Rows("grdRefunds").Single().Take(3).ToArray());
 
             Assert.Contains("RECON", m_Site.Html);
             Assert.Contains(">View all transactions<", m_Site.Html);

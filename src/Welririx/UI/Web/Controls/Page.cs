@@ -260,12 +260,15 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
-        /// <summary>After the rules, a grid whose Bind names a collection of the applet's CompList lists it as it is now.</summary>
+        /// <summary>After the rules, a grid whose Bind names a collection of the applet's CompList, or a
+        /// collection property of a component there ("ViewAccount.Refunds"), lists it as it is now.</summary>
         private void ShowBoundComponents()
         {
             foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
             {
-                System.Collections.IEnumerable collection = Applet.CompList.GetByID(grid.Bind) as System.Collections.IEnumerable;
+                object component = Applet.CompList.GetByID(grid.Bind.Split('.')[0]);
+                System.Collections.IEnumerable collection = (grid.Bind.Contains(".") && component != null
+                    ? Core.Business.PropertyPath.Get(component, grid.Bind) : component) as System.Collections.IEnumerable;
                 if (collection != null)
                     Show(grid.AddData(collection));
             }
