@@ -158,14 +158,19 @@ namespace Welririx.Billing.Tests
             Assert.Equal("Tenant B", m_Site.Value("ebOccupant"));
         }
             [Fact]
-        public void TransactionsTabShowsTheChargesTransactionsTradeWasteAndRefundsAndStaysAfterAPostback()
+        public void TransactionsTabShowsTheBillsPaymentChargesTransactionsTradeWasteAndRefundsAndStaysAfterAPostback()
         {
             int account = TestDb.Account("1001", "John Smith");
             object setup = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('RECON', 'Reconnection fee') RETURNING LineItemSetupKey");
             TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, 35, 1, 'clerk', '2026-11-20')", account, setup);
             TestDb.Exec("INSERT INTO AccountTradeWaste (Account) VALUES (@p0)", account);
             TestDb.Exec("INSERT INTO Refund (Account, RefundAmount, Status, StatusDateTime) VALUES (@p0, 40, 'Approved', '2026-11-25')", account);
+            TestDb.Exec("INSERT INTO Bill (Account, BillNumber, BillDate, DueDate, BillAmount, Principal) VALUES (@p0, 'B-77', '2026-11-01', '2026-11-30', 120.50, 120.50)", account);
+            TestDb.Exec("INSERT INTO Payment (Account, Amount, ReceivedDateTime, IsPosted) VALUES (@p0, 50, '2026-11-15', true)", account);
             OpenTab("smith", "Transactions");
+
+            Assert.Equal("$120.50", m_Site.Value("ebCurrentBillBillAmount"));
+            Assert.Equal("$50.00", m_Site.Value("ebPaymentAmount"));
 
             Assert.Equal(new[] { "40.00", "Approved", "11/25/2026" }, m_Site.Rows("grdRefunds").Single().Take(3).ToArray());
 
