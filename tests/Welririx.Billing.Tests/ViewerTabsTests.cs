@@ -98,6 +98,26 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void AssignWindowCancelSavesNothingAndLeavesTheViewerOpen()
+        {
+            object employee = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E1', 'Ann Lee') RETURNING EmployeeKey");
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, account);
+            m_Site.Get("/").Click("btSearch", "ebCustomer", "smith");
+            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.Rule("OnClickAssignResponsibility");
+            string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
+
+            m_Site.OpenWindow().Click("btCancel", "ebResponsibility", "Billing");
+
+            Assert.Contains("window.close()", m_Site.Html);
+            Assert.Equal(DBNull.Value, TestDb.Exec("SELECT Responsibility FROM Account WHERE AccountKey = @p0", account));
+            m_Site.Back(viewerUrl, viewerHtml).Post();
+            Assert.Equal("", m_Site.Messages);
+            Assert.Contains("Assigned to Ann Lee", m_Site.Html);
+        }
+
+        [Fact]
         public void DelinquencyTabIncrementsTheChosenDelinquency()
         {
             int account = TestDb.Account("1001", "John Smith", flags: "D");
