@@ -179,16 +179,15 @@ namespace Welririx.UI.Web
         public Result CloseModalView(bool closeWindow, params object[] args)
         {
             Result result = Result.Success;
+            if (closeWindow)
+                AddCommandToCurrentPage(new CmdCloseWindow());
             if (InModalView)
             {
                 SaveStateValue(m_SVModalView, null);
-                AddCommandToCurrentPage(new CmdCloseWindow());
                 if (args.Length > 0 && args[0] is string)
                     PendingCloses.Add(new object[] { args[0], null, new object[0] });
                 return result;
             }
-            if (closeWindow)
-                AddCommandToCurrentPage(new CmdCloseWindow());
             VisualApplet parent = AppletManager.Get(m_Record.ParentID);
             string method = m_Record.CloseMethod;
             string source = m_Record.CloseSourceID;

@@ -266,12 +266,18 @@ namespace Welririx.UI.Web.Controls
         {
             foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
             {
-                object component = Applet.CompList.GetByID(grid.Bind.Split('.')[0]);
-                System.Collections.IEnumerable collection = (grid.Bind.Contains(".") && component != null
-                    ? Core.Business.PropertyPath.Get(component, grid.Bind) : component) as System.Collections.IEnumerable;
+                System.Collections.IEnumerable collection = BoundValue(grid.Bind) as System.Collections.IEnumerable;
                 if (collection != null)
                     Show(grid.AddData(collection));
             }
+        }
+
+        /// <summary>What a bind names: a component of the applet's CompList ("PaymentCollection"), or
+        /// the value of a property path from one ("ViewAccount.Refunds"); null when the component is not there.</summary>
+        private object BoundValue(string bind)
+        {
+            object component = Applet.CompList.GetByID(bind.Split('.')[0]);
+            return component != null && bind.Contains(".") ? Core.Business.PropertyPath.Get(component, bind) : component;
         }
 
         /// <summary>Loads a user control into the container of an ID or client ID; the container's
@@ -321,8 +327,7 @@ namespace Welririx.UI.Web.Controls
             foreach (IValueControl field in ViewControls().OfType<IValueControl>())
             {
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
-                object component = bind != null && bind.Contains(".") ? Applet.CompList.GetByID(bind.Split('.')[0]) : null;
-                object value = component != null ? Core.Business.PropertyPath.Get(component, bind) : null;
+                object value = bind != null && bind.Contains(".") ? BoundValue(bind) : null;
                 if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNullDefault(value))
                     field.Value = value is decimal ? ((decimal)value).ToString("C") : value;
             }
@@ -420,11 +425,10 @@ namespace Welririx.UI.Web.Controls
                     contained.RunSaveState();
                 }
                 BindFromComponents();
-                if (!IsModalView)
-                    Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                 Applet.RunSaveState();
                 if (!IsModalView)
                 {
+                    Applet.SaveStateValue(m_SVDynamic, DynamicControls());
                     Applet.KeepValues(ViewControls().OfType<IValueControl>());
                     m_Commands.InsertRange(0, Applet.PendingCommands);
                     Applet.PendingCommands.Clear();
