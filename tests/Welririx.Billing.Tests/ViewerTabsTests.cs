@@ -19,10 +19,15 @@ namespace Welririx.Billing.Tests
             m_Site.Dispose();
         }
 
-        private void OpenTab(string customer, string tab)
+        private void OpenViewer(string customer)
         {
             m_Site.Get("/").Click("btSearch", "ebCustomer", customer);
             m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+        }
+
+        private void OpenTab(string customer, string tab)
+        {
+            OpenViewer(customer);
             m_Site.Rule("Rule_swp" + tab, "tb" + tab, "tpAccountInfo");
         }
 
@@ -80,8 +85,7 @@ namespace Welririx.Billing.Tests
             object second = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E2', 'Bob Ray') RETURNING EmployeeKey");
             int account = TestDb.Account("1001", "John Smith");
             TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", first, account);
-            m_Site.Get("/").Click("btSearch", "ebCustomer", "smith");
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            OpenViewer("smith");
             Assert.Contains("Assigned to Ann Lee", m_Site.Html);
 
             m_Site.Rule("OnClickAssignResponsibility");
@@ -103,8 +107,7 @@ namespace Welririx.Billing.Tests
             object employee = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('E1', 'Ann Lee') RETURNING EmployeeKey");
             int account = TestDb.Account("1001", "John Smith");
             TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, account);
-            m_Site.Get("/").Click("btSearch", "ebCustomer", "smith");
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            OpenViewer("smith");
             m_Site.Rule("OnClickAssignResponsibility");
             string viewerUrl = m_Site.Url, viewerHtml = m_Site.Html;
 
