@@ -146,11 +146,13 @@ namespace Welririx.Billing.Tests
         {
             object suretyClass = Sql("INSERT INTO AccountClass (Code, AllowSuretyBond) VALUES ('RES', true) RETURNING AccountClassKey");
             Sql("UPDATE Account SET Class = @p0 WHERE AccountKey = @p1", suretyClass, m_Account);
-            Site viewer = Viewer();
-            Site popup = viewer.Rule("OnSuretyBondAddItem").Window();
+            // The delinquency tab lists the bonds of an account whose class allows them; Add adds one.
+            Site viewer = Viewer().Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
+            Site popup = viewer.Post("gdSuretyBonds", "add").Window();
             popup.Click("btnSave", "ebPolicyNumber", "P-1", "ebPolicyAmount", "500", "ebEffectiveDate", "2026-01-01", "ebExpiryDate", "2027-01-01");
             Assert.Contains("The surety bond was added.", popup.Html);
             int bond = (int)Sql("SELECT SuretyBondKey FROM SuretyBond WHERE Account = @p0", m_Account);
+            Assert.Equal(bond.ToString(), viewer.Post().Rows("gdSuretyBonds").Single()[0]);
 
             popup = viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window();
             Assert.Equal("P-1", popup.Value("ebPolicyNumber"));
@@ -161,7 +163,6 @@ namespace Welririx.Billing.Tests
             Assert.Equal(1L, Sql("SELECT count(*) FROM SuretyBond WHERE Account = @p0", m_Account));
             Assert.Equal("$750.00", viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window().Value("ebPolicyAmount"));
 
-            // The delinquency tab lists the bonds of an account whose class allows them; Delete deletes.
             viewer.Post().Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo").Post("gdSuretyBonds", "delete:0");
             Assert.Equal(0L, Sql("SELECT count(*) FROM SuretyBond WHERE Account = @p0", m_Account));
         }

@@ -105,8 +105,8 @@
     <wx:GridColumn ID="gcDischarge" Caption="Discharge" />
 </wx:Grid>
 <wx:GroupArea ID="gaSuretyBond" runat="server" Title="Surety Bonds">
-    <%-- Bound from the SuretyBondCollection component (no DataTable); edit and delete by the row key. --%>
-    <wx:Grid ID="gdSuretyBonds" runat="server" Bind="SuretyBondCollection" KeyColumn="gcSuretyBondKey" DeleteRuleId="OnDeleteSuretyBond">
+    <%-- Bound from the SuretyBondCollection component (no DataTable); add, and edit and delete by the row key. --%>
+    <wx:Grid ID="gdSuretyBonds" runat="server" Bind="SuretyBondCollection" KeyColumn="gcSuretyBondKey" DeleteRuleId="OnDeleteSuretyBond" AddRuleId="OnSuretyBondAddItem">
         <wx:GridColumn ID="gcSuretyBondKey" Bind="SuretyBond.SuretyBondKey" Caption="Surety Bond" ZoomRule="OnEditSuretyBond" ZoomColumn="gcSuretyBondKey" />
     </wx:Grid>
 </wx:GroupArea>

@@ -72,6 +72,9 @@ namespace Welririx.UI.Web.Controls
         /// <summary>With a rule, each row has a Delete link: the row's key goes into DeletedKeys and to the rule.</summary>
         public string DeleteRuleId { get; set; }
 
+        /// <summary>With a rule, the grid has an Add link under its rows that raises it.</summary>
+        public string AddRuleId { get; set; }
+
         /// <summary>The rule raised when the user changes an editable cell.</summary>
         public string UpdateRuleId { get; set; }
 
@@ -208,6 +211,8 @@ namespace Welririx.UI.Web.Controls
                     writer.Write("<td><a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "delete:" + i) + "\">Delete</a></td>");
                 writer.Write("</tr>");
             }
+            if (!string.IsNullOrEmpty(AddRuleId))
+                writer.Write("<tr class=\"wx-add\"><td><a href=\"javascript:" + Page.ClientScript.GetPostBackEventReference(this, "add") + "\">Add</a></td></tr>");
         }
 
         /// <summary>A cell's text in the column's format; dates short by default, amounts to two places.</summary>
@@ -251,6 +256,11 @@ namespace Welririx.UI.Web.Controls
             if (eventArgument == "update")
             {
                 ((Page)Page).RaiseRule(ID, UpdateRuleId, null);
+                return;
+            }
+            if (eventArgument == "add")
+            {
+                ((Page)Page).RaiseRule(ID, AddRuleId, null);
                 return;
             }
             string[] parts = eventArgument.Split(':');
