@@ -9,9 +9,10 @@ namespace Welririx.UI.Web.Controls
     {
         public string HeaderTitle { get; set; }
 
-        protected override void OnPreRender(EventArgs e)
+        /// <summary>After the view state is saved: the form's controls keep the places that their view state names.</summary>
+        protected override void OnSaveStateComplete(EventArgs e)
         {
-            base.OnPreRender(e);
+            base.OnSaveStateComplete(e);
             if (!string.IsNullOrEmpty(HeaderTitle) && Form != null)
                 Form.Controls.AddAt(0, new LiteralControl("<h1>" + HttpUtility.HtmlEncode(HeaderTitle) + "</h1>"));
         }
