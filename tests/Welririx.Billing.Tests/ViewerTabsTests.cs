@@ -64,6 +64,53 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void MaintenanceTabKeepsWhatItsFillHidOrRelabelledAfterAPlainPostAndAnsweringPenalize()
+        {
+            TestDb.Account("1001", "John Smith", flags: "B");
+            TestDb.Exec("INSERT INTO FeatureSwitch (Name, IsActivated) VALUES ('ShowBankruptcy', true)");
+            OpenTab("smith", "Maintenance");
+            Assert.Contains(">View bankruptcy<", m_Site.Html);
+
+            m_Site.Post();
+            m_Site.Post("ttPenalizeAccount_0", "click");
+            Assert.Contains("confirm('Run a penalty assessment on this account now?')", m_Site.Html);
+            m_Site.Rule("OnConfirmPenalize", "No");
+
+            Assert.Contains(">View bankruptcy<", m_Site.Html);
+            Assert.DoesNotContain(">Add service<", m_Site.Html);
+            Assert.DoesNotContain(">Edit custom tab<", m_Site.Html);
+            Assert.DoesNotContain("collections exempt<", m_Site.Html);
+        }
+
+        [Fact]
+        public void ViewBankruptcyOfABankruptAccountOpensItsBankruptcy()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "B");
+            TestDb.Exec("INSERT INTO FeatureSwitch (Name, IsActivated) VALUES ('ShowBankruptcy', true)");
+            TestDb.Exec("INSERT INTO Bankruptcy (Account, BankruptcyNumber) VALUES (@p0, 'BK-1')", account);
+            OpenTab("smith", "Maintenance");
+
+            m_Site.Post("ttRecordBankruptcy_1", "click");
+
+            Assert.Contains("Welririx.Billing.BankruptcyInfoViewerApplet is not available", m_Site.Messages);
+        }
+
+        [Fact]
+        public void EditCustomTabReportsABadDateAndSavesNothing()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET Occupant = 'Tenant A' WHERE AccountKey = @p0", account);
+            TestDb.Exec("INSERT INTO MAPCustomTabSetup (IsVisible) VALUES (true)");
+            OpenTab("smith", "Maintenance");
+
+            m_Site.Post("ttEditCustomTab_0", "click").OpenWindow().Click("btSave", "ebInitiatedDate", "notadate", "ebOccupant", "Tenant B");
+
+            Assert.Contains("InitiatedDateTime does not hold a valid value (\"notadate\")", m_Site.Messages);
+            Assert.DoesNotContain("window.close()", m_Site.Html);
+            Assert.Equal("Tenant A", TestDb.Exec("SELECT Occupant FROM Account WHERE AccountKey = @p0", account));
+        }
+
+        [Fact]
         public void MaintenanceTabUnlinksTheTransferredToAccountOnYes()
         {
             int to = TestDb.Account("2002", "Jane Doe");

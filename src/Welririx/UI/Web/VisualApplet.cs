@@ -753,10 +753,10 @@ namespace Welririx.UI.Web
             return Result.Success;
         }
 
-        /// <summary>A Yes/No question whose answer goes to the delegate's method.</summary>
+        /// <summary>A Yes/No question (the text of a string ID, or the question itself) whose answer goes to the delegate's method.</summary>
         public Result OpenQuestionBox(string question, EventDelegate answer)
         {
-            AddCommand(new CmdShowMessageBox(question, CmdShowMessageBox.MessageBoxType.YesNo) { AnswerRule = answer.Method.Name });
+            AddCommand(new CmdShowMessageBox(LocalStrings.Load(question), CmdShowMessageBox.MessageBoxType.YesNo) { AnswerRule = answer.Method.Name });
             return Result.Success;
         }
 

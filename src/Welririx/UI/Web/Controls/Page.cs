@@ -242,22 +242,41 @@ namespace Welririx.UI.Web.Controls
                     control.Visible = pending.Value;
             }
             Applet.PendingVisibility.Clear();
-            // A box that was not posted (disabled, or not shown) leaves its component as it is.
+            // A box that was not posted (disabled, or not shown) leaves its component as it is; a value
+            // that its property cannot take is reported, and the post then raises no rule (nothing is saved).
             if (IsPostBack)
                 foreach (ISearchField field in ViewControls().OfType<ISearchField>().Where(f => !string.IsNullOrEmpty(f.Bind)
                     && (f is CheckBox || Request.Form[((Control)f).UniqueID] != null)))
                 {
                     object component = Applet.CompList.GetByID(field.Bind.Split('.')[0]);
-                    if (component != null)
-                        Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
+                    try
+                    {
+                        if (component != null)
+                            Welririx.Core.Business.PropertyPath.Set(component, field.Bind, field.Value);
+                    }
+                    catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                    {
+                        m_Invalid = true;
+                        m_Messages.Add(LocalStrings.Load("InvalidValue", (field as EditBox)?.LabelText ?? field.Bind.Split('.').Last(), field.Value));
+                    }
                 }
             Show(Applet.RunPendingCloses());
             // A rule posted by script (a message box's answer, a menu command): "Rule|argument|source".
-            if (IsPostBack && Request.Form["__EVENTTARGET"] == "wxrule")
+            if (IsPostBack && !m_Invalid && Request.Form["__EVENTTARGET"] == "wxrule")
             {
                 string[] rule = (Request.Form["__EVENTARGUMENT"] ?? "").Split('|');
                 RaiseRule(rule.Length > 2 ? rule[2] : null, rule[0], rule.Length > 1 && rule[1].Length > 0 ? new object[] { rule[1] } : null);
             }
+        }
+
+        /// <summary>Whether a bound box of the post held a value that its property cannot take.</summary>
+        private bool m_Invalid;
+
+        /// <summary>A control's rule is not raised when a bound box held an invalid value.</summary>
+        protected override void RaisePostBackEvent(IPostBackEventHandler sourceControl, string eventArgument)
+        {
+            if (!m_Invalid)
+                base.RaisePostBackEvent(sourceControl, eventArgument);
         }
 
         /// <summary>After the rules, a grid whose Bind names a collection of the applet's CompList, or a
