@@ -21,7 +21,7 @@ namespace Welririx.Billing.Tests
             TestDb.Clear();
             // Another account (the first key, 2) beside the one the tests open.
             TestDb.Account("0", "Placeholder");
-            m_Account = TestDb.Account("1001", "John Smith");
+            m_Account = TestDb.Account("1001", "John Smith", street: "12 Oak Street");
         }
 
         public void Dispose()
@@ -179,7 +179,7 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
-        public void AllBalancesPopupShowsTheBillTypeBalancesOfTheAccountsBillsAndLineItems()
+        public void AllBalancesPopupShowsTheAccountAndTheBalancesOfItsBillTypesAndOfTheAccount()
         {
             int water = BillType("Water");
             int sewer = BillType("Sewer");
@@ -196,6 +196,10 @@ namespace Welririx.Billing.Tests
                 new[] { "Water", "50.00", "90.00", "10.00", "150.00", "0.00", "150.00" },
                 new[] { "Sewer", "30.00", "0.00", "0.00", "30.00", "12.00", "180.00" }
             }, m_Site.Rows("gdBillTypeBalances").ToArray());
+            Assert.Contains("12 Oak Street", m_Site.Html);
+
+            m_Site.Rule("Rule_SwapAccountBalances", "tabAccountBalances", "tpAllBalances");
+            Assert.Equal(new[] { "$80.00", "$100.00", "$180.00" }, new[] { m_Site.Value("ebActiveCurrent"), m_Site.Value("ebDelinquent"), m_Site.Value("ebActiveTotal") });
         }
 
         [Fact]

@@ -9,7 +9,7 @@
     <wx:GroupArea ID="gaAccountInfo" runat="server" Title="Account">
         <p>Account No <wx:EditBox ID="ebAccountNo" runat="server" Bind="Account.Number" ReadOnly="true" />
            Customer <wx:EditBox ID="ebCustomer" runat="server" Bind="Account.Customer" ReadOnly="true" /></p>
-        <wxp:AddressControl ID="AddressControl1" runat="server" />
+        <wxp:AddressControl ID="AddressControl1" runat="server" Bind="Account.Address" />
     </wx:GroupArea>
     <wx:TabPane ID="tpAllBalances" runat="server">
         <wx:TabPage ID="tabBillTypeBalances" runat="server" Title="Bill Type Balances" RuleId="Rule_SwapBillTypeBalances" />

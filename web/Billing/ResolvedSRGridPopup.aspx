@@ -9,7 +9,7 @@
     <wx:GroupArea ID="gaAccountInfo" runat="server" Title="Account">
         <p>Account No <wx:EditBox ID="ebAccountNo" runat="server" Bind="Account.Number" ReadOnly="true" />
            Customer <wx:EditBox ID="ebCustomer" runat="server" Bind="Account.Customer" ReadOnly="true" /></p>
-        <wxp:AddressControl ID="AddressControl1" runat="server" />
+        <wxp:AddressControl ID="AddressControl1" runat="server" Bind="Account.Address" />
     </wx:GroupArea>
     <wx:GroupArea ID="gaLogGrid" runat="server" Title="Resolved Service Requests">
         <wx:Grid ID="grdDisplayLogs" runat="server" Bind="ServiceRequestCollection" KeyColumn="gcServiceRequestNumber">
