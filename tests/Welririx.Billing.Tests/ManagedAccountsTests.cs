@@ -19,9 +19,9 @@ namespace Welririx.Billing.Tests
             m_Site.Dispose();
         }
 
-        private void Managed(string number, string status, object employee)
+        private void Managed(string number, string status, object employee, string street = null)
         {
-            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, TestDb.Account(number, "x", status: status));
+            TestDb.Exec("UPDATE Account SET AssignedTo = @p0 WHERE AccountKey = @p1", employee, TestDb.Account(number, "x", status: status, street: street));
         }
 
         private string[] Listed()
@@ -44,6 +44,17 @@ namespace Welririx.Billing.Tests
 
             m_Site.Click("btEditPreferences").Click("btSavePreferences", "ddbViewSetting", "Assigned");
             Assert.Equal(new[] { "M1" }, Listed());
+        }
+
+        [Fact]
+        public void TheAddressColumnShowsTheCompactAddressAndNothingForAnAccountWithout()
+        {
+            object admin = TestDb.Exec("INSERT INTO Employee (EmployeeID, Name) VALUES ('admin', 'Admin') RETURNING EmployeeKey");
+            Managed("M1", "C", admin, "12 Oak Street");
+            Managed("M2", "C", admin);
+            TestDb.Exec("UPDATE Address SET City = 'Springfield'");
+
+            Assert.Equal(new[] { "12 Oak Street, Springfield", "" }, m_Site.Get("/").Rows("grdManagedAccounts").Select(r => r[2]).ToArray());
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using Welririx.Billing;
 using Welririx.Core.Business;
 
@@ -21,6 +22,12 @@ namespace Welririx.Property
 
         /// <summary>How many tenant accounts the address can hold at once.</summary>
         public int MaxTenants { get { return Get<int>(); } }
+
+        /// <summary>The compact one-line form: street and city; nothing for no address.</summary>
+        public override string ToString()
+        {
+            return string.Join(", ", new[] { Street, Get<string>("City") }.Where(s => !string.IsNullOrEmpty(s)));
+        }
 
         private CodeValue Code(string column)
         {
