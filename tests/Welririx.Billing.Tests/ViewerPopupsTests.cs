@@ -134,10 +134,11 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
-        public void ANewBillMessageTheAccountHasAlreadyIsRefused()
+        public void ANewBillMessageShowsItsAccountAndOneTheAccountHasAlreadyIsRefused()
         {
             PendingBillMessage();
             Site popup = Tab("Maintenance").Post("ttCreateBillMessage_0", "click").OpenWindow();
+            Assert.Equal(new[] { "1001", "John Smith", "12 Oak Street" }, new[] { popup.Value("ebAccountNo"), popup.Value("ebCustomer"), popup.Value("ebAddress") });
 
             popup.Post("ebMessageCode", "", "ebMessageCode", "RATE").Click("btnSave");
             Assert.Contains("This message is already on the account.", popup.Html);

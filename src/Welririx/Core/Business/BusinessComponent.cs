@@ -89,12 +89,21 @@ namespace Welririx.Core.Business
                 || (value is DateTime && (DateTime)value == NullDefault.DateTimeDefault);
         }
 
-        /// <summary>The component whose key a column holds, loaded on first use.</summary>
+        /// <summary>The component whose key a column holds, loaded on first use; a key set on it
+        /// since (Account.AccountKey = key) makes it the component of that key.</summary>
         protected T Ref<T>([CallerMemberName] string column = null) where T : BusinessComponent, new()
         {
             object loaded;
             if (m_Loaded.TryGetValue(column, out loaded))
-                return (T)loaded;
+            {
+                T held = (T)loaded;
+                if (held.IsDirty && held.PrimaryKey > 1 && held.PrimaryKey != Get<int>(column))
+                {
+                    m_Values[column] = held.PrimaryKey;
+                    held.LoadByKey();
+                }
+                return held;
+            }
             T component = new T();
             int key = Get<int>(column);
             if (key != NullDefault.IntDefault)
