@@ -167,6 +167,25 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void TheSuretyBondGridKeepsListingOnlyTheAccountsBondsAfterAnEditAndADelete()
+        {
+            object suretyClass = Sql("INSERT INTO AccountClass (Code, AllowSuretyBond) VALUES ('RES', true) RETURNING AccountClassKey");
+            Sql("UPDATE Account SET Class = @p0 WHERE AccountKey = @p1", suretyClass, m_Account);
+            Sql("INSERT INTO SuretyBond (Account, PolicyNumber, PolicyAmount, EffectiveDate, ExpiryDate) VALUES " +
+                "(@p0, 'P-1', 500, '2026-01-01', '2027-01-01'), (@p0, 'P-2', 600, '2026-01-01', '2027-01-01'), (@p1, 'X-9', 900, '2026-01-01', '2027-01-01')",
+                m_Account, TestDb.Account("2002", "Mary Jones"));
+            string[] own = { Sql("SELECT min(SuretyBondKey) FROM SuretyBond").ToString(), Sql("SELECT min(SuretyBondKey) + 1 FROM SuretyBond").ToString() };
+            Site viewer = Viewer().Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
+            Assert.Equal(own, viewer.Rows("gdSuretyBonds").Select(r => r[0]).ToArray());
+
+            viewer.Post("gdSuretyBonds", "zoom:1:gcSuretyBondKey").Window().Click("btnSave", "ebPolicyAmount", "650");
+            Assert.Equal(own, viewer.Post().Rows("gdSuretyBonds").Select(r => r[0]).ToArray());
+
+            viewer.Post("gdSuretyBonds", "delete:0");
+            Assert.Equal(new[] { own[1] }, viewer.Rows("gdSuretyBonds").Select(r => r[0]).ToArray());
+        }
+
+        [Fact]
         public void ASuretyBondNeedsItsExpiryAfterItsStartAndACollectedAmountWithItsDate()
         {
             Site popup = Viewer().Rule("OnSuretyBondAddItem").Window();

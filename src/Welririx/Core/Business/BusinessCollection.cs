@@ -162,9 +162,18 @@ namespace Welririx.Core.Business
             return Result.Success;
         }
 
-        /// <summary>Takes the items of another collection in place of its own.</summary>
+        /// <summary>Takes the items of another collection in place of its own, and the filters and where
+        /// that loaded them, so that a later Load reads the same rows (an account's bonds, not all).</summary>
         public Result CopyFrom(IEnumerable items)
         {
+            BusinessCollection source = items as BusinessCollection;
+            if (source != null && source != this)
+            {
+                m_Filters.Clear();
+                foreach (KeyValuePair<string, object> filter in source.m_Filters)
+                    m_Filters[filter.Key] = filter.Value;
+                m_Where = source.m_Where;
+            }
             Items.Clear();
             foreach (object item in items)
                 Items.Add(item);
