@@ -200,12 +200,6 @@ namespace Welririx.Core.Business
             return Result.Success;
         }
 
-        /// <summary>A component has no text of its own (not its class name); a class with a one-line form gives it.</summary>
-        public override string ToString()
-        {
-            return NullDefault.StringDefault;
-        }
-
         public object GetProperty(string path)
         {
             return PropertyPath(this, path);
