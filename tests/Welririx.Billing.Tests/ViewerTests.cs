@@ -75,6 +75,18 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ASearchAfterClearThatMatchesNothingSaysSo()
+        {
+            TestDb.Account("1001", "John Smith");
+            OpenViewer("john");
+
+            m_Site.Rule("OnClear");
+            m_Site.Click("button1", "ebAccountNo", "9999");
+            Assert.Contains("No account matches the search.", m_Site.Html);
+            Assert.Contains("SEARCH FOR ACCOUNTS (0 found)", m_Site.Html);
+        }
+
+        [Fact]
         public void BalancesSumTheUnpaidBillsNotYetDueAndPastDue()
         {
             int account = TestDb.Account("1001", "John Smith");

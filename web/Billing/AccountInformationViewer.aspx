@@ -5,8 +5,7 @@
 <body>
 <form id="form1" runat="server">
     <wx:NavigationBar ID="NBAccountInformationViewer" runat="server" PreviousRuleId="OnViewPrevious" NextRuleId="OnViewNext" ClearRuleId="OnClear" />
-    <%-- The account shown; it comes before the search box so that the Label ebCustomer of the
-         swapped view is the first control of that ID that FindControl meets. --%>
+    <%-- The account shown. --%>
     <wx:UserControlContainer ID="uccInformationSwap" runat="server" />
     <wx:GroupBox ID="GBSearch" runat="server" GroupBoxTitle="SEARCH FOR ACCOUNTS" HasHeader="true" ShowBorder="true">
         <p>Account No <wx:EditBox ID="ebAccountNo" runat="server" Bind="Account.Number" PopupRuleId="OnAccountNumberCustomPopupClick" /></p>

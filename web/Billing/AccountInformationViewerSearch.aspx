@@ -5,8 +5,6 @@
 <body>
 <form id="form1" runat="server">
     <wx:NavigationBar ID="NBAccountInformationViewerSearch" runat="server" PreviousRuleId="OnViewPrevious" NextRuleId="OnViewNext" ClearRuleId="OnClear" />
-    <%-- Before the search box: FindControl("ebCustomer") must meet the swapped view's Label
-         before this page's EditBox of the same ID. --%>
     <wx:UserControlContainer ID="uccInformationSwap" runat="server" />
     <wx:GroupBox ID="GBSearch" runat="server" GroupBoxTitle="SEARCH FOR ACCOUNTS" HasHeader="true" ShowBorder="true">
         <p>Search by <wx:DropDownBox ID="dbSearchType" runat="server">

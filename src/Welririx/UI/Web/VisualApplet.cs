@@ -560,9 +560,17 @@ namespace Welririx.UI.Web
             return name;
         }
 
+        /// <summary>While the view just loaded into a container has its InitialLoad(id), FindControl
+        /// looks inside that view only (its controls' client IDs start with the container's).</summary>
+        private string m_LoadedView;
+
         public System.Web.UI.Control FindControl(string id)
         {
-            return Page != null ? Page.FindViewControl(ResolveControlID(id)) : null;
+            if (Page == null)
+                return null;
+            id = ResolveControlID(id);
+            return m_LoadedView == null ? Page.FindViewControl(id)
+                : Page.ViewControls().FirstOrDefault(c => c.ID == id && c.ClientID.StartsWith(m_LoadedView + "_"));
         }
 
         public T FindControl<T>(string id) where T : class
@@ -805,7 +813,12 @@ namespace Welririx.UI.Web
             if (Page == null)
                 return Result.Success;
             string clientID = Page.LoadSwap(containerID, url);
-            return clientID != null ? InitialLoad(clientID) : Result.Success;
+            if (clientID == null)
+                return Result.Success;
+            string outer = m_LoadedView;
+            m_LoadedView = clientID;
+            try { return InitialLoad(clientID); }
+            finally { m_LoadedView = outer; }
         }
 
         internal Dictionary<string, string> Swaps
