@@ -2,7 +2,7 @@
 <wx:UserControlContainer ID="uccProfileMain" runat="server">
 <wx:GroupArea ID="gaAccount" runat="server" Title="Account">
 <table>
-<tr><td>Status</td><td><wx:EditBox ID="ebAccountStatus" runat="server" /></td></tr>
+<tr><td>Status</td><td><wx:EditBox ID="ebAccountStatus" runat="server" Bind="ViewAccount.Status" /></td></tr>
 <tr><td>Initiated</td><td><wx:EditBox ID="ebInitiatedDate" runat="server" /></td></tr>
 <tr><td>Billing status</td><td><wx:EditBox ID="ebBillingStatus" runat="server" /></td></tr>
 <tr><td>Billing status date</td><td><wx:EditBox ID="ebBillingStatusDate" runat="server" /></td></tr>
