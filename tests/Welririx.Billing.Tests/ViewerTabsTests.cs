@@ -50,6 +50,22 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ProfileTabListsTheExternalAccountsUnderTheirHeadersOrSaysThereAreNone()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Account("2001", "Bob Jones");
+            TestDb.Exec("INSERT INTO ExternalAccount (Account, ExternalAccountNo, ExternalAccountType, Comments) " +
+                "VALUES (@p0, 'EX-1', 'Gas', 'first'), (@p0, 'EX-2', 'Power', 'second')", account);
+
+            OpenTab("smith", "Profile");
+            Assert.Matches(">External Account #</th><th[^>]*>Type</th><th[^>]*>Comments</th>", m_Site.Html);
+            Assert.Equal(new[] { "EX-2|Power|second", "EX-1|Gas|first" }, m_Site.Rows("gdExternalAccounts").Select(r => string.Join("|", r)));
+
+            OpenTab("jones", "Profile");
+            Assert.Contains(">No Information</td>", m_Site.Html);
+        }
+
+        [Fact]
         public void MaintenanceTabTogglesSendBillsAndSavesIt()
         {
             int account = TestDb.Account("1001", "John Smith");

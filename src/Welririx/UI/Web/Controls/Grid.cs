@@ -177,9 +177,11 @@ namespace Welririx.UI.Web.Controls
                 writer.Write("<caption>" + HttpUtility.HtmlEncode(Title) + "</caption>");
             writer.Write("<tr>" + (MultiSelect ? "<th></th>" : ""));
             foreach (GridColumn column in shown)
-                writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.Caption ?? column.ID) + "</th>");
+                writer.Write("<th" + (column.Width.IsEmpty ? "" : " style=\"width:" + column.Width + "\"") + ">" + HttpUtility.HtmlEncode(column.DisplayName ?? column.Caption ?? column.ID) + "</th>");
             writer.Write("</tr>");
             DataTable data = State.Table;
+            if (data.Rows.Count == 0 && !string.IsNullOrEmpty(EmptyMessage))
+                writer.Write("<tr><td colspan=\"" + Math.Max(1, shown.Count) + "\">" + HttpUtility.HtmlEncode(EmptyMessage) + "</td></tr>");
             List<int> order = Enumerable.Range(0, data.Rows.Count).ToList();
             if (!string.IsNullOrEmpty(SortColumn) && data.Columns.Contains(SortColumn))
             {

@@ -195,6 +195,7 @@ namespace Welririx.UI.Web.Controls
         /// <summary>Binds a table's rows; with append they are added after the rows already there.</summary>
         public Result AddData(DataTable data, bool append)
         {
+            m_Source = null;
             if (!append || data == null || Table.Columns.Count == 0)
                 Table = data ?? new DataTable();
             else
@@ -213,13 +214,20 @@ namespace Welririx.UI.Web.Controls
 
         public Result AddData(System.Collections.IEnumerable components, bool append, bool clear)
         {
-            m_Source = components;
             DataTable table = new DataTable();
             foreach (GridColumnInfo column in Columns)
                 table.Columns.Add(column.ID, typeof(object));
             foreach (object component in components)
                 table.Rows.Add(Columns.Select(c => PropertyPath(component, c.Bind) ?? DBNull.Value).ToArray());
-            return AddData(table, append && !clear);
+            Result result = AddData(table, append && !clear);
+            m_Source = components;
+            return result;
+        }
+
+        /// <summary>Whether the rows are a table that a rule filled in itself, not a collection's components.</summary>
+        internal bool FilledFromTable
+        {
+            get { return m_Source == null && Table.Columns.Count > 0; }
         }
 
         /// <summary>The value a property path names from its component ("Account.Address.Street"); a

@@ -261,10 +261,11 @@ namespace Welririx.UI.Web.Controls
         }
 
         /// <summary>After the rules, a grid whose Bind names a collection of the applet's CompList, or a
-        /// collection property of a component there ("ViewAccount.Refunds"), lists it as it is now.</summary>
+        /// collection property of a component there ("ViewAccount.Refunds"), lists it as it is now;
+        /// a grid that a rule filled from a table of its own keeps that table.</summary>
         private void ShowBoundComponents()
         {
-            foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind)))
+            foreach (Grid grid in ViewControls().OfType<Grid>().Where(g => !string.IsNullOrEmpty(g.Bind) && !g.State.FilledFromTable))
             {
                 System.Collections.IEnumerable collection = BoundValue(grid.Bind) as System.Collections.IEnumerable;
                 if (collection != null)
