@@ -379,7 +379,7 @@ namespace Welririx.Billing
             tmpDataTable.Columns.Add(new DataColumn("gcTotalUnpaid", typeof(decimal)));
             tmpDataTable.Columns.Add(new DataColumn("gcState", typeof(string)));
 
-            Decimal dBillTotal = 0;
+            Decimal dBillTotal = NullDefault.DecimalDefault;
             IBankruptcy tmpBankruptcy = (IBankruptcy)CompList.GetByID(m_Bankruptcy);
             
             foreach (IBill tmpBill in tmpCollection)
@@ -421,7 +421,7 @@ namespace Welririx.Billing
                         // listed even if their own amount is zero.
                         dBillTotal += Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false));
 
-                        if (dBillTotal > 0)
+                        if (dBillTotal > NullDefault.DecimalDefault)
                         {
                             tmpDataTable.Rows.Add(tmpBill.BillKey,
                                                          tmpBill.BillType.BillType,

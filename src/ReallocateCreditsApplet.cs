@@ -360,7 +360,7 @@ namespace Welririx.Billing
                             object totalValueDC = dtGridDataTable.Compute("Sum(gcCreditAmount)"
                                         , "gcTableKey > 0");
 
-                            if (Converter.CastToDouble(dRows[0]["gcCreditAmount"]) >= 0)
+                            if (Converter.CastToDouble(dRows[0]["gcCreditAmount"]) >= NullDefault.DoubleDefault)
                             {
                                 if (Converter.CastToDouble(dRows[0]["gcCreditAmount"])
                                     <= Converter.CastToDouble(dRows[0]["gcAvailableCredit"]))
@@ -820,7 +820,7 @@ namespace Welririx.Billing
                                                         , drAccountCredits["BillType"]
                                                         , drAccountCredits["CreditType"]
                                                         , -Converter.CastToDouble(drAccountCredits["AvailableAmount"])
-                                                        , 0.0
+                                                        , NullDefault.DoubleDefault
                                                     }
                                                     );
 
@@ -848,7 +848,7 @@ namespace Welririx.Billing
                                                             , drAccountCredits["BillType"]
                                                             , drAccountCredits["CreditType"]
                                                             , -Converter.CastToDouble(drAccountCredits["AvailableAmount"])
-                                                            , 0.0
+                                                            , NullDefault.DoubleDefault
                                                         }
                                                         );
 
@@ -949,7 +949,7 @@ namespace Welririx.Billing
                         = Converter.CastToDouble(drCreditDetails["gcCreditAmount"]);
                     // Only rows with a positive amount count, so a credit of the target bill type
                     // left at zero does not block the save.
-                    if (dAmount > 0
+                    if (dAmount > NullDefault.DoubleDefault
                         && Converter.CastToInt(drCreditDetails["gcBillTypeKey"]) == iTargetBillTypeKey)
                     {       
                         r += new Result(this, (int)ResultCodesApplet.SAMEBillType,

@@ -217,7 +217,7 @@ namespace Welririx.Billing
 							result							+= GetBillTypesForTransfer(iAccountKey, dtBillTypes);
 							// An account with no unpaid line items gives an empty table and the
 							// HASNOBillType message.
-							if (result.IsSuccess && dtBillTypes.Rows.Count > 0)
+							if (result.IsSuccess && dtBillTypes.Rows.Count > NullDefault.IntDefault)
 							{
 								SaveStateValue(m_SVTARGETACCOUNTKEY, iAccountKey);
 								result						+= PopulateDropDownWithBillType(dtBillTypes);
@@ -430,7 +430,7 @@ namespace Welririx.Billing
                             // Make sure that the total transfer amount is not greater than the unpaid charges.
                             sUnpaidAmount                       = Converter.CastToString(base.GetControlValueContaining(m_UNPAIDAMOUNTEditBox));
 
-                            if (Converter.CastToDouble(dataRows[0]["gcCreditAmount"]) >= 0)
+                            if (Converter.CastToDouble(dataRows[0]["gcCreditAmount"]) >= NullDefault.DoubleDefault)
                             {
                                     //If Unpaid Amount is not blank, then check that the Transfer Totals are not greater
                                     //than the combinded total of what can actually be applied.
@@ -764,7 +764,7 @@ namespace Welririx.Billing
 					    foreach (DataRow row in overPaymentDetails.Rows)
 					    {
 					        dtAppliedCreditDetails.Rows.Add(new object[]{(++iCounter), row["ParentTransNo"], row["BillTypeKey"], 
-						                                                 row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), 0.0});	
+						                                                 row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), NullDefault.DoubleDefault});	
 			            dtAppliedCreditDetails.AcceptChanges();
 					    }
 
@@ -775,7 +775,7 @@ namespace Welririx.Billing
                             foreach (DataRow row in creditAdjustmentDetails.Rows)
                             {
                                 dtAppliedCreditDetails.Rows.Add(new object[] { (++iCounter), row["ParentTransNo"], row["BillTypeKey"], 
-						                                                     row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), 0.0});	
+						                                                     row["BillType"], row["CreditType"], -1.0 * Converter.CastToDouble(row["AvailableAmount"]), NullDefault.DoubleDefault});	
 			                dtAppliedCreditDetails.AcceptChanges();
                             }
                         }                

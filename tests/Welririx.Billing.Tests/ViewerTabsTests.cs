@@ -223,6 +223,20 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void TransactionsTabSummarizesFiveOneOffChargesAndItsReviewAllLinkOpensThemAll()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            object setup = TestDb.Exec("INSERT INTO LineItemSetup (Code, Description) VALUES ('RECON', 'Reconnection fee') RETURNING LineItemSetupKey");
+            for (int day = 1; day <= 6; day++)
+                TestDb.Exec("INSERT INTO OneoffCharge (Account, LineItemSetup, Amount, Quantity, ChargedBy, ChargedDateTime) VALUES (@p0, @p1, @p2, 1, 'clerk', @p3)", account, setup, 5 * day, new DateTime(2026, 11, day));
+            OpenTab("smith", "Transactions");
+
+            Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(m_Site.Html, "_lblAmount\\d\"").Count);
+            m_Site.Post("lblReviewAllOneoffCharges", "click");
+            Assert.Equal(6, m_Site.Rows("uccDetailOneoffCharge__ctl0_grdServiceCharge").Count);
+        }
+
+        [Fact]
         public void ProfileReviewOpensTheAccountFieldsAndTheSecondClickSavesThem()
         {
             int account = TestDb.Account("1001", "John Smith");

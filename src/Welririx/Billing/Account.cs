@@ -315,8 +315,8 @@ namespace Welririx.Billing
         {
             Address address = new Address { AddressKey = addressKey };
             Result result = address.LoadByKey();
-            maxOwners = address.MaxOwners == NullDefault.IntDefault ? 1 : address.MaxOwners;
-            maxTenants = address.MaxTenants == NullDefault.IntDefault ? 0 : address.MaxTenants;
+            maxOwners = address.IsUnset("MaxOwners", address.MaxOwners) ? 1 : address.MaxOwners;
+            maxTenants = address.MaxTenants;
             return result;
         }
 

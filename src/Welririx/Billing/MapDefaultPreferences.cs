@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 using Welririx.Core;
 using Welririx.Core.Business;
 
@@ -13,28 +12,22 @@ namespace Welririx.Billing
     {
         public bool Option1 { get { return Get<bool>(); } set { Set(value); } }
 
-        public int Value1 { get { return Number(); } set { Set(value); } }
+        public int Value1 { get { return Get<int>(); } set { Set(value); } }
 
         public bool Option2 { get { return Get<bool>(); } set { Set(value); } }
 
-        public int Value2 { get { return Number(); } set { Set(value); } }
+        public int Value2 { get { return Get<int>(); } set { Set(value); } }
 
         public bool Option3 { get { return Get<bool>(); } set { Set(value); } }
 
-        public int Value3 { get { return Number(); } set { Set(value); } }
+        public int Value3 { get { return Get<int>(); } set { Set(value); } }
 
         public bool Option4 { get { return Get<bool>(); } set { Set(value); } }
 
-        public int Value4 { get { return Number(); } set { Set(value); } }
+        public int Value4 { get { return Get<int>(); } set { Set(value); } }
 
         /// <summary>The most rows a list of the account page shows; 0 for no limit.</summary>
-        public int MaxCollectionRecords { get { return Number(); } set { Set(value); } }
-
-        private int Number([CallerMemberName] string column = null)
-        {
-            int value = Get<int>(column);
-            return value == NullDefault.IntDefault ? 0 : value;
-        }
+        public int MaxCollectionRecords { get { return Get<int>(); } set { Set(value); } }
 
         /// <summary>Loads the default preferences.</summary>
         public Result LoadDefaultPreferences()

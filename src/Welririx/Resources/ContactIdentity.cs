@@ -35,7 +35,7 @@ namespace Welririx.Resources
                 return result;
             information.IdentityFullName = identity.FullName;
             information.IdentityCreditRating = identity.CreditRating;
-            information.IdentityCreditScore = identity.CreditScore == NullDefault.IntDefault ? 0 : identity.CreditScore;
+            information.IdentityCreditScore = identity.CreditScore;
             if (identity.CreditRating.Length == 0)
                 return new Result(this, Result.NoDataFound, ResultSeverity.Info, "No credit rating for " + identity.FullName);
             return result;

@@ -55,7 +55,7 @@ namespace Welririx.Core.Business
         /// <summary>Sets a filter: Load then takes only the rows whose column has the value.</summary>
         protected void SetFilter(object value, [CallerMemberName] string column = null)
         {
-            if (BusinessComponent.IsNullDefault(value))
+            if (BusinessComponent.IsNull(value))
                 m_Filters.Remove(column);
             else
                 m_Filters[column] = value;

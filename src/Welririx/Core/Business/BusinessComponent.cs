@@ -65,10 +65,10 @@ namespace Welririx.Core.Business
             return value == null ? default(T) : (T)value;
         }
 
-        /// <summary>Sets a column's value; the NullDefault of its type stands for null.</summary>
+        /// <summary>Sets a column's value; null and the date default stand for null, a number is kept (0 too).</summary>
         protected void Set(object value, [CallerMemberName] string column = null)
         {
-            m_Values[column] = IsNullDefault(value) ? null : value;
+            m_Values[column] = IsNull(value) ? null : value;
             m_Loaded.Remove(column);
             IsDirty = true;
         }
@@ -79,14 +79,19 @@ namespace Welririx.Core.Business
                 .MakeGenericMethod(type).Invoke(null, null);
         }
 
-        internal static bool IsNullDefault(object value)
+        /// <summary>Whether a value is one that a column holds as NULL: null, or the date default.</summary>
+        internal static bool IsNull(object value)
         {
-            return value == null
-                || (value is int && (int)value == NullDefault.IntDefault)
-                || (value is long && (long)value == NullDefault.LongDefault)
-                || (value is decimal && (decimal)value == NullDefault.DecimalDefault)
-                || (value is double && (double)value == NullDefault.DoubleDefault)
-                || (value is DateTime && (DateTime)value == NullDefault.DateTimeDefault);
+            return value == null || (value is DateTime && (DateTime)value == NullDefault.DateTimeDefault);
+        }
+
+        /// <summary>Whether a number that a property gave is not set: it reads a column of the table that
+        /// holds no value (NULL, or no row loaded), so it shows empty where a stored 0 shows.</summary>
+        internal bool IsUnset(string property, object value)
+        {
+            string column = property == "PrimaryKey" ? KeyColumn : property;
+            return (value is int || value is long || value is decimal || value is double)
+                && ColumnValue(column) == null && DbSchema.HasColumn(TableName, column);
         }
 
         /// <summary>The component whose key a column holds, loaded on first use.</summary>
@@ -109,7 +114,7 @@ namespace Welririx.Core.Business
         /// <summary>Puts a component into a column by its key.</summary>
         protected void SetRef(IComponent value, [CallerMemberName] string column = null)
         {
-            Set(value != null ? (object)value.PrimaryKey : null, column);
+            Set(value != null && value.PrimaryKey != NullDefault.IntDefault ? (object)value.PrimaryKey : null, column);
             if (value != null)
                 m_Loaded[column] = value;
         }
@@ -235,7 +240,7 @@ namespace Welririx.Core.Business
                 }
             List<string> columns = ValueColumns();
             List<NpgsqlParameter> parameters = columns.Select((c, i) => new NpgsqlParameter("@v" + i, m_Values[c] ?? DBNull.Value)).ToList();
-            if (PrimaryKey == NullDefault.IntDefault || PrimaryKey == 0)
+            if (PrimaryKey == NullDefault.IntDefault)
             {
                 string sql = "INSERT INTO " + TableName + (columns.Count == 0 ? " DEFAULT VALUES" :
                     " (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", parameters.Select(p => p.ParameterName)) + ")")

@@ -59,7 +59,7 @@ namespace Welririx.UI.Web.Controls
         public object Value
         {
             get { return Text; }
-            set { Text = Core.Business.BusinessComponent.IsNullDefault(value) ? "" : Converter.CastToString(value); }
+            set { Text = Core.Business.BusinessComponent.IsNull(value) ? "" : Converter.CastToString(value); }
         }
 
         public DBOperativeCollection GetOperatives(string family)

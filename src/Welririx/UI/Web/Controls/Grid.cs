@@ -216,9 +216,7 @@ namespace Welririx.UI.Web.Controls
             if (value is DateTime)
                 return (DateTime)value == NullDefault.DateTimeDefault ? "" : ((DateTime)value).ToString(format == EditBox.TextFormats.Time ? "t" : "d");
             if (value is decimal)
-                return (decimal)value == NullDefault.DecimalDefault ? "" : ((decimal)value).ToString(format == EditBox.TextFormats.Currency ? "C" : "0.00");
-            if (value is int && (int)value == NullDefault.IntDefault)
-                return "";
+                return ((decimal)value).ToString(format == EditBox.TextFormats.Currency ? "C" : "0.00");
             return Converter.CastToString(value);
         }
 

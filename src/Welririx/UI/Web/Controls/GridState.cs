@@ -235,7 +235,7 @@ namespace Welririx.UI.Web.Controls
                 bool found;
                 object next = Core.Business.BusinessComponent.PropertyValue(value, steps[i], out found);
                 if (found)
-                    value = next;
+                    value = value is Core.Business.BusinessComponent && ((Core.Business.BusinessComponent)value).IsUnset(steps[i], next) ? null : next;
                 else
                     value = value is Core.Business.BusinessComponent ? ((Core.Business.BusinessComponent)value).ColumnValue(steps[i]) : null;
             }

@@ -321,14 +321,16 @@ namespace Welririx.UI.Web.Controls
                     control.Parent.Controls.Remove(control);
         }
 
-        /// <summary>The controls show the values of the components they are bound to.</summary>
+        /// <summary>The controls show the values of the components they are bound to; a number that is not set leaves its control as it is.</summary>
         private void BindFromComponents()
         {
             foreach (IValueControl field in ViewControls().OfType<IValueControl>())
             {
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
                 object value = bind != null && bind.Contains(".") ? BoundValue(bind) : null;
-                if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNullDefault(value))
+                Core.Business.BusinessComponent owner = value != null ? BoundValue(bind.Substring(0, bind.LastIndexOf('.'))) as Core.Business.BusinessComponent : null;
+                if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNull(value)
+                    && !(owner != null && owner.IsUnset(bind.Substring(bind.LastIndexOf('.') + 1), value)))
                     field.Value = value is decimal ? ((decimal)value).ToString("C") : value;
             }
         }
