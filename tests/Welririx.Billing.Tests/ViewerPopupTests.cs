@@ -165,6 +165,18 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ResolvedServiceRequestsPopupListsARequestAtTheAccountsAddressThatNoAccountHolds()
+        {
+            object address = Exec("INSERT INTO Address (Street) VALUES ('12 Elm St') RETURNING AddressKey");
+            Exec("UPDATE Account SET Address = @p1 WHERE AccountKey = @p0", m_Account, address);
+            Exec("INSERT INTO ServiceRequestType (RequestType) VALUES ('LEAK')");
+            Exec("INSERT INTO ServiceRequest (RequestType, Address, ResolvedDateTime, IsResolved) VALUES (2, @p0, '2026-04-01', 'Y'), (2, null, '2026-04-02', 'Y')", address);
+
+            Popup("OnClickViewResolvedSRs");
+            Assert.Equal(new[] { "2" }, m_Site.Rows("grdDisplayLogs").Select(r => r[0]).ToArray());
+        }
+
+        [Fact]
         public void AServiceRequestKeyAtOrBelowTheMinimumOpensNothing()
         {
             Exec("INSERT INTO ServiceRequestType (RequestType) VALUES ('LEAK')");

@@ -47,6 +47,10 @@ namespace Welririx.Core.Data
             if (!m_IsCondition)
                 return column;
             object value = SqlQuery.KeyOf(Value);
+            // Equal to a component key of 1 or less is equal to no record, which the column holds as NULL.
+            if ((Operator == ComparisonOperator.Equals || Operator == ComparisonOperator.NotEquals)
+                && (value is int || value is long) && Convert.ToInt64(value) <= 1 && query.IsComponentKey(column))
+                value = null;
             switch (Operator)
             {
                 case ComparisonOperator.Equals:

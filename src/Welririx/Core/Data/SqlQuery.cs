@@ -126,6 +126,13 @@ namespace Welririx.Core.Data
             return null;
         }
 
+        /// <summary>Whether a column that Column gave ("t1.Account") holds a component's key: it has a foreign key.</summary>
+        public bool IsComponentKey(string column)
+        {
+            string[] parts = column.Split('.');
+            return DbSchema.ReferencedTable(m_AliasTables[parts[0]], parts[1]) != null;
+        }
+
         /// <summary>SELECT [DISTINCT] columns FROM root [joins] [WHERE ...] [ORDER BY ...].</summary>
         public string Select(IEnumerable<KeyValuePair<string, string>> columns, DBOperativeCollection where, DBOperativeCollection order, bool distinct)
         {
