@@ -47,6 +47,16 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void TheDefaultViewLeavesOutAnAccountWithNeitherAssigneeNorResponsibility()
+        {
+            TestDb.Account("M1", "x", status: "C");
+            TestDb.Exec("UPDATE Account SET Responsibility = 'WATER' WHERE AccountKey = @p0", TestDb.Account("M2", "x", status: "C"));
+
+            m_Site.Get("/");
+            Assert.Equal(new[] { "M2" }, Listed());
+        }
+
+        [Fact]
         public void ThePreferenceEditorSavesTheChosenViewForTheUser()
         {
             m_Site.Get("/").Click("btEditPreferences");

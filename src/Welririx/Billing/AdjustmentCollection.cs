@@ -14,7 +14,7 @@ namespace Welririx.Billing
                 BillingQuery.Where(
                     BillingQuery.Is("Adjustment.Account", accountKey),
                     BillingQuery.Op("Adjustment.IsBilled", ComparisonOperator.NotEquals, true),
-                    BillingQuery.Op("Adjustment.Status", ComparisonOperator.NotEquals, ApprovalStatus.Rejected.ToString())),
+                    BillingQuery.IsNot("Adjustment.Status", ApprovalStatus.Rejected.ToString())),
                 BillingQuery.OrderBy("Adjustment.AddedDateTime", OrderByDirection.Descending));
         }
 

@@ -30,6 +30,13 @@ namespace Welririx.Billing
             return new DBOperativeCollection(new[] { new IDOperativeByCommonID("Billing", path, direction) });
         }
 
+        /// <summary>A condition that keeps rows whose column is not the value, those without a value too
+        /// (NotEquals alone leaves a NULL out, as SQL's &lt;&gt; does).</summary>
+        public static IDOpNestCollection IsNot(string path, object value)
+        {
+            return AnyOf(Op(path, ComparisonOperator.NotEquals, value), Is(path, null));
+        }
+
         /// <summary>A bracketed group of conditions of which any one holds.</summary>
         public static IDOpNestCollection AnyOf(params IDOperative[] operatives)
         {

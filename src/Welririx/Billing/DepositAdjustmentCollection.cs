@@ -14,7 +14,7 @@ namespace Welririx.Billing
                 BillingQuery.Where(
                     BillingQuery.Is("DepositAdjustment.Account", accountKey),
                     BillingQuery.Op("DepositAdjustment.IsBilled", ComparisonOperator.NotEquals, true),
-                    BillingQuery.Op("DepositAdjustment.Status", ComparisonOperator.NotEquals, ApprovalStatus.Rejected.ToString())),
+                    BillingQuery.IsNot("DepositAdjustment.Status", ApprovalStatus.Rejected.ToString())),
                 BillingQuery.OrderBy("DepositAdjustment.StatusDateTime", OrderByDirection.Descending));
         }
 

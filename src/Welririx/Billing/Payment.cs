@@ -26,7 +26,7 @@ namespace Welririx.Billing
             return BillingQuery.LoadFirst(this,
                 BillingQuery.Where(
                     BillingQuery.Is("Payment.Account", Account.PrimaryKey),
-                    BillingQuery.Op("Payment.Status", ComparisonOperator.NotEquals, PaymentStatus.Voided.ToString())),
+                    BillingQuery.IsNot("Payment.Status", PaymentStatus.Voided.ToString())),
                 new DBOperativeCollection(new[] {
                     new IDOperativeByCommonID("Billing", "Payment.ReceivedDateTime", OrderByDirection.Descending),
                     new IDOperativeByCommonID("Billing", "Payment.PaymentKey", OrderByDirection.Descending) }));

@@ -13,7 +13,7 @@ namespace Welririx.Billing
         public Result LoadUnVoidedPayments()
         {
             return Load(null,
-                BillingQuery.Where(BillingQuery.Op("Payment.Status", ComparisonOperator.NotEquals, PaymentStatus.Voided.ToString())),
+                BillingQuery.Where(BillingQuery.IsNot("Payment.Status", PaymentStatus.Voided.ToString())),
                 BillingQuery.OrderBy("Payment.ReceivedDateTime", OrderByDirection.Descending));
         }
 
@@ -24,8 +24,8 @@ namespace Welririx.Billing
                 BillingQuery.Where(
                     BillingQuery.Is("Payment.Account", accountKey),
                     BillingQuery.Op("Payment.IsPosted", ComparisonOperator.NotEquals, true),
-                    BillingQuery.Op("Payment.Status", ComparisonOperator.NotEquals, PaymentStatus.Voided.ToString()),
-                    BillingQuery.Op("Payment.Status", ComparisonOperator.NotEquals, PaymentStatus.Reversed.ToString())),
+                    BillingQuery.IsNot("Payment.Status", PaymentStatus.Voided.ToString()),
+                    BillingQuery.IsNot("Payment.Status", PaymentStatus.Reversed.ToString())),
                 BillingQuery.OrderBy("Payment.ReceivedDateTime", OrderByDirection.Descending));
         }
     }

@@ -14,7 +14,7 @@ namespace Welririx.Billing
                 BillingQuery.Where(
                     BillingQuery.Is("Refund.Account", accountKey),
                     BillingQuery.Op("Refund.IsBilled", ComparisonOperator.NotEquals, true),
-                    BillingQuery.Op("Refund.Status", ComparisonOperator.NotEquals, ApprovalStatus.Rejected.ToString())),
+                    BillingQuery.IsNot("Refund.Status", ApprovalStatus.Rejected.ToString())),
                 BillingQuery.OrderBy("Refund.StatusDateTime", OrderByDirection.Descending));
         }
 

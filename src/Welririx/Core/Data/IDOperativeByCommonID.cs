@@ -56,7 +56,8 @@ namespace Welririx.Core.Data
                 case ComparisonOperator.Equals:
                     return value == null ? column + " IS NULL" : column + " = " + query.Parameter(value);
                 case ComparisonOperator.NotEquals:
-                    return column + " IS DISTINCT FROM " + query.Parameter(value);
+                    // As SQL's <>: a NULL column is left out.
+                    return value == null ? column + " IS NOT NULL" : column + " <> " + query.Parameter(value);
                 case ComparisonOperator.Like:
                     return "CAST(" + column + " AS text) LIKE " + query.Parameter(Converter.CastToString(value));
                 case ComparisonOperator.FullLike:
