@@ -47,12 +47,17 @@ namespace Welririx.Core.Data
             if (!m_IsCondition)
                 return column;
             object value = SqlQuery.KeyOf(Value);
+            // Equal to a component key of 1 or less is equal to no record, which the column holds as NULL.
+            if ((Operator == ComparisonOperator.Equals || Operator == ComparisonOperator.NotEquals)
+                && (value is int || value is long) && Convert.ToInt64(value) <= 1 && query.IsComponentKey(column))
+                value = null;
             switch (Operator)
             {
                 case ComparisonOperator.Equals:
                     return value == null ? column + " IS NULL" : column + " = " + query.Parameter(value);
                 case ComparisonOperator.NotEquals:
-                    return column + " IS DISTINCT FROM " + query.Parameter(value);
+                    // As SQL's <>: a NULL column is left out.
+                    return value == null ? column + " IS NOT NULL" : column + " <> " + query.Parameter(value);
                 case ComparisonOperator.Like:
                     return "CAST(" + column + " AS text) LIKE " + query.Parameter(Converter.CastToString(value));
                 case ComparisonOperator.FullLike:
