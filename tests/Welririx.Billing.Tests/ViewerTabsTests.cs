@@ -1,5 +1,9 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
+using Welririx.Core.Business;
+using Welririx.UI.Web.Controls;
 using Xunit;
 
 namespace Welririx.Billing.Tests
@@ -288,6 +292,24 @@ namespace Welririx.Billing.Tests
             Assert.Equal(false, TestDb.Exec("SELECT IsAcceptChecks FROM Account WHERE AccountKey = @p0", account));
             m_Site.Rule("Rule_swpMaintenance", "tbMaintenance", "tpAccountInfo");
             Assert.Contains(">Allow arrangements<", m_Site.Html);
+        }
+
+        /// <summary>The viewer draws its consumption chart only under the refused licence, so no page
+        /// shows it: the chart is filled as the viewer fills it (month codes Month + 12 x Year, the
+        /// newest month's usage in the last bar) and each bar's label is read under it.</summary>
+        [Fact]
+        public void ConsumptionChartLabelsEachMonthUnderItsOwnBar()
+        {
+            BarChart chart = new BarChart("chtConsumption");
+            BarChart.BarChartItem water = new BarChart.BarChartItem();
+            water.Values.AddRange(new[] { NullDefault.DoubleDefault, 10, 30, 20 });
+            chart.Items.Add(water);
+            chart.SetMonthXLabels(9 + 12 * 2026, 1, 3, CultureInfo.InvariantCulture);
+
+            string[] rows = Regex.Matches(chart.ToHtml(), "<tr>(.*?)</tr>").Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
+            var bars = Regex.Matches(rows[0], "<td title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value);
+            var labels = Regex.Matches(rows[1], "<td>([^<]*)</td>").Cast<Match>().Skip(1).Select(m => m.Groups[1].Value);
+            Assert.Equal(new[] { "|", "10|Sep 2026", "30|Oct 2026", "20|Nov 2026" }, bars.Zip(labels, (b, l) => b + "|" + l).ToArray());
         }
     }
 }

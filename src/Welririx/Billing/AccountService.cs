@@ -110,19 +110,24 @@ namespace Welririx.Billing
         }
 
         /// <summary>
-        /// The service's billable usage since startDate per month, newest month first and at most
-        /// frequency months: each point is { Month + 12 * Year, usage }. Null when there are no readings.
+        /// The service's billable usage in frequency periods of equal months that end with this month
+        /// (as many months as lie from startDate to this month, shared out), newest period first:
+        /// each point is { its first Month + 12 * Year, usage }, the usage empty (DoubleDefault) in a
+        /// period without readings, so that every service's points fall on the same months. Null when
+        /// there are no readings.
         /// </summary>
         public Result GetConsumptionData(ref double[][] consumptionData, int frequency, DateTime startDate, ref string unitCaption)
         {
             IMeterReadingCollection readings = new MeterReadingCollection();
             Result result = GetCycleReadings(startDate, ref readings);
             unitCaption = "Cubic Feet";
-            consumptionData = readings.Count == 0 ? null : readings
-                .GroupBy(r => r.ReadingDateTime.Month + 12 * r.ReadingDateTime.Year)
-                .OrderByDescending(g => g.Key)
-                .Take(frequency)
-                .Select(g => new double[] { g.Key, g.Sum(r => r.BillableUsageInCubicFeet) })
+            DateTime today = ServerApplication.GetDateToday();
+            int thisMonth = today.Month + 12 * today.Year;
+            int months = Math.Max((thisMonth - startDate.Month - 12 * startDate.Year) / Math.Max(frequency, 1), 1);
+            // A reading's period: 0 for the one that ends with this month, counting back.
+            ILookup<int, double> usage = readings.ToLookup(r => (thisMonth - r.ReadingDateTime.Month - 12 * r.ReadingDateTime.Year) / months, r => r.BillableUsageInCubicFeet);
+            consumptionData = readings.Count == 0 ? null : Enumerable.Range(0, frequency)
+                .Select(p => new double[] { thisMonth - (p + 1) * months + 1, usage.Contains(p) ? usage[p].Sum() : NullDefault.DoubleDefault })
                 .ToArray();
             return result;
         }

@@ -36,13 +36,13 @@ namespace Welririx.UI.Web.Controls
             XLabels = new List<string>();
         }
 
-        /// <summary>Labels the x positions with month names: count positions from a month (1 = January
-        /// of year 1, counting on), a step of months apart.</summary>
+        /// <summary>Labels the x positions with month names: count positions from a month (its Month +
+        /// 12 x Year, as the consumption data counts them), a step of months apart.</summary>
         public void SetMonthXLabels(int firstMonth, int step, int count, CultureInfo culture)
         {
             XLabels.Clear();
             for (int i = 0; i < count; i += Math.Max(step, 1))
-                XLabels.Add(new DateTime(1, 1, 1).AddMonths(firstMonth - 1 + i).ToString("MMM yyyy", culture));
+                XLabels.Add(new DateTime(1, 1, 1).AddMonths(firstMonth - 13 + i).ToString("MMM yyyy", culture));
         }
 
         public string ToHtml()
@@ -60,7 +60,10 @@ namespace Welririx.UI.Web.Controls
                 }
                 html.Append("</tr>");
             }
-            html.Append("<tr><td></td>" + string.Join("", XLabels.Select(l => "<td>" + HttpUtility.HtmlEncode(l) + "</td>"))
+            // The values stand right-aligned, the latest last: so do the labels.
+            int columns = Items.Select(i => i.Values.Count).DefaultIfEmpty(0).Max();
+            html.Append("<tr><td></td>" + string.Concat(Enumerable.Repeat("<td></td>", Math.Max(columns - XLabels.Count, 0)))
+                + string.Join("", XLabels.Select(l => "<td>" + HttpUtility.HtmlEncode(l) + "</td>"))
                 + "</tr><tr><td colspan=\"99\">" + HttpUtility.HtmlEncode(XLabel) + "</td></tr></table>");
             return html.ToString();
         }
