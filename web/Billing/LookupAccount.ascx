@@ -13,9 +13,9 @@
     <p>Billing status <wx:EditBox ID="ebBillingStatus" runat="server" Bind="Account.BillingStatus" Operator="Equals" />
        Billing status date <wx:SearchRange ID="srBillingStatusDate" runat="server" Bind="Account.BillingStatusDateTime" /></p>
     <p>Service <wx:EditBox ID="ebService" runat="server" Bind="Account.AccountServices.ServiceType" Operator="Contains" />
-       Water meter <wx:EditBox ID="ebWaterMeterID" runat="server" PopupRuleId="OnClickWaterMeterPopup" />
-       Cycle <wx:EditBox ID="ebCycle" runat="server" />
-       <wx:CheckBox ID="cbPaymentArrangement" runat="server" Text="On a payment arrangement" /></p>
+       Water meter <wx:EditBox ID="ebWaterMeterID" runat="server" Bind="Account.AccountServices.AccountServicePositions.WaterMeter.ID" Operator="Equals" PopupRuleId="OnClickWaterMeterPopup" />
+       Cycle <wx:EditBox ID="ebCycle" runat="server" Bind="Account.BillingCycle" Operator="Equals" />
+       <wx:CheckBox ID="cbPaymentArrangement" runat="server" Bind="Account.PaymentArrangements" Operator="NotEquals" Text="Payment arrangement" /></p>
     <p><wx:Label ID="lblAddress" runat="server" Text="Address" />
        <wx:UserControlContainer ID="uccSearchAddress" runat="server"><wx:EditBox ID="ebAddress" runat="server" Bind="Account.Address.Street" Operator="Contains" /></wx:UserControlContainer></p>
     <p><wx:Button ID="btSearch" runat="server" Text="Search" ClickRuleId="PerformSearch" />

@@ -77,10 +77,13 @@ namespace Welririx.Core.Data
             throw new InvalidOperationException("Table " + table + " has no key column");
         }
 
-        /// <summary>The column of a child table that points at its owner's table, or null.</summary>
+        /// <summary>The column of a child table that points at its owner's table, or null; the column
+        /// named after the owner when there is one (AccountServicePosition.AccountService, not .Service).</summary>
         public static string ColumnReferencing(string child, string owner)
         {
             Load();
+            if (string.Equals(ReferencedTable(child, owner), owner, StringComparison.OrdinalIgnoreCase))
+                return owner;
             foreach (string column in s_Columns[child].Keys)
                 if (string.Equals(ReferencedTable(child, column), owner, StringComparison.OrdinalIgnoreCase))
                     return column;

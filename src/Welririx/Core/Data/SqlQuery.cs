@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Text;
 using Npgsql;
 
@@ -72,6 +73,15 @@ namespace Welririx.Core.Data
                     continue;
                 }
                 string child = ChildTable(table, step);
+                // The meter at a place (an address and a position there): "AccountServicePosition.WaterMeter".
+                if (child == null && !last && DbSchema.HasTable(step)
+                    && new[] { table, step }.All(t => DbSchema.HasColumn(t, "Address") && DbSchema.HasColumn(t, "Position")))
+                {
+                    prefix += "." + step;
+                    alias = Join(prefix, step, "Address", alias + ".Address", alias + ".Position");
+                    table = step;
+                    continue;
+                }
                 if (child == null)
                 {
                     // A component property at the end of a path stands for its key.
@@ -103,7 +113,7 @@ namespace Welririx.Core.Data
             throw new ArgumentException("Table " + table + " does not join " + m_Root);
         }
 
-        private string Join(string prefix, string table, string column, string equalsTo)
+        private string Join(string prefix, string table, string column, string equalsTo, string positionEqualsTo = null)
         {
             string alias;
             if (m_Aliases.TryGetValue(prefix, out alias))
@@ -111,7 +121,8 @@ namespace Welririx.Core.Data
             alias = "t" + m_Aliases.Count;
             m_Aliases[prefix] = alias;
             m_AliasTables[alias] = table;
-            m_Joins.Append(" LEFT JOIN " + table + " " + alias + " ON " + alias + "." + column + " = " + equalsTo);
+            m_Joins.Append(" LEFT JOIN " + table + " " + alias + " ON " + alias + "." + column + " = " + equalsTo
+                + (positionEqualsTo != null ? " AND " + alias + ".Position = " + positionEqualsTo : ""));
             return alias;
         }
 

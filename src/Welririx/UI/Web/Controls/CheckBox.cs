@@ -2,10 +2,12 @@ using Welririx.Core.Data;
 
 namespace Welririx.UI.Web.Controls
 {
-    /// <summary>A check box; as a search field a checked box matches "Y".</summary>
+    /// <summary>A check box; as a search field a checked box matches "Y", or with the operator
+    /// NotEquals any value, such as a row of a bound collection ("Account.PaymentArrangements").</summary>
     public class CheckBox : System.Web.UI.WebControls.CheckBox, ISearchField
     {
         public string Bind { get; set; }
+        public ComparisonOperator Operator { get; set; }
 
         public object Value
         {
@@ -17,7 +19,7 @@ namespace Welririx.UI.Web.Controls
         {
             DBOperativeCollection ops = new DBOperativeCollection();
             if (Checked)
-                ops.Add(new IDOperativeByCommonID(family, Bind, ComparisonOperator.Equals, "Y"));
+                ops.Add(new IDOperativeByCommonID(family, Bind, Operator, Operator == ComparisonOperator.NotEquals ? null : "Y"));
             return ops;
         }
     }
