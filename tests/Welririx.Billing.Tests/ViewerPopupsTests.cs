@@ -6,9 +6,10 @@ using Xunit;
 namespace Welririx.Billing.Tests
 {
     /// <summary>
-    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period, the
-    /// multiple meter popup and the one-off charges popup hang off parts of the viewer that the
-    /// Utility Billing licence opens; the licence server refuses it, so no user reaches them.
+    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period and
+    /// the one-off charges popup hang off parts of the viewer that the Utility Billing licence opens;
+    /// the licence server refuses it, so no user reaches them. The multiple meter popup is reached
+    /// through the services popup.
     /// </summary>
     public class ViewerPopupsTests : IDisposable
     {
@@ -154,6 +155,22 @@ namespace Welririx.Billing.Tests
 
             Assert.Equal(new[] { "Pending", "Expired", "Expired" }, popup.Rows("grdBillLookup").Select(r => r[2]).ToArray());
             Assert.Equal("Utility", popup.Rows("grdBillLookup")[0][0]);
+        }
+
+        [Fact]
+        public void MultipleMeterPopupListsTheMetersAtTheServicesPositionsFromTheServicesPopup()
+        {
+            object address = TestDb.Exec("SELECT Address FROM Account WHERE AccountKey = @p0", m_Account);
+            TestDb.Exec("INSERT INTO ServiceDefinition (ServiceDefinitionKey, Service) VALUES (2, 'Water')");
+            TestDb.Exec("INSERT INTO ServiceOptions (ServiceOptionsKey, ServiceDefinition, AssetType) VALUES (2, 2, 'Water')");
+            object service = TestDb.Exec("INSERT INTO AccountService (Account, ServiceOptions, StartDttm) VALUES (@p0, 2, '2025-01-01') RETURNING AccountServiceKey", m_Account);
+            TestDb.Exec("INSERT INTO AccountServicePosition (AccountService, Address, Position, StartDateTime) VALUES (@p0, @p1, 1, '2025-01-01'), (@p0, @p1, 2, '2025-06-01')", service, address);
+            TestDb.Exec("INSERT INTO WaterMeter (ID, Address, Position) VALUES ('WM-1', @p0, 1), ('WM-2', @p0, 2), ('WM-3', @p0, 3)", address);
+
+            Site services = Tab("Maintenance").Post("ttModifyServiceLink_0", "click").OpenWindow();
+            Assert.Equal("Multiple", services.Rows("grdServiceLookup").Single()[1]);
+            Site meters = services.Post("grdServiceLookup", "zoom:0:gcMeterID").OpenWindow();
+            Assert.Equal(new[] { "WM-1", "WM-2" }, meters.Rows("grdMeterLookup").Select(r => r[0]).ToArray());
         }
     }
 }
