@@ -286,6 +286,20 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ProfileTabShowsItsContentAgainAfterTheSummaryTab()
+        {
+            int account = TestDb.Account("1001", "John Smith");
+            TestDb.Exec("UPDATE Account SET LegacyAccountNumber = 'L-77' WHERE AccountKey = @p0", account);
+            OpenTab("smith", "Profile");
+            m_Site.Rule("Rule_swpStatus", "tbSummary", "tpAccountInfo");
+
+            m_Site.Rule("Rule_swpProfile", "tbProfile", "tpAccountInfo");
+            Assert.Equal("", m_Site.Messages);
+            Assert.Contains("L-77", m_Site.Html);
+            Assert.Contains(">Review all account details<", m_Site.Html);
+        }
+
+        [Fact]
         public void ProfileReviewOpensTheAccountFieldsAndTheSecondClickSavesThem()
         {
             int account = TestDb.Account("1001", "John Smith");

@@ -429,6 +429,10 @@ namespace Welririx.UI.Web.Controls
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
+            // A control kept in the applet's state from an earlier request (the profile's group areas) comes
+            // back with that request's page on its children (Mono gives the new page only to the control added).
+            foreach (Control control in AllControls(this).Where(c => c.Page != this))
+                control.Page = this;
             foreach (CmdSetInternalButtonDisabled command in m_Commands.Concat(Applet != null ? Applet.PendingCommands : new List<Command>()).OfType<CmdSetInternalButtonDisabled>())
             {
                 System.Web.UI.WebControls.WebControl button = FindViewControl(command.ButtonID) as System.Web.UI.WebControls.WebControl;
