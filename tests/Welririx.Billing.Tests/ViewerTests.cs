@@ -53,7 +53,7 @@ namespace Welririx.Billing.Tests
         public void SearchInTheViewerThenNextAndPreviousStopAtTheEndsAndClearEmpties()
         {
             TestDb.Exec("UPDATE Account SET OpenDate = '2025-01-05' WHERE AccountKey = @p0", TestDb.Account("1001", "John Smith"));
-            TestDb.Exec("UPDATE Account SET OpenDate = '2025-02-01' WHERE AccountKey = @p0", TestDb.Account("1002", "Jane Smith"));
+            TestDb.Exec("UPDATE Account SET OpenDate = '2025-02-01' WHERE AccountKey = @p0", TestDb.Account("1002", "Jane Smith", street: "2 Elm Road"));
             OpenViewer("john");
 
             // The search shows the latest opened active account, the last of the two.
