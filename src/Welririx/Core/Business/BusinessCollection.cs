@@ -52,10 +52,10 @@ namespace Welririx.Core.Business
             return m_Filters.TryGetValue(column, out value) ? (T)value : BusinessComponent.NullValue<T>();
         }
 
-        /// <summary>Sets a filter: Load then takes only the rows whose column has the value; a key of 0 sets none.</summary>
+        /// <summary>Sets a filter: Load then takes only the rows whose column has the value; a component key of 0 sets none.</summary>
         protected void SetFilter(object value, [CallerMemberName] string column = null)
         {
-            if (BusinessComponent.IsNull(value) || (value is int && (int)value == NullDefault.IntDefault))
+            if (BusinessComponent.IsNull(value) || (NullDefault.IntDefault.Equals(value) && DbSchema.ReferencedTable(TableName, column) != null))
                 m_Filters.Remove(column);
             else
                 m_Filters[column] = value;
