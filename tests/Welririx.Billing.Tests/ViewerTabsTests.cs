@@ -370,6 +370,25 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ProfileContactsAndDelinquencyActionLinksStayAfterAPlainPost()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "D");
+            TestDb.Exec("INSERT INTO AccountContact (Account, IsResponsibleParty) VALUES (@p0, true)", account);
+            TestDb.Exec("INSERT INTO ResponsibleParty (Account, EffectiveDate, ResponsibleParty) VALUES (@p0, '2025-03-01', 'Mary Jones')", account);
+            object milestone = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('NOTICE', 1, 10) RETURNING DelinquencyMilestoneKey");
+            TestDb.Exec("INSERT INTO AccountDelinquency (Account, Milestone, DelinquencyEntryDate) VALUES (@p0, @p1, '2026-11-01')", account, milestone);
+            OpenTab("smith", "Profile");
+            m_Site.Post();
+            Assert.Contains("Mary Jones<BR>", m_Site.Html);
+
+            m_Site.Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
+            m_Site.Post();
+            string hold = Regex.Match(m_Site.Html, "__doPostBack\\('wxrule','(OnClickHoldDelinquencyAction[^']*)'\\)\">Hold at Current Level<").Groups[1].Value;
+            m_Site.Post("wxrule", hold, "gdAccountDelinquency$sel", "0");
+            Assert.Equal(true, TestDb.Exec("SELECT IsInHold FROM AccountDelinquency"));
+        }
+
+        [Fact]
         public void MaintenanceTogglesArrangementsAndChecksAndSavesThem()
         {
             int account = TestDb.Account("1001", "John Smith");

@@ -47,6 +47,14 @@ namespace Welririx.UI.Web.Controls
             }
         }
 
+        /// <summary>The menu goes with the view state, though it was filled before the button was added.</summary>
+        protected override object SaveViewState()
+        {
+            if (ViewState["ContextMenu"] != null)
+                ViewState.SetItemDirty("ContextMenu", true);
+            return base.SaveViewState();
+        }
+
         protected override void Render(HtmlTextWriter writer)
         {
             if (string.IsNullOrEmpty(Text))

@@ -29,6 +29,8 @@ namespace Welririx.UI.Web.Controls
         private class DynamicEntry
         {
             public string ParentUniqueID;
+            /// <summary>The entry of a parent added at run time too (which may have no ID), or -1.</summary>
+            public int ParentEntry;
             public int Index;
             public Type Type;
             public Dictionary<string, object> Properties;
@@ -152,12 +154,14 @@ namespace Welririx.UI.Web.Controls
             List<DynamicEntry> entries = Applet != null && !IsModalView ? Applet.GetStateValue(m_SVDynamic) as List<DynamicEntry> : null;
             if (entries == null)
                 return;
+            List<Control> created = new List<Control>();
             foreach (DynamicEntry entry in entries)
             {
-                Control parent = entry.ParentUniqueID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentUniqueID);
+                Control control = (Control)Activator.CreateInstance(entry.Type);
+                created.Add(control);
+                Control parent = entry.ParentEntry >= 0 ? created[entry.ParentEntry] : entry.ParentUniqueID == null ? (Control)Form : AllControls(this).FirstOrDefault(c => c.UniqueID == entry.ParentUniqueID);
                 if (parent == null)
                     continue;
-                Control control = (Control)Activator.CreateInstance(entry.Type);
                 foreach (KeyValuePair<string, object> property in entry.Properties)
                     entry.Type.GetProperty(property.Key).SetValue(control, property.Value);
                 parent.Controls.AddAt(Math.Min(entry.Index, parent.Controls.Count), control);
@@ -172,13 +176,17 @@ namespace Welririx.UI.Web.Controls
         private List<DynamicEntry> DynamicControls()
         {
             List<DynamicEntry> entries = new List<DynamicEntry>();
+            List<Control> kept = new List<Control>();
             foreach (Control control in AllControls(this))
             {
-                if (m_MarkupControls.Contains(control) || HasDynamicAncestorWithoutID(control) || InRunTimeUserControl(control))
+                int parentEntry = kept.IndexOf(control.Parent);
+                if (m_MarkupControls.Contains(control) || (parentEntry < 0 && HasDynamicAncestorWithoutID(control)) || InRunTimeUserControl(control))
                     continue;
+                kept.Add(control);
                 entries.Add(new DynamicEntry
                 {
-                    ParentUniqueID = control.Parent == Form ? null : control.Parent.UniqueID,
+                    ParentUniqueID = control.Parent == Form || parentEntry >= 0 ? null : control.Parent.UniqueID,
+                    ParentEntry = parentEntry,
                     Index = control.Parent.Controls.IndexOf(control),
                     Type = control.GetType(),
                     Properties = Settings(control)
@@ -212,7 +220,7 @@ namespace Welririx.UI.Web.Controls
                 Type type = property.PropertyType;
                 bool simple = type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(System.Web.UI.WebControls.Unit);
                 bool ours = property.DeclaringType.Namespace == typeof(Page).Namespace;
-                if (simple && (ours || new[] { "ID", "Text", "Visible", "Enabled", "ToolTip", "CssClass", "Width", "Height", "Checked" }.Contains(property.Name)))
+                if (simple && (ours || new[] { "ID", "Text", "Visible", "Enabled", "ToolTip", "CssClass", "Width", "Height", "Checked", "MaxLength" }.Contains(property.Name)))
                     settings[property.Name] = property.GetValue(control);
             }
             return settings;
