@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 3: the account number popup, opened from Lookup's account number box.</summary>
+    /// <summary>Job 3: the account number popup, opened from Lookup's and the viewer's account number box.</summary>
     public class AccountNumberPopupTests : IDisposable
     {
         private readonly Site m_Site = new Site();
@@ -39,6 +39,25 @@ namespace Welririx.Billing.Tests
             m_Site.Click("btSelect", "gdAccountNumberSearch$sel", "1");
             Assert.Contains("window.close()", m_Site.Html);
             Assert.Equal("2100", m_Site.Get(lookup).Value("ebAccountNo"));
+        }
+
+        [Fact]
+        public void TheViewersSearchBoxTakesTheChosenNumberOverTheTypedPart()
+        {
+            TestDb.Account("1001", "John Smith");
+            TestDb.Account("100300", "Ann Other");
+            m_Site.Get("/").Click("btSearch", "ebAccountNo", "1001").Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+
+            Site popup = m_Site.Post("ebAccountNo", "popup", "ebAccountNo", "1003").Window();
+            Assert.Equal(new[] { "100300" }, popup.Rows("gdAccountNumberSearch").Select(r => r[1]).ToArray());
+            popup.Click("btSelect", "gdAccountNumberSearch$sel", "0");
+            Assert.Contains("window.close()", popup.Html);
+
+            // The viewer posts back, its box still holding the typed part.
+            m_Site.Post("", "", "ebAccountNo", "1003");
+            Assert.Equal("100300", m_Site.Value("ebAccountNo"));
+            m_Site.Click("button1", "ebAccountNo", m_Site.Value("ebAccountNo"));
+            Assert.Contains("SEARCH FOR ACCOUNTS (1 found)", m_Site.Html);
         }
 
         [Fact]

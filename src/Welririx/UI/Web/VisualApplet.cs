@@ -635,7 +635,10 @@ namespace Welririx.UI.Web
             id = ResolveControlID(id);
             IValueControl control = FindControl(id) as IValueControl;
             if (control != null)
+            {
                 control.Value = value;
+                Page.SetByRule.Add(control);
+            }
             else
                 PendingValues[id] = value;
             KeptValues[id] = value;

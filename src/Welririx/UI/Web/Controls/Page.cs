@@ -349,10 +349,14 @@ namespace Welririx.UI.Web.Controls
                     control.Parent.Controls.Remove(control);
         }
 
-        /// <summary>The controls show the values of the components they are bound to; a number that is not set leaves its control as it is.</summary>
+        /// <summary>The controls whose value a rule set on this request (a popup's choice handed back).</summary>
+        internal readonly HashSet<IValueControl> SetByRule = new HashSet<IValueControl>();
+
+        /// <summary>The controls show the values of the components they are bound to; a number that is not set,
+        /// or a control whose value a rule set over its posted one, leaves its control as it is.</summary>
         private void BindFromComponents()
         {
-            foreach (IValueControl field in ViewControls().OfType<IValueControl>())
+            foreach (IValueControl field in ViewControls().OfType<IValueControl>().Where(f => !SetByRule.Contains(f)))
             {
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
                 object value = bind != null && bind.Contains(".") ? BoundValue(bind) : null;
