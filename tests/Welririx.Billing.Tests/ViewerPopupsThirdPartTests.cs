@@ -152,7 +152,7 @@ namespace Welririx.Billing.Tests
             popup.Click("btnSave", "ebPolicyNumber", "P-1", "ebPolicyAmount", "500", "ebEffectiveDate", "2026-01-01", "ebExpiryDate", "2027-01-01");
             Assert.Contains("The surety bond was added.", popup.Html);
             int bond = (int)Sql("SELECT SuretyBondKey FROM SuretyBond WHERE Account = @p0", m_Account);
-            Assert.Equal(bond.ToString(), viewer.Post().Rows("gdSuretyBonds").Single()[0]);
+            Assert.Equal("P-1|500.00", string.Join("|", viewer.Post().Rows("gdSuretyBonds").Single().Take(2)));
 
             popup = viewer.Post().Rule("OnEditSuretyBond", bond.ToString()).Window();
             Assert.Equal("P-1", popup.Value("ebPolicyNumber"));
@@ -175,11 +175,11 @@ namespace Welririx.Billing.Tests
             Sql("INSERT INTO SuretyBond (Account, PolicyNumber, PolicyAmount, EffectiveDate, ExpiryDate) VALUES " +
                 "(@p0, 'P-1', 500, '2026-01-01', '2027-01-01'), (@p0, 'P-2', 600, '2026-01-01', '2027-01-01'), (@p1, 'X-9', 900, '2026-01-01', '2027-01-01')",
                 m_Account, TestDb.Account("2002", "Mary Jones"));
-            string[] own = { Sql("SELECT min(SuretyBondKey) FROM SuretyBond").ToString(), Sql("SELECT min(SuretyBondKey) + 1 FROM SuretyBond").ToString() };
+            string[] own = { "P-1", "P-2" };
             Site viewer = Viewer().Rule("Rule_swpDelinquency", "tbDelinquency", "tpAccountInfo");
             Assert.Equal(own, viewer.Rows("gdSuretyBonds").Select(r => r[0]).ToArray());
 
-            viewer.Post("gdSuretyBonds", "zoom:1:gcSuretyBondKey").Window().Click("btnSave", "ebPolicyAmount", "650");
+            viewer.Post("gdSuretyBonds", "zoom:1:gcPolicyNumber").Window().Click("btnSave", "ebPolicyAmount", "650");
             Assert.Equal(own, viewer.Post().Rows("gdSuretyBonds").Select(r => r[0]).ToArray());
 
             viewer.Post("gdSuretyBonds", "delete:0");

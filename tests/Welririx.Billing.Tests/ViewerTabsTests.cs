@@ -54,6 +54,19 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void ProfileTabAccountGroupShowsTheBillingStatusItsDateAndTheOccupant()
+        {
+            int account = TestDb.Account("1001", "John Smith", billingStatus: "B", billingStatusDate: new DateTime(2026, 3, 4));
+            TestDb.Exec("UPDATE Account SET Occupant = 'Ann Lee' WHERE AccountKey = @p0", account);
+
+            OpenTab("smith", "Profile");
+
+            Assert.Equal("B", m_Site.Value("ebBillingStatus"));
+            Assert.Equal(new DateTime(2026, 3, 4).ToShortDateString(), m_Site.Value("ebBillingStatusDate"));
+            Assert.Equal("Ann Lee", m_Site.Value("ebOccupant"));
+        }
+
+        [Fact]
         public void ProfileTabListsTheExternalAccountsUnderTheirHeadersOrSaysThereAreNone()
         {
             int account = TestDb.Account("1001", "John Smith");
@@ -75,6 +88,8 @@ namespace Welririx.Billing.Tests
             int account = TestDb.Account("1001", "John Smith");
             OpenTab("smith", "Maintenance");
             Assert.Contains(">Do not send bills<", m_Site.Html);
+            m_Site.Post("ttStartNewServiceLink_0", "click");
+            Assert.Contains("alert('A new service can be added only to an open or transfer account.')", m_Site.Html);
 
             m_Site.Rule("OnClickToggleSendBillsFlag");
 
@@ -202,6 +217,22 @@ namespace Welririx.Billing.Tests
             m_Site.Post("wxrule", "OnClickIncrementDelinquencyAction||action_Delinquency", "gdAccountDelinquency$sel", "0");
 
             Assert.Equal(second, TestDb.Exec("SELECT Milestone FROM AccountDelinquency WHERE AccountDelinquencyKey = @p0", delinquency));
+        }
+
+        [Fact]
+        public void MaintenanceTabDelinquencyLinkOpensTheDelinquencyTabWithItsActions()
+        {
+            int account = TestDb.Account("1001", "John Smith", flags: "D");
+            object milestone = TestDb.Exec("INSERT INTO DelinquencyMilestone (Code, Level, DaysDue) VALUES ('NOTICE', 1, 10) RETURNING DelinquencyMilestoneKey");
+            TestDb.Exec("INSERT INTO AccountDelinquency (Account, Milestone, DelinquencyEntryDate) VALUES (@p0, @p1, '2026-11-01')", account, milestone);
+            OpenTab("smith", "Maintenance");
+
+            string link = Regex.Match(m_Site.Html, "ttDecrementDelinquencyLink_0\"><a href=\"javascript:__doPostBack\\('wxrule','([^']*)'\\)").Groups[1].Value;
+            m_Site.Post("wxrule", link);
+
+            Assert.Equal("", m_Site.Messages);
+            Assert.Contains("NOTICE", m_Site.Html);
+            Assert.Contains(">Decrement Delinquency<", m_Site.Html);
         }
 
         [Fact]

@@ -107,6 +107,10 @@
 <wx:GroupArea ID="gaSuretyBond" runat="server" Title="Surety Bonds">
     <%-- Bound from the SuretyBondCollection component (no DataTable); add, and edit and delete by the row key. --%>
     <wx:Grid ID="gdSuretyBonds" runat="server" Bind="SuretyBondCollection" KeyColumn="gcSuretyBondKey" DeleteRuleId="OnDeleteSuretyBond" AddRuleId="OnSuretyBondAddItem">
-        <wx:GridColumn ID="gcSuretyBondKey" Bind="SuretyBond.SuretyBondKey" Caption="Surety Bond" ZoomRule="OnEditSuretyBond" ZoomColumn="gcSuretyBondKey" />
+        <wx:GridColumn ID="gcSuretyBondKey" Bind="SuretyBond.SuretyBondKey" HideAlways="true" />
+        <wx:GridColumn ID="gcPolicyNumber" Bind="SuretyBond.PolicyNumber" Caption="Policy Number" ZoomRule="OnEditSuretyBond" ZoomColumn="gcSuretyBondKey" />
+        <wx:GridColumn ID="gcPolicyAmount" Bind="SuretyBond.PolicyAmount" Caption="Policy Amount" />
+        <wx:GridColumn ID="gcEffectiveDate" Bind="SuretyBond.EffectiveDate" Caption="Effective Date" />
+        <wx:GridColumn ID="gcExpiryDate" Bind="SuretyBond.ExpiryDate" Caption="Expiry Date" />
     </wx:Grid>
 </wx:GroupArea>
