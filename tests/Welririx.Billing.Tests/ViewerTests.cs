@@ -87,13 +87,14 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
-        public void BalancesSumTheUnpaidBillsNotYetDueAndPastDue()
+        public void BalancesSplitTheUnpaidBillsByTheirDelinquentDate()
         {
             int account = TestDb.Account("1001", "John Smith");
             object billType = TestDb.Exec("INSERT INTO BillType (BillType) VALUES ('Water') RETURNING BillTypeKey");
-            string bill = "INSERT INTO Bill (Account, BillType, BillDate, DueDate, BillAmount, Principal, PRPayment) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, @p5)";
-            TestDb.Exec(bill, account, billType, DateTime.Today.AddDays(-60), DateTime.Today.AddDays(-30), 100m, -70m);
-            TestDb.Exec(bill, account, billType, DateTime.Today, DateTime.Today.AddDays(30), 20m, 0m);
+            string bill = "INSERT INTO Bill (Account, BillType, BillDate, DueDate, DelinquentDate, BillAmount, Principal, PRPayment) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p5, @p6)";
+            TestDb.Exec(bill, account, billType, DateTime.Today.AddDays(-60), DateTime.Today.AddDays(-30), DateTime.Today.AddDays(-20), 100m, -70m);
+            // past due, but still in its grace period: current
+            TestDb.Exec(bill, account, billType, DateTime.Today.AddDays(-20), DateTime.Today.AddDays(-10), DateTime.Today.AddDays(10), 20m, 0m);
 
             OpenViewer("john");
 

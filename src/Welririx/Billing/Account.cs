@@ -276,16 +276,16 @@ namespace Welririx.Billing
 
         public IBillCollection Bills { get { return Children<BillCollection>("Account"); } }
 
-        /// <summary>What is unpaid of the bills not yet due (the viewer's header shows it).</summary>
+        /// <summary>What is unpaid of the bills not yet delinquent (the viewer's header shows it).</summary>
         public decimal CurrentBalance
         {
-            get { return Bills.Where(b => b.DueDate >= DateTime.Today).Sum(b => b.CurrentUnpaidAmount(false)); }
+            get { return Bills.Where(b => !b.IsDelinquent).Sum(b => b.CurrentUnpaidAmount(false)); }
         }
 
-        /// <summary>What is unpaid of the bills past their due date.</summary>
+        /// <summary>What is unpaid of the bills past their delinquent date.</summary>
         public decimal DelinquentBalance
         {
-            get { return Bills.Where(b => b.DueDate < DateTime.Today).Sum(b => b.CurrentUnpaidAmount(false)); }
+            get { return Bills.Where(b => b.IsDelinquent).Sum(b => b.CurrentUnpaidAmount(false)); }
         }
 
         public decimal TotalBalance

@@ -29,6 +29,9 @@ namespace Welririx.Billing
 
         public DateTime DelinquentDate { get { return Get<DateTime>(); } set { Set(value); } }
 
+        /// <summary>A bill is delinquent once its delinquent date has passed.</summary>
+        public bool IsDelinquent { get { return DelinquentDate != NullDefault.DateTimeDefault && DelinquentDate < ServerApplication.GetDateToday(); } }
+
         public DateTime PaidDateTime { get { return Get<DateTime>(); } set { Set(value); } }
 
         /// <summary>A bill is paid once it has a paid date.</summary>

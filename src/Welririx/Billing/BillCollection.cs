@@ -27,7 +27,6 @@ namespace Welririx.Billing
         /// </summary>
         public Result CalculateBillTypeBalance(ref DataTable billTypeBalances)
         {
-            DateTime today = ServerApplication.GetDateToday();
             decimal grandBalance = 0;
             foreach (var group in this.Cast<Bill>().GroupBy(b => b.BillType.BillTypeKey))
             {
@@ -35,7 +34,7 @@ namespace Welririx.Billing
                 foreach (Bill bill in group)
                 {
                     decimal principal = bill.CurrentUnpaidAmount(true);
-                    if (bill.DelinquentDate != NullDefault.DateTimeDefault && bill.DelinquentDate < today)
+                    if (bill.IsDelinquent)
                         delinquent += principal;
                     else
                         current += principal;

@@ -27,6 +27,8 @@ namespace Welririx.Billing
 
         DateTime DelinquentDate { get; }
 
+        bool IsDelinquent { get; }
+
         DateTime PaidDateTime { get; }
 
         bool IsPaid { get; }
