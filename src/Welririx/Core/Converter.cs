@@ -24,26 +24,18 @@ namespace Welririx.Core
 
         public static double CastToDouble(object value)
         {
-            if (IsEmpty(value))
-                return NullDefault.DoubleDefault;
-            if (value is string)
-                return double.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
-            return Convert.ToDouble(value, CultureInfo.CurrentCulture);
+            return CastToNumber(value, double.Parse);
         }
 
         /// <summary>The value as an int: 0 when it is empty.</summary>
         public static int ConvertToInt32(object value)
         {
-            return IsEmpty(value) ? 0 : CastToInt(value);
+            return CastToInt(value);
         }
 
         public static decimal ConvertToDecimal(object value)
         {
-            if (IsEmpty(value))
-                return 0m;
-            if (value is string)
-                return decimal.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
-            return Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+            return CastToNumber(value, decimal.Parse);
         }
 
         /// <summary>"Y", "Yes", "True" and "1" are true, anything else false.</summary>
@@ -55,11 +47,17 @@ namespace Welririx.Core
 
         public static int CastToInt(object value)
         {
+            return CastToNumber(value, int.Parse);
+        }
+
+        /// <summary>The value as a number: text parsed in the current culture, 0 (the number's NullDefault) when it is empty.</summary>
+        private static T CastToNumber<T>(object value, Func<string, NumberStyles, IFormatProvider, T> parse)
+        {
             if (IsEmpty(value))
-                return NullDefault.IntDefault;
+                return default(T);
             if (value is string)
-                return int.Parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
-            return Convert.ToInt32(value, CultureInfo.CurrentCulture);
+                return parse(((string)value).Trim(), NumberStyles.Any, CultureInfo.CurrentCulture);
+            return (T)Convert.ChangeType(value, typeof(T), CultureInfo.CurrentCulture);
         }
     }
 }

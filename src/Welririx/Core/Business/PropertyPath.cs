@@ -18,8 +18,8 @@ namespace Welririx.Core.Business
             property = null;
             for (int i = 1; i < steps.Length - 1 && owner != null; i++)
             {
-                PropertyInfo step = owner.GetType().GetProperty(steps[i]);
-                owner = step != null ? step.GetValue(owner) : null;
+                bool found;
+                owner = BusinessComponent.PropertyValue(owner, steps[i], out found);
             }
             if (owner != null)
                 property = owner.GetType().GetProperty(steps[steps.Length - 1]);

@@ -578,13 +578,13 @@ namespace Welririx.UI.Web
             return FindControl(id) as T;
         }
 
-        /// <summary>The values of the view's controls as the view last showed them.</summary>
         /// <summary>The values of the view's controls, by control ID.</summary>
         public System.Collections.IDictionary ControlValues
         {
             get { return KeptValues; }
         }
 
+        /// <summary>The values of the view's controls as the view last showed them.</summary>
         internal Dictionary<string, object> KeptValues
         {
             get
@@ -720,18 +720,17 @@ namespace Welririx.UI.Web
             return OpenMessageBox(message, type, answer);
         }
 
+        /// <summary>A message box whose answer goes to the delegate's method, as a rule.</summary>
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, EventDelegate answer)
         {
             AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
             return Result.Success;
         }
 
-        /// <summary>A message box whose answer goes to the delegate's method, as a rule.</summary>
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon, int width, int height,
             bool modal, EventDelegate answer, CmdShowMessageBox.MessageBoxButton defaultButton)
         {
-            AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer != null ? answer.Method.Name : null });
-            return Result.Success;
+            return OpenMessageBox(message, type, answer);
         }
 
         public Result OpenMessageBox(string message, CmdShowMessageBox.MessageBoxType type, string title, object icon,
@@ -743,8 +742,7 @@ namespace Welririx.UI.Web
         /// <summary>A message box with a title.</summary>
         public Result OpenMessageBox(string title, string message)
         {
-            AddCommand(new CmdShowMessageBox(title + ": " + message, CmdShowMessageBox.MessageBoxType.Ok));
-            return Result.Success;
+            return OpenMessageBox(message, CmdShowMessageBox.MessageBoxType.Ok, title);
         }
 
         /// <summary>A message box with a title, shown by a page.</summary>
@@ -760,15 +758,13 @@ namespace Welririx.UI.Web
         {
             CmdShowMessageBox.MessageBoxType type = (buttons & CmdShowMessageBox.MessageBoxButton.Yes) != 0
                 ? CmdShowMessageBox.MessageBoxType.YesNo : CmdShowMessageBox.MessageBoxType.OkCancel;
-            AddCommand(new CmdShowMessageBox(message, type) { AnswerRule = answer.Method.Name });
-            return Result.Success;
+            return OpenMessageBox(message, type, answer);
         }
 
         /// <summary>A Yes/No question (the text of a string ID, or the question itself) whose answer goes to the delegate's method.</summary>
         public Result OpenQuestionBox(string question, EventDelegate answer)
         {
-            AddCommand(new CmdShowMessageBox(LocalStrings.Load(question), CmdShowMessageBox.MessageBoxType.YesNo) { AnswerRule = answer.Method.Name });
-            return Result.Success;
+            return OpenMessageBox(LocalStrings.Load(question), CmdShowMessageBox.MessageBoxType.YesNo, answer);
         }
 
         /// <summary>Shows the text of a message ID (from the strings) on this applet's page.</summary>

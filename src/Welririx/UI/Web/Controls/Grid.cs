@@ -25,38 +25,15 @@ namespace Welririx.UI.Web.Controls
     [ParseChildren(true, "Columns")]
     public class Grid : System.Web.UI.WebControls.WebControl, IValueControl, IPostBackDataHandler, IPostBackEventHandler
     {
-        /// <summary>The columns of a grid: they are the grid's child controls.</summary>
-        public class GridColumnCollection : System.Collections.ObjectModel.Collection<GridColumn>
-        {
-            private readonly Grid m_Grid;
-
-            internal GridColumnCollection(Grid grid, IList<GridColumn> columns) : base(columns)
-            {
-                m_Grid = grid;
-            }
-
-            protected override void InsertItem(int index, GridColumn item)
-            {
-                base.InsertItem(index, item);
-                m_Grid.Controls.Add(item);
-            }
-
-            protected override void ClearItems()
-            {
-                foreach (GridColumn column in this)
-                    m_Grid.Controls.Remove(column);
-                base.ClearItems();
-            }
-        }
-
         private GridState m_State;
 
         public Grid() : base(HtmlTextWriterTag.Table) { }
 
+        /// <summary>The columns of the grid: they are its child controls.</summary>
         [PersistenceMode(PersistenceMode.InnerDefaultProperty)]
-        public GridColumnCollection Columns
+        public ChildControlCollection<GridColumn> Columns
         {
-            get { return new GridColumnCollection(this, m_Columns); }
+            get { return new ChildControlCollection<GridColumn>(this); }
         }
 
         private List<GridColumn> m_Columns

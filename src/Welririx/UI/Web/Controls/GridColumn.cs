@@ -1,3 +1,5 @@
+using System.Runtime.CompilerServices;
+
 namespace Welririx.UI.Web.Controls
 {
     /// <summary>The kind of data in a grid column; a Zoom column's cells are links.</summary>
@@ -33,136 +35,59 @@ namespace Welririx.UI.Web.Controls
             Bind = bind;
         }
 
-        public string Bind
+        public string Bind { get { return Get<string>(); } set { Set(value); } }
+
+        public string Caption { get { return Get<string>(); } set { Set(value); } }
+
+        public DataType DataType { get { return Get<DataType>(); } set { Set(value); } }
+
+        public EditBox.TextFormats Format { get { return Get<EditBox.TextFormats>(); } set { Set(value); } }
+
+        public bool HideAlways { get { return Get<bool>(); } set { Set(value); } }
+
+        public string Zoom { get { return Get<string>(); } set { Set(value); } }
+
+        public string ZoomColumn { get { return Get<string>(); } set { Set(value); } }
+
+        public string ZoomRule { get { return Get<string>(); } set { Set(value); } }
+
+        public string ToolTip { get { return Get<string>(); } set { Set(value); } }
+
+        public string DisplayName { get { return Get<string>(); } set { Set(value); } }
+
+        public string Moniker { get { return Get<string>(); } set { Set(value); } }
+
+        public string SourceMoniker { get { return Get<string>(); } set { Set(value); } }
+
+        public string SourceMode { get { return Get<string>(); } set { Set(value); } }
+
+        public System.Web.UI.WebControls.Unit Width { get { return Get<System.Web.UI.WebControls.Unit>(); } set { Set(value); } }
+
+        public int MaxSize { get { return Get<int>(); } set { Set(value); } }
+
+        public int DecimalPlaces { get { return Get<int>(); } set { Set(value); } }
+
+        public long ZoomAccessID { get { return Get<long>(); } set { Set(value); } }
+
+        public bool IsUnique { get { return Get<bool>(); } set { Set(value); } }
+
+        public bool ConvertNullRecs { get { return Get<bool>(); } set { Set(value); } }
+
+        public bool Required { get { return Get<bool>(); } set { Set(value); } }
+
+        public bool ReadOnly { get { return Get<bool>(); } set { Set(value); } }
+
+        public bool CanUpdate { get { return Get<bool>(); } set { Set(value); } }
+
+        private T Get<T>([CallerMemberName] string name = null)
         {
-            get { return (string)(ViewState["Bind"] ?? default(string)); }
-            set { ViewState["Bind"] = value; }
+            object value = ViewState[name];
+            return value == null ? default(T) : (T)value;
         }
 
-        public string Caption
+        private void Set(object value, [CallerMemberName] string name = null)
         {
-            get { return (string)(ViewState["Caption"] ?? default(string)); }
-            set { ViewState["Caption"] = value; }
-        }
-
-        public DataType DataType
-        {
-            get { return (DataType)(ViewState["DataType"] ?? default(DataType)); }
-            set { ViewState["DataType"] = value; }
-        }
-
-        public EditBox.TextFormats Format
-        {
-            get { return (EditBox.TextFormats)(ViewState["Format"] ?? default(EditBox.TextFormats)); }
-            set { ViewState["Format"] = value; }
-        }
-
-        public bool HideAlways
-        {
-            get { return (bool)(ViewState["HideAlways"] ?? default(bool)); }
-            set { ViewState["HideAlways"] = value; }
-        }
-
-        public string Zoom
-        {
-            get { return (string)(ViewState["Zoom"] ?? default(string)); }
-            set { ViewState["Zoom"] = value; }
-        }
-
-        public string ZoomColumn
-        {
-            get { return (string)(ViewState["ZoomColumn"] ?? default(string)); }
-            set { ViewState["ZoomColumn"] = value; }
-        }
-
-        public string ZoomRule
-        {
-            get { return (string)(ViewState["ZoomRule"] ?? default(string)); }
-            set { ViewState["ZoomRule"] = value; }
-        }
-
-        public string ToolTip
-        {
-            get { return (string)(ViewState["ToolTip"] ?? default(string)); }
-            set { ViewState["ToolTip"] = value; }
-        }
-
-        public string DisplayName
-        {
-            get { return (string)(ViewState["DisplayName"] ?? default(string)); }
-            set { ViewState["DisplayName"] = value; }
-        }
-
-        public string Moniker
-        {
-            get { return (string)(ViewState["Moniker"] ?? default(string)); }
-            set { ViewState["Moniker"] = value; }
-        }
-
-        public string SourceMoniker
-        {
-            get { return (string)(ViewState["SourceMoniker"] ?? default(string)); }
-            set { ViewState["SourceMoniker"] = value; }
-        }
-
-        public string SourceMode
-        {
-            get { return (string)(ViewState["SourceMode"] ?? default(string)); }
-            set { ViewState["SourceMode"] = value; }
-        }
-
-        public System.Web.UI.WebControls.Unit Width
-        {
-            get { return (System.Web.UI.WebControls.Unit)(ViewState["Width"] ?? default(System.Web.UI.WebControls.Unit)); }
-            set { ViewState["Width"] = value; }
-        }
-
-        public int MaxSize
-        {
-            get { return (int)(ViewState["MaxSize"] ?? default(int)); }
-            set { ViewState["MaxSize"] = value; }
-        }
-
-        public int DecimalPlaces
-        {
-            get { return (int)(ViewState["DecimalPlaces"] ?? default(int)); }
-            set { ViewState["DecimalPlaces"] = value; }
-        }
-
-        public long ZoomAccessID
-        {
-            get { return (long)(ViewState["ZoomAccessID"] ?? default(long)); }
-            set { ViewState["ZoomAccessID"] = value; }
-        }
-
-        public bool IsUnique
-        {
-            get { return (bool)(ViewState["IsUnique"] ?? default(bool)); }
-            set { ViewState["IsUnique"] = value; }
-        }
-
-        public bool ConvertNullRecs
-        {
-            get { return (bool)(ViewState["ConvertNullRecs"] ?? default(bool)); }
-            set { ViewState["ConvertNullRecs"] = value; }
-        }
-
-        public bool Required
-        {
-            get { return (bool)(ViewState["Required"] ?? default(bool)); }
-            set { ViewState["Required"] = value; }
-        }
-
-        public bool ReadOnly
-        {
-            get { return (bool)(ViewState["ReadOnly"] ?? default(bool)); }
-            set { ViewState["ReadOnly"] = value; }
-        }
-
-        public bool CanUpdate
-        {
-            get { return (bool)(ViewState["CanUpdate"] ?? default(bool)); }
-            set { ViewState["CanUpdate"] = value; }
+            ViewState[name] = value;
         }
 
         protected override void Render(System.Web.UI.HtmlTextWriter writer)

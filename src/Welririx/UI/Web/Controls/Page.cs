@@ -359,10 +359,14 @@ namespace Welririx.UI.Web.Controls
             foreach (IValueControl field in ViewControls().OfType<IValueControl>().Where(f => !SetByRule.Contains(f)))
             {
                 string bind = field is ISearchField ? ((ISearchField)field).Bind : field is Label ? ((Label)field).Bind : null;
-                object value = bind != null && bind.Contains(".") ? BoundValue(bind) : null;
-                Core.Business.BusinessComponent owner = value != null ? BoundValue(bind.Substring(0, bind.LastIndexOf('.'))) as Core.Business.BusinessComponent : null;
+                int dot = bind != null ? bind.LastIndexOf('.') : -1;
+                object owner = dot > 0 ? BoundValue(bind.Substring(0, dot)) : null;
+                string property = dot > 0 ? bind.Substring(dot + 1) : null;
+                bool found;
+                object value = owner != null ? Core.Business.BusinessComponent.PropertyValue(owner, property, out found) : null;
+                Core.Business.BusinessComponent component = owner as Core.Business.BusinessComponent;
                 if (value != null && (value is string || value.GetType().IsValueType) && !Core.Business.BusinessComponent.IsNull(value)
-                    && !(owner != null && owner.IsUnset(bind.Substring(bind.LastIndexOf('.') + 1), value)))
+                    && !(component != null && component.IsUnset(property, value)))
                     field.Value = value is decimal ? ((decimal)value).ToString("C") : value;
             }
         }

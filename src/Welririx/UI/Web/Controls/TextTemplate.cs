@@ -28,27 +28,10 @@ namespace Welririx.UI.Web.Controls
         public bool AllowInternalLineBreak { get; set; }
         public bool AllowVerticalExpansion { get; set; }
 
-        /// <summary>The labels of a template: they are its child controls.</summary>
-        public class LabelCollection : System.Collections.ObjectModel.Collection<Label>
-        {
-            private readonly TextTemplate m_Template;
-
-            internal LabelCollection(TextTemplate template) : base(template.Controls.OfType<Label>().ToList())
-            {
-                m_Template = template;
-            }
-
-            protected override void InsertItem(int index, Label item)
-            {
-                base.InsertItem(index, item);
-                m_Template.Controls.Add(item);
-            }
-        }
-
         /// <summary>The labels that the template places, in order; one added here becomes a child.</summary>
-        public LabelCollection Labels
+        public ChildControlCollection<Label> Labels
         {
-            get { return new LabelCollection(this); }
+            get { return new ChildControlCollection<Label>(this); }
         }
 
         protected override void RenderContents(HtmlTextWriter writer)
