@@ -46,7 +46,7 @@ namespace Welririx.Billing.Tests
         {
             TestDb.Account("1001", "John Smith");
             TestDb.Account("100300", "Ann Other");
-            m_Site.Get("/").Click("btSearch", "ebAccountNo", "1001").Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.OpenViewer("ebAccountNo", "1001");
 
             Site popup = m_Site.Post("ebAccountNo", "popup", "ebAccountNo", "1003").Window();
             Assert.Equal(new[] { "100300" }, popup.Rows("gdAccountNumberSearch").Select(r => r[1]).ToArray());

@@ -67,6 +67,12 @@ namespace Welririx.Billing.Tests
             return this;
         }
 
+        /// <summary>Searches Lookup Account (the start page) by the field and opens the viewer on the first account it finds.</summary>
+        public Site OpenViewer(string field, string value)
+        {
+            return Get("/").Click("btSearch", field, value).Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+        }
+
         /// <summary>Goes to the window that the page's response opens (window.open).</summary>
         public Site OpenWindow()
         {

@@ -32,8 +32,7 @@ namespace Welririx.Billing.Tests
         /// <summary>Opens the viewer of account 1001 from Lookup, runs its rule and goes to the window it opens.</summary>
         private Site Popup(string rule)
         {
-            m_Site.Get("/").Click("btSearch", "ebAccountNo", "1001");
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.OpenViewer("ebAccountNo", "1001");
             m_ViewerUrl = m_Site.Url;
             m_ViewerHtml = m_Site.Html;
             return m_Site.Rule(rule).OpenWindow();

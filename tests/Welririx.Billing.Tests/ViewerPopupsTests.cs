@@ -32,7 +32,7 @@ namespace Welririx.Billing.Tests
         /// <summary>The viewer on account 1001, opened from the start page's lookup.</summary>
         private Site Viewer()
         {
-            return m_Site.Get("/").Click("btSearch", "ebAccountNo", "1001").Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            return m_Site.OpenViewer("ebAccountNo", "1001");
         }
 
         private Site Tab(string name)

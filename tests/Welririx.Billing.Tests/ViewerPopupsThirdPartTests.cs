@@ -29,7 +29,7 @@ namespace Welririx.Billing.Tests
         /// <summary>Lookup, then the viewer of the account, in its own window.</summary>
         private Site Viewer(string number = "1001")
         {
-            return m_Site.Get("/").Click("btSearch", "ebAccountNo", number).Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            return m_Site.OpenViewer("ebAccountNo", number);
         }
 
         private static object Sql(string sql, params object[] args)

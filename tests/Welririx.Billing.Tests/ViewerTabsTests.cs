@@ -25,8 +25,7 @@ namespace Welririx.Billing.Tests
 
         private void OpenViewer(string customer)
         {
-            m_Site.Get("/").Click("btSearch", "ebCustomer", customer);
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.OpenViewer("ebCustomer", customer);
         }
 
         private void OpenTab(string customer, string tab)

@@ -21,8 +21,7 @@ namespace Welririx.Billing.Tests
         /// <summary>Opens the viewer on the first account that Lookup finds for the customer text.</summary>
         private void OpenViewer(string customer)
         {
-            m_Site.Get("/").Click("btSearch", "ebCustomer", customer);
-            m_Site.Post("grdSearch", "zoom:0:gcAccountNo").OpenWindow();
+            m_Site.OpenViewer("ebCustomer", customer);
         }
 
         [Fact]
