@@ -72,7 +72,7 @@ namespace Welririx.Billing
                     && oPendingDepositChargeCollection != null
                     && oPendingRefundCollection != null
                     && oPendingBillTypeMessageCollection != null
-                    || oPendDepAdjCollection != null)
+                    && oPendDepAdjCollection != null)
             {
                 // The fetches are chained: each later fetch runs only while the combined Result is
                 // still a success. The first failure stops all further loading and rendering.
