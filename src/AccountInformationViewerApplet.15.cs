@@ -91,6 +91,10 @@ namespace Welririx.Billing
                     result += accountComponent.RollBackTransaction("UpdateAccount");
                 }
             }
+            else
+            {
+                result += new Result(this, 0, ResultSeverity.Error, "Page controls are not valid in SaveAndDisableProfileAccout().");
+            }
             return result;
         }
         /// <summary>
@@ -214,6 +218,10 @@ namespace Welririx.Billing
                     result = new Result(2432989L, ResultSeverity.Error, error.Message, error);
                     result += accountComponent.RollBackTransaction("UpdateAccount");
                 }
+            }
+            else
+            {
+                result += new Result(this, 0, ResultSeverity.Error, "Page controls are not valid in SaveAndDisableProfileAccoutValues().");
             }
             return result;
         }
