@@ -286,7 +286,7 @@ namespace Welririx.Billing
         public override Result InfoPreviousButtonClicked(object val, bool windowClosed)
         {
             SetDefaultAppletSates();
-            Result result = base.InfoNextButtonClicked(val, windowClosed);
+            Result result = base.InfoPreviousButtonClicked(val, windowClosed);
 
             IAccount nextAccount = (IAccount)CompList.GetByID(m_COMPID_AccountView);
             if (nextAccount != null)
@@ -739,7 +739,7 @@ namespace Welririx.Billing
                     result += SortAccountsForDisplay(contactIdentity);
                     
                     
-                    CurrentIndex = NullDefault.IntDefault;
+                    CurrentIndex = 0;
                 }
                 else
                     CurrentIndex = GetFirstDisplayAccountIndex();

@@ -23,16 +23,22 @@ namespace Welririx.UI.Web
         /// <summary>Shows the component of another key (the next one of a list).</summary>
         public virtual Result InfoNextButtonClicked(object key, bool windowClosed)
         {
+            return LoadInfoComponent(key);
+        }
+
+        /// <summary>Shows the component of another key (the previous one of a list).</summary>
+        public virtual Result InfoPreviousButtonClicked(object key, bool windowClosed)
+        {
+            return LoadInfoComponent(key);
+        }
+
+        private Result LoadInfoComponent(object key)
+        {
             IComponent component = CompList.GetByID((string)GetStateValue(m_SVCompID)) as IComponent;
             if (component == null || key == null || key.ToString().Trim().Length == 0)
                 return Result.Success;
             component.PrimaryKey = Converter.CastToInt(key);
             return component.LoadByKey();
-        }
-
-        public virtual Result InfoPreviousButtonClicked(object key, bool windowClosed)
-        {
-            return InfoNextButtonClicked(key, windowClosed);
         }
     }
 }
