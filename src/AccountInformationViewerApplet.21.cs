@@ -371,19 +371,19 @@ namespace Welririx.Billing
 						// table throws into the catch below.
 						foreach (DataRow obRow in p_DepositCharge.Tables[0].Rows)
 						{
-							// result accumulates over the loop, so once one charge fails,
-							// IsSuccess stays false and every later row's line item lookup is
-							// skipped. strBillNumber then keeps the previous row's value.
-							result += obDepTransMgr.GetLineItemKeyForDepositCharge(Converter.CastToInt(obRow["DEPOSITCHARGEKEY"]), ref iLineItemKey);
-							if (result.IsSuccess)
+							// Each row is checked with its own result, so one failing charge
+							// does not skip the checks of later rows.
+							Result rowResult = Result.Success;
+							rowResult += obDepTransMgr.GetLineItemKeyForDepositCharge(Converter.CastToInt(obRow["DEPOSITCHARGEKEY"]), ref iLineItemKey);
+							if (rowResult.IsSuccess)
 							{
-								result += obLineItem.Clear();
+								rowResult += obLineItem.Clear();
 							}
-							if (result.IsSuccess)
+							if (rowResult.IsSuccess)
 							{
 								obLineItem.LineItemKey = iLineItemKey;
-								result += obLineItem.LoadByKey();
-								if (result.IsSuccess)
+								rowResult += obLineItem.LoadByKey();
+								if (rowResult.IsSuccess)
 								{
 									// A bill key of 1 or less is treated as no bill, and the bill
 									// number is left empty.
@@ -398,22 +398,22 @@ namespace Welririx.Billing
 								}
 								else
 								{
-									result += new Result(this, 4, ResultSeverity.Error, "Unable to Load Line Item for given key in RenderDepositChargesDetail().");
+									rowResult += new Result(this, 4, ResultSeverity.Error, "Unable to Load Line Item for given key in RenderDepositChargesDetail().");
 								}
 							}
 							else
 							{
-								result += new Result(this, 4, ResultSeverity.Error, "Unable to Get LineItem Key For Service Charge in RenderDepositChargesDetail().");
+								rowResult += new Result(this, 4, ResultSeverity.Error, "Unable to Get LineItem Key For Service Charge in RenderDepositChargesDetail().");
 							}
 							string strCharegdBy = Converter.CastToString(obRow["CHARGEDBY"]);
 
 							string strWaiveEnable = NullDefault.StringDefault;
 							obDepositCharge.DepositChargeKey = Converter.CastToInt(obRow["DEPOSITCHARGEKEY"]);
-							result += obDepositCharge.LoadByKey();
-							if (result.IsSuccess)
+							rowResult += obDepositCharge.LoadByKey();
+							if (rowResult.IsSuccess)
 							{
-								result += obDepositCharge.IsWaiveable(ref WaiveEnable);
-								if (result.IsSuccess)
+								rowResult += obDepositCharge.IsWaiveable(ref WaiveEnable);
+								if (rowResult.IsSuccess)
 								{
 									if (WaiveEnable == true)
 									{
@@ -438,6 +438,7 @@ namespace Welririx.Billing
 
 								}
 							}
+							result += rowResult;
 						}
 						UserControlContainer uccContainerMain = new UserControlContainer();
 						uccContainerMain.ID = "uccDetailDepositCharge";
