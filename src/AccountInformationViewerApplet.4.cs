@@ -66,7 +66,7 @@ namespace Welririx.Billing
 					result += DisablePreviousButton(false);				
 					if(result.IsSuccess)
 					{
-						if(objCollAccount.Count == CurrentIndex)
+						if(objCollAccount.Count - 1 == CurrentIndex)
 						{
 							result += DisableNextButton(true);
 						}
