@@ -288,7 +288,7 @@ namespace Welririx.Billing
 					validForCancel = true;
 				}
 			}
-			else if (account.Status == AccountStatus.CanceledMoveInComplete)
+			else if (account.Status == AccountStatus.MoveInComplete)
 			{
 				// Completed
 				if (account.MoveOutStatus == MoveOutStatus.None || account.MoveOutStatus == MoveOutStatus.Expired) //Check whether moveout has any records

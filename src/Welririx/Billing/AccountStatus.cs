@@ -13,7 +13,7 @@ namespace Welririx.Billing
         public const string Frozen = "Z";
         public const string Transfer = "T";
         public const string MoveInInitiated = "M";
-        public const string CanceledMoveInComplete = "X";
+        public const string MoveInComplete = "O";
         public const string MoveOutInProgress = "U";
     }
 }
