@@ -43,6 +43,7 @@ namespace Welririx.Billing
         /// WarnPendingStateBeforeBankruptcy reads it.
         /// </summary>
         private const string m_HasWarnedBills                                                               = "HasWarnedBills";
+        private const string m_HasErrorBills                                                                = "HasErrorBills";
         #endregion Friend variables
 
 		#region Properties
@@ -363,6 +364,7 @@ namespace Welririx.Billing
         {
             Result result = Result.Success;
             bool bAllowBankruptcy = true;
+            bool bHasErrorBills = false;
             IBillCollection tmpCollection = CompList.GetByID(m_BillCollection) as IBillCollection;
             DataTable tmpDataTable = new DataTable();
 
@@ -401,6 +403,7 @@ namespace Welririx.Billing
                         {
                             stateAction = LineItemPendingStateAction.ActionSetNotApplyDoNotPay.ToString();
                             bAllowBankruptcy = false;
+                            bHasErrorBills = true;
                         }
                         else if (numWarnings > 0)
                         {
@@ -416,12 +419,11 @@ namespace Welririx.Billing
                         }
 
 
-                        // The total runs across bills, so the test below checks the running total,
-                        // not this bill alone. Once the sum has gone positive, later bills are
-                        // listed even if their own amount is zero.
+                        // The total runs across bills, but the test below checks this bill's own
+                        // unpaid amount, so only bills with a positive amount are listed.
                         dBillTotal += Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false));
 
-                        if (dBillTotal > NullDefault.DecimalDefault)
+                        if (Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false)) > NullDefault.DecimalDefault)
                         {
                             tmpDataTable.Rows.Add(tmpBill.BillKey,
                                                          tmpBill.BillType.BillType,
@@ -442,6 +444,7 @@ namespace Welririx.Billing
             if (result.IsSuccess)
             {
                 SaveStateValue(m_AllowBankruptcy, bAllowBankruptcy);
+                SaveStateValue(m_HasErrorBills, bHasErrorBills);
                 // A zero total always blocks saving, whatever the pending states were.
                 if(dBillTotal == 0)
                 {
@@ -533,8 +536,8 @@ namespace Welririx.Billing
                 if (Converter.CastToString(buttons[0]).Equals("Yes"))
                 {
                     // Yes lets the user save despite the warnings by overriding the false set in
-                    // PopulateBillsGrid.
-                    SaveStateValue(m_AllowBankruptcy,true);
+                    // PopulateBillsGrid, unless some bill has error pending states.
+                    SaveStateValue(m_AllowBankruptcy, !Equals(GetStateValue(m_HasErrorBills), true));
                 }
                 else if (Converter.CastToString(buttons[0]).Equals("No"))
                 {
