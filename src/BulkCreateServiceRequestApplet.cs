@@ -200,10 +200,9 @@ namespace Welririx.Billing
                     }
                     else
                     {
-                        // The transaction is also committed on failure, with += keeping the
-                        // failure message in the result. Rollback happens only when an exception
-                        // is thrown.
-                        result += serviceRequest.CommitTransaction(transactionName);
+                        // The transaction is rolled back on failure, with += keeping the
+                        // failure message in the result.
+                        result += serviceRequest.RollBackTransaction(transactionName);
                     }
                 }
                 catch (Exception ex)
