@@ -169,8 +169,7 @@ namespace Welririx.Billing
 					DataTable dt = new DataTable();
 					CreateSchemaForDepositChargeDataTable(dt);
 
-					// These three are declared outside the loop, so a row whose lookups fail keeps
-					// the bill number and waive text of the previous row.
+					// These three are declared outside the loop and reset at the start of each row.
 					long	lLineItemKey			= NullDefault.LongDefault;
 					string	strBill					= NullDefault.StringDefault;
 					string	strWaive				= NullDefault.StringDefault;
@@ -178,18 +177,22 @@ namespace Welririx.Billing
 					{
 						foreach (System.Data.DataRow dr in dsDepositCharge.Tables[0].Rows)
 						{
-							// Result is cumulative: once any row fails, IsSuccess stays false, and
-							// every later row skips the line item load and waive check.
-							iResult += cDepositTransaction.GetLineItemKeyForDepositCharge(Converter.CastToInt(dr["DEPOSITCHARGEKEY"]), ref lLineItemKey);
-							if (iResult.IsSuccess)
+							// Each row keeps its own result, so a failed row does not make later
+							// rows skip the line item load and waive check.
+							Result rResult = Result.Success;
+							lLineItemKey = NullDefault.LongDefault;
+							strBill = NullDefault.StringDefault;
+							strWaive = NullDefault.StringDefault;
+							rResult += cDepositTransaction.GetLineItemKeyForDepositCharge(Converter.CastToInt(dr["DEPOSITCHARGEKEY"]), ref lLineItemKey);
+							if (rResult.IsSuccess)
 							{
-								iResult += cLineItem.Clear();
+								rResult += cLineItem.Clear();
 							}
-							if (iResult.IsSuccess)
+							if (rResult.IsSuccess)
 							{
 								cLineItem.LineItemKey = lLineItemKey;
-								iResult += cLineItem.LoadByKey();
-								if (iResult.IsSuccess)
+								rResult += cLineItem.LoadByKey();
+								if (rResult.IsSuccess)
 								{
                                     // A bill key at or below the null default means the line item
                                     // has not reached a bill, so the bill column is left blank.
@@ -214,12 +217,12 @@ namespace Welririx.Billing
                             
 							string strChargeBy			= Converter.CastToString(dr["CHARGEDBY"]);
 							cDepositCharge.DepositChargeKey = Converter.CastToInt(dr["DEPOSITCHARGEKEY"]);
-							iResult += cDepositCharge.LoadByKey();
-							if (iResult.IsSuccess)
+							rResult += cDepositCharge.LoadByKey();
+							if (rResult.IsSuccess)
 							{
 								bool bIsWaiveable = false;
-								iResult += cDepositCharge.IsWaiveable(ref bIsWaiveable);
-								if (iResult.IsSuccess)
+								rResult += cDepositCharge.IsWaiveable(ref bIsWaiveable);
+								if (rResult.IsSuccess)
 								{
 									if (bIsWaiveable)
 									{
@@ -231,6 +234,8 @@ namespace Welririx.Billing
 									}
 								}
 							}
+
+							iResult += rResult;
 
 							// Values must follow the column order set in
 							// CreateSchemaForDepositChargeDataTable; the key is stored as text in
