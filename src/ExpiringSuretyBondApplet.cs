@@ -152,12 +152,13 @@ namespace Welririx.Billing
             // Reused for every header; LoadLocalString writes into it by reference before each
             // column is built.
             string l_strColumnHeader = NullDefault.StringDefault;
+            Result l_HeaderResult;
 
             //Create a grid column for Surety Bond Key Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcSuretyBondKey");
-            // l_Result accumulates across all lookups, so once one header fails to load, every
-            // later header also takes its English fallback.
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcSuretyBondKey");
+            // Each lookup is checked on its own, so only a header that fails to load takes its
+            // English fallback.
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Surety Bond Key";
             }
@@ -178,8 +179,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Account Number Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcAccountNumber");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcAccountNumber");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Account Number";
             }
@@ -196,8 +197,8 @@ namespace Welririx.Billing
             p_grid.SortAscending = true;
 
             //Create a grid column for Policy Number Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcPolicyNumber");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcPolicyNumber");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Policy Number";
             }
@@ -208,8 +209,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Policy Amount Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcPolicyAmount");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcPolicyAmount");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Policy Amount";
             }
@@ -220,8 +221,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Collected Amount Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcCollectedAmount");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcCollectedAmount");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Policy Collected";
             }
@@ -232,8 +233,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Collected On Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcCollectedOn");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcCollectedOn");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Policy Collected On";
             }
@@ -245,8 +246,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Effective Date Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcEffectiveDate");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcEffectiveDate");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Effective Date";
             }
@@ -258,8 +259,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Expiry Date Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcExpiryDate");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcExpiryDate");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Expiry Date";
             }
@@ -271,8 +272,8 @@ namespace Welririx.Billing
             p_grid.Columns.Add(l_ObjGridColumn);
 
             //Create a grid column for Contact Column
-            l_Result += Strings.LoadLocalString(ref l_strColumnHeader, this, "gcContact");
-            if (!l_Result.IsSuccess)
+            l_HeaderResult = Strings.LoadLocalString(ref l_strColumnHeader, this, "gcContact");
+            if (!l_HeaderResult.IsSuccess)
             {
                 l_strColumnHeader = "Contact";
             }
@@ -294,8 +295,8 @@ namespace Welririx.Billing
 
             if (l_Result.IsSuccess)
             {
-                // A failed header lookup above also makes l_Result unsuccessful, so in that case
-                // the grid gets no rows.
+                // A failed header lookup above only affects that header, not whether rows are
+                // added.
                 l_Result += p_grid.AddData(l_objSuretyBonds);
             }
 
