@@ -194,25 +194,25 @@ namespace Welririx.Billing
 				{
 					DataTable dtBillTypes					= new DataTable();
 					int iAccountKey							= NullDefault.IntDefault;
-					int iTargetAccountKey					= NullDefault.IntDefault;
-					object oTargetAccountKey				= null;
+					int iSourceAccountKey					= NullDefault.IntDefault;
+					object oSourceAccountKey				= null;
 					
 					GridState accountState					= ((GridState)p_objAccountNumber[0]); 
 					if (accountState.SelectedRows.Count > 0)
 					{
 						iAccountKey							= Converter.CastToInt(accountState.SelectedRows[0].Cells.GetByInternalColumnID("AccountKey").Value);
-						oTargetAccountKey					= GetStateValue(m_SVTARGETACCOUNTKEY);
-						if (oTargetAccountKey != null)
+						oSourceAccountKey					= GetStateValue(m_SVSOURCEACCOUNTKEY);
+						if (oSourceAccountKey != null)
 						{
-							iTargetAccountKey				= Converter.CastToInt(oTargetAccountKey);
+							iSourceAccountKey				= Converter.CastToInt(oSourceAccountKey);
 						}
 						else
 						{
 							result += new Result(this, TransferCreditsApplet.ResultCodesApplet.NULLState, ResultSeverity.Error, "NULL AccountKey in State in OnCloseAccountNumberPopup().");
 						}
-						// A pick equal to the key already stored as target is refused with
+						// A pick equal to the source account key is refused with
 						// SAMETransferCreditAccount.
-						if (result.IsSuccess && iTargetAccountKey != iAccountKey)
+						if (result.IsSuccess && iSourceAccountKey != iAccountKey)
 						{
 							result							+= GetBillTypesForTransfer(iAccountKey, dtBillTypes);
 							// An account with no unpaid line items gives an empty table and the
@@ -323,7 +323,7 @@ namespace Welririx.Billing
 				object oTransfferedCreditAmount						= GetControlValueContaining(m_TOTALTRANSFERREDCREDITEditBox);
 				if (oTransfferedCreditAmount != null)
 				{
-					iTotalTransfferedCredits						= Convert.ToDecimal(oTransfferedCreditAmount);
+					iTotalTransfferedCredits						= Converter.ConvertToDecimal(oTransfferedCreditAmount);
 				}
 				else
 				{
