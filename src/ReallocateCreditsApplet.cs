@@ -242,9 +242,9 @@ namespace Welririx.Billing
                 //// Check if we have Re-Allocable Amount, if not issue a message to let user know this fact
                 if (objReAllocatedAmountFromTextBox != null)
                 {
-                    // Convert.ToDecimal throws on text that is not numeric, so the page validators
-                    // above are relied on to reject such input first.
-                    dReAllocatedAmount = Convert.ToDecimal(objReAllocatedAmountFromTextBox);
+                    // A blank box counts as zero. Text that is not numeric throws, so the page
+                    // validators above are relied on to reject such input first.
+                    dReAllocatedAmount = Converter.ConvertToDecimal(objReAllocatedAmountFromTextBox);
                 }
                 else
                 {
