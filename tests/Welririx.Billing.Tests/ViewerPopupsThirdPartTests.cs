@@ -131,6 +131,22 @@ namespace Welririx.Billing.Tests
         }
 
         [Fact]
+        public void BankruptcyListsEachUnpaidBillAfterAnEarlierCredit()
+        {
+            // The credit pays no bill, as the bills are not due yet.
+            int water = BillType("WATER");
+            Func<int, string> daysAgo = days => DateTime.Today.AddDays(-days).ToString("yyyy-MM-dd");
+            Bill(m_Account, water, "C-0", daysAgo(20), 0, -150);
+            Bill(m_Account, water, "B-1", daysAgo(10), 100);
+            Bill(m_Account, water, "B-2", daysAgo(5), 80);
+
+            Site popup = Viewer().Rule("OnClickRecordBankruptcy").Window();
+            popup.Post("wxrule", "OnClickNext||navBarBankruptcy", "ebBankruptcyNumber", "BK-8", "ebBankruptcyDate", daysAgo(0));
+
+            Assert.Equal(new[] { "B-1", "B-2" }, popup.Rows("grdBills").Select(r => r[1]).ToArray());
+        }
+
+        [Fact]
         public void APetitionDateInTheFutureIsRefused()
         {
             Site popup = Viewer().Rule("OnClickRecordBankruptcy").Window();
@@ -248,8 +264,12 @@ namespace Welririx.Billing.Tests
         {
             int target;
             int[] bills = Credits(out target);
-            Site popup = TransferTo2002();
+            Site popup = Viewer().Rule("OnClickTransferCredits").Window();
+            popup.Post("ebAccountNum", "popup").Window().Click("btSearch", "ebAccount", "1001").Click("btSelect", "gdAccountNumberSearch$sel", "0");
+            Assert.Contains("Credits cannot be transferred to the account they come from.", popup.Post().Html);
+            Assert.Equal("", popup.Value("ebAccountNum"));
 
+            popup = TransferTo2002();
             popup.Post("grdTransferredCredit", "update", "grdTransferredCredit$0$gcCreditAmount", "60");
             Assert.Contains("The amount is more than the credit available.", popup.Html);
             Assert.Equal("0", popup.Value("ebTotalTransferredCredit"));
