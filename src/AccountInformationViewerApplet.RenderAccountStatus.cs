@@ -659,7 +659,7 @@ namespace Welririx.Billing
                         }
                     }
 
-                    // Issue 63475-34259 Delinquency Exemption: Show exemption indicator if exempt.
+                    // Delinquency Exemption: Show exemption indicator if exempt.
                     if (res.IsSuccess && oAccount.IsDelinquencyExempt)
                     {
                         p_objDynamicGUI.SetParent("gaAccountStatus");
@@ -892,7 +892,6 @@ namespace Welririx.Billing
 
                             string sClickToView = NullDefault.StringDefault;
 
-                            //issue 25048
                             if (base.CurrentUser.HasAccess(accid_CreditHistory_View))
                             {
                                 sClickToView = "OnClickViewCreditHistory";

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 3: the account number popup, opened from Lookup's and the viewer's account number box.</summary>
+    /// <summary>The account number popup, opened from Lookup's and the viewer's account number box.</summary>
     public class AccountNumberPopupTests : IDisposable
     {
         private readonly Site m_Site = new Site();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 5: a service request for each account chosen in the Lookup list.</summary>
+    /// <summary>A service request for each account chosen in the Lookup list.</summary>
     public class BulkCreateServiceRequestTests : IDisposable
     {
         private readonly Site m_Site = new Site();

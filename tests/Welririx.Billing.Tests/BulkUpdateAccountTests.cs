@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 4: bulk update of the accounts chosen in the Lookup list.</summary>
+    /// <summary>Bulk update of the accounts chosen in the Lookup list.</summary>
     public class BulkUpdateAccountTests : IDisposable
     {
         private readonly Site m_Site = new Site();

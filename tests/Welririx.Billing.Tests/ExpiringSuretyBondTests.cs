@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 38: the expiring surety bonds to-do list, hosted by the start page as the dashboard.</summary>
+    /// <summary>The expiring surety bonds to-do list, hosted by the start page as the dashboard.</summary>
     public class ExpiringSuretyBondTests : IDisposable
     {
         private readonly Site m_Site = new Site();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 2: Lookup Account, from the start page of the running site.</summary>
+    /// <summary>Lookup Account, from the start page of the running site.</summary>
     public class LookupAccountTests : IDisposable
     {
         private readonly Site m_Site = new Site();

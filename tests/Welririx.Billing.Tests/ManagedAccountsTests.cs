@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 39: My Managed Accounts and its preference editor, hosted by the start page as the dashboard.</summary>
+    /// <summary>My Managed Accounts and its preference editor, hosted by the start page as the dashboard.</summary>
     public class ManagedAccountsTests : IDisposable
     {
         private readonly Site m_Site = new Site();

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 40: the utility accounts tabs of address and contact maintenance, hosted by the start page.</summary>
+    /// <summary>The utility accounts tabs of address and contact maintenance, hosted by the start page.</summary>
     public class UtilAcctDMTests : IDisposable
     {
         private readonly Site m_Site = new Site();

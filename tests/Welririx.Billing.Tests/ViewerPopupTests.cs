@@ -5,9 +5,9 @@ using Xunit;
 namespace Welririx.Billing.Tests
 {
     /// <summary>
-    /// Jobs 13 to 20: the popups that the viewer's rules open, from the start page through Lookup
+    /// The popups that the viewer's rules open, from the start page through Lookup
     /// and the viewer of account 1001. The viewer's links to them sit in tabs whose views are
-    /// other jobs, so the viewer's rule is run as the page's script runs it.
+    /// tested elsewhere, so the viewer's rule is run as the page's script runs it.
     /// </summary>
     public class ViewerPopupTests : IDisposable
     {

@@ -6,7 +6,7 @@ using Xunit;
 namespace Welririx.Billing.Tests
 {
     /// <summary>
-    /// Jobs 21 to 29: popups that the viewer opens. Consumption history, consumption per period and
+    /// Popups that the viewer opens. Consumption history, consumption per period and
     /// the one-off charges popup hang off parts of the viewer that the Utility Billing licence opens;
     /// the licence server refuses it, so no user reaches them. The multiple meter popup is reached
     /// through the services popup.

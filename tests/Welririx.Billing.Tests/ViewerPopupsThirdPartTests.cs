@@ -5,7 +5,7 @@ using Xunit;
 namespace Welririx.Billing.Tests
 {
     /// <summary>
-    /// Jobs 30 to 37: popups that the Account Information Viewer opens (attachments, contacts,
+    /// Popups that the Account Information Viewer opens (attachments, contacts,
     /// bankruptcy, surety bond, transfer and reallocate credits, penalty and delinquency
     /// exemptions), each from the start page through Lookup and the viewer, and the rules they
     /// rest on.

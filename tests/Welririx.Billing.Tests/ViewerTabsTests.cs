@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Jobs 7 to 12: the tabs of the Account Information Viewer, opened from Lookup Account.</summary>
+    /// <summary>The tabs of the Account Information Viewer, opened from Lookup Account.</summary>
     public class ViewerTabsTests : IDisposable
     {
         private readonly Site m_Site = new Site();

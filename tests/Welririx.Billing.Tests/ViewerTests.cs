@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Welririx.Billing.Tests
 {
-    /// <summary>Job 6: the Account Information Viewer's summary, opened from Lookup Account.</summary>
+    /// <summary>The Account Information Viewer's summary, opened from Lookup Account.</summary>
     public class ViewerTests : IDisposable
     {
         private readonly Site m_Site = new Site();
