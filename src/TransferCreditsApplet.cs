@@ -928,10 +928,10 @@ namespace Welririx.Billing
 			if (result.IsSuccess)
 			{
 				// This state value holds the target account key set by the account popup.
-				object oSourceAccount						= GetStateValue(m_SVTARGETACCOUNTKEY);
-				if (oSourceAccount != null)
+				object oTargetAccount						= GetStateValue(m_SVTARGETACCOUNTKEY);
+				if (oTargetAccount != null)
 				{
-					iTargetAccountKey						= Converter.CastToInt(oSourceAccount);
+					iTargetAccountKey						= Converter.CastToInt(oTargetAccount);
 				}
 				else
 				{
