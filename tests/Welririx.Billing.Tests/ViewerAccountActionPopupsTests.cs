@@ -10,12 +10,12 @@ namespace Welririx.Billing.Tests
     /// exemptions), each from the start page through Lookup and the viewer, and the rules they
     /// rest on.
     /// </summary>
-    public class ViewerPopupsThirdPartTests : IDisposable
+    public class ViewerAccountActionPopupsTests : IDisposable
     {
         private readonly Site m_Site = new Site();
         private readonly int m_Account;
 
-        public ViewerPopupsThirdPartTests()
+        public ViewerAccountActionPopupsTests()
         {
             TestDb.Clear();
             m_Account = TestDb.Account("1001", "John Smith", street: "12 Oak Street");
