@@ -421,9 +421,10 @@ namespace Welririx.Billing
 
                         // The total runs across bills, but the test below checks this bill's own
                         // unpaid amount, so only bills with a positive amount are listed.
-                        dBillTotal += Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false));
+                        decimal dBillUnpaid = Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false));
+                        dBillTotal += dBillUnpaid;
 
-                        if (Convert.ToDecimal(tmpBill.CurrentUnpaidAmount(false)) > NullDefault.DecimalDefault)
+                        if (dBillUnpaid > NullDefault.DecimalDefault)
                         {
                             tmpDataTable.Rows.Add(tmpBill.BillKey,
                                                          tmpBill.BillType.BillType,
