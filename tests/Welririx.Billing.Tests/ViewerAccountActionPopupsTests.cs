@@ -228,15 +228,21 @@ namespace Welririx.Billing.Tests
             return new[] { credit, owed };
         }
 
+        /// <summary>Chooses the account of a number in the account number popup, back on the transfer popup.</summary>
+        private static Site PickTarget(Site popup, string number)
+        {
+            Site search = popup.Post("ebAccountNum", "popup").Window();
+            search.Click("btSearch", "ebAccount", number).Click("btSelect", "gdAccountNumberSearch$sel", "0");
+            Assert.Contains("window.close()", search.Html);
+            return popup.Post();
+        }
+
         /// <summary>The transfer popup with the target account 2002 chosen in the account number popup.</summary>
         private Site TransferTo2002()
         {
             Site popup = Viewer().Rule("OnClickTransferCredits").Window();
             Assert.Equal(new[] { "WATER", "Overpayment", "50", "" }, popup.Rows("grdTransferredCredit")[0]);
-            Site search = popup.Post("ebAccountNum", "popup").Window();
-            search.Click("btSearch", "ebAccount", "2002").Click("btSelect", "gdAccountNumberSearch$sel", "0");
-            Assert.Contains("window.close()", search.Html);
-            popup.Post();
+            PickTarget(popup, "2002");
             Assert.Equal("2002", popup.Value("ebAccountNum"));
             Assert.Equal("80", popup.Value("ebUnpaidAmount"));
             return popup;
@@ -265,8 +271,7 @@ namespace Welririx.Billing.Tests
             int target;
             int[] bills = Credits(out target);
             Site popup = Viewer().Rule("OnClickTransferCredits").Window();
-            popup.Post("ebAccountNum", "popup").Window().Click("btSearch", "ebAccount", "1001").Click("btSelect", "gdAccountNumberSearch$sel", "0");
-            Assert.Contains("Credits cannot be transferred to the account they come from.", popup.Post().Html);
+            Assert.Contains("Credits cannot be transferred to the account they come from.", PickTarget(popup, "1001").Html);
             Assert.Equal("", popup.Value("ebAccountNum"));
 
             popup = TransferTo2002();
