@@ -63,7 +63,7 @@ namespace Welririx.Billing
 						if( dynamicControl != null )
 						{
 							// The section position is reset before the groups are rebuilt.
-							SaveStateValue("SectionPosition", kSectionPosition.LastProcessed);
+							SaveStateValue("SectionPosition", 0);
 							foreach( IAccountPageGroupLayout pageLayout in accountPageLayout )
 							{
 								if( pageLayout.IsDisplayed )

@@ -46,6 +46,8 @@ namespace Welririx.Billing.Tests
             Assert.Contains("$50.00", m_Site.Html);
             Assert.Contains("Beware of dog", m_Site.Html);
             Assert.Contains("Called about bill", m_Site.Html);
+            // The sections after the alerts take their colors in order from the first position.
+            Assert.Contains("wx-green\"><img src=\"/Images/accounts\" alt=\"\" /> Account</h3>", m_Site.Html);
         }
 
         [Fact]
