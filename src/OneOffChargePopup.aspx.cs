@@ -15,7 +15,7 @@ namespace Welririx.Billing
         /// </summary>
         protected Welririx.UI.Web.Controls.TextTemplate ttViewDITransactionLink;
 
-        protected Welririx.UI.Web.Controls.Grid grdDepositCharge;
+        protected Welririx.UI.Web.Controls.Grid grdServiceCharge;
 
         protected Welririx.UI.Web.Controls.GroupArea gaDepositCharge;
 		

@@ -15,7 +15,6 @@
             <wx:GridColumn ID="gcBill" Caption="Bill" />
             <wx:GridColumn ID="gcOneoffChargeKey" HideAlways="true" />
         </wx:Grid>
-        <wx:Grid ID="grdDepositCharge" runat="server" Visible="false" />
         <wx:TextTemplate ID="ttViewDITransactionLink" runat="server" Visible="false" />
     </wx:GroupArea>
     <p><input type="button" value="Close" onclick="__doPostBack('wxrule','CloseModalView')" /></p>
